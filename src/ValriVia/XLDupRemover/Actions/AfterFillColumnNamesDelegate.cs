@@ -1,0 +1,4 @@
+namespace ValriVia.XLDupRemover.Actions
+{
+    delegate void AfterFillColumnNamesDelegate(object Obj, bool AOnlyRefreshText);
+}
