@@ -9,15 +9,13 @@ using ObroVik.MSO;
 namespace ValriVia.Common
 {
 	[ComVisible(false)]
-	public interface IModule
+	public interface IModule : AddIns.Common.IModule
 	{
 		void GetRibbonTab(ADXRibbonTab tab);
 		
 		void GetRibbonGroup(ADXRibbonGroup group);
 		
 		void GetRibbonBox(ADXRibbonBox box);
-		
-		void EnableButtons(bool enable);
 
 		void Undo(string operationId);
 	}

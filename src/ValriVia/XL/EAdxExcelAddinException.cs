@@ -1,0 +1,61 @@
+/*
+ * The add-in's exception family. A warning is shown to the user and stops the operation, an abort
+ * stops it silently (the user cancelled or has been told already), an error is a fault of the
+ * add-in itself and is passed on.
+ */
+namespace ValriVia.XL
+{
+    using System;
+
+    [Serializable]
+    public class EAdxExcelAddinException : ApplicationException
+    {
+        public EAdxExcelAddinException()
+        {
+        }
+
+        public EAdxExcelAddinException(string message) : base(message)
+        {
+        }
+
+        public EAdxExcelAddinException(string message, Exception inner) : base(message, inner)
+        {
+        }
+
+        protected EAdxExcelAddinException(System.Runtime.Serialization.SerializationInfo info, System.Runtime.Serialization.StreamingContext context) : base(info, context)
+        {
+        }
+    }
+
+    [Serializable]
+    public class EAdxExcelAddinWarning : EAdxExcelAddinException
+    {
+        public EAdxExcelAddinWarning(string message) : base(message)
+        {
+        }
+    }
+
+    [Serializable]
+    public class EAdxExcelAddinAbortException : EAdxExcelAddinException
+    {
+        public EAdxExcelAddinAbortException()
+        {
+        }
+    }
+
+    [Serializable]
+    public class EAdxExcelAddinError : EAdxExcelAddinException
+    {
+        public EAdxExcelAddinError(string message) : base(message)
+        {
+        }
+    }
+
+    /// <summary>
+    /// Codes carried by ValriVia.Common.EAdxExcelUtilsException.ErrorCode besides its ExceptionKind values.
+    /// </summary>
+    public enum ErrorCode
+    {
+        ECUT_NOT_UNION_SOURCE_AREA = 101
+    }
+}
