@@ -4,7 +4,6 @@ using ValriVia.Common;
 using System.Drawing;
 using Microsoft.Office.Interop.Excel;
 using System.Runtime.InteropServices;
-using ValriVia.ADXRegistrator;
 using ValriVia.AdxControls;
 
 namespace ValriVia.XLDupRemover

@@ -9,7 +9,7 @@ namespace ValriVia.XLDupRemover {
 	internal partial class localHelper {
 
 		public static string GetLocalAddress(Microsoft.Office.Interop.Excel.Range range) {
-			return GetLocalAddress(range, false);
+			return ValriVia.XL.adxRangeUtils.GetLocalAddress(range);
 		}
 
         public static void FixGhostWorkbookIssue()

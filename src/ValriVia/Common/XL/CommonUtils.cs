@@ -1,8 +1,6 @@
 using System;
 using System.Reflection;
 using Excel = Microsoft.Office.Interop.Excel;
-using ObroVik.XL;
-using xlCommon.Resources;
 
 
 namespace ValriVia.Common.XL

@@ -1,5 +1,6 @@
 using System;
 using System.Reflection;
+using Excel = Microsoft.Office.Interop.Excel;
 
 namespace ValriVia.Common.XL
 {
@@ -29,7 +30,7 @@ namespace ValriVia.Common.XL
             {
                 _cell1 = AWorksheet1.Cells[1, 1] as Excel.Range;
                 _cell2 = AWorksheet2.Cells[1, 1] as Excel.Range;
-                return adxRangeUtils.AddressR1C1(_cell1, true, true, true) == adxRangeUtils.AddressR1C1(_cell2, true, true, true);
+                return adxRangeUtils.AddressR1C1(_cell1, true, true, true, Type.Missing) == adxRangeUtils.AddressR1C1(_cell2, true, true, true, Type.Missing);
             }
             finally
             {

@@ -925,7 +925,7 @@ namespace ValriVia.XLDupRemover.Actions
           _actionProcess.ActionResult.EmptyValueRowsCount = getIgnoreEmptyValuesCount(rSourceSecondValueWithKeyRange);
           emptyKeyRange = null;
 
-          if (_actionProcess.Options.FindDataTypeSSR == FindDataTypeSSR.fdsClearFirstStance || _actionProcess.Options.FindDataTypeSSR == FindDataTypeSSR.fdsUniquesAnd1stOne)
+          if (_actionProcess.Options.FindDataTypeSSR == FindDataTypeSSR.fdsDuplicates || _actionProcess.Options.FindDataTypeSSR == FindDataTypeSSR.fdsUniquesAnd1stOne)
           {
 
             #region FirstFlaRange

@@ -1,0 +1,16 @@
+/*
+ * The host Application as the local library reaches it: the add-in's shared wrapper.
+ */
+using System.Runtime.InteropServices;
+
+namespace ValriVia.Common.XL
+{
+    [ComVisible(false)]
+    public static class adxExcelUtils
+    {
+        public static ValriVia.XL.adxExcelApplication Application
+        {
+            get { return ValriVia.XL.adxExcelUtils.Application; }
+        }
+    }
+}
