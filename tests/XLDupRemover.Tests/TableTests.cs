@@ -1,0 +1,126 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using ValriVia.AdxControls;
+using Xunit;
+
+namespace XLDupRemover.Tests
+{
+    /// <summary>
+    /// The rules of the add-in's Table that the key-column tabs count on: changes made by code
+    /// raise the same events as the user's, and the header box and the cell editor go through
+    /// their events.
+    /// </summary>
+    public class TableTests
+    {
+        private readonly Table table = new Table();
+        private readonly TableColumn name = new TableColumn();
+        private readonly TableColumn match = new TableColumn { ColumnType = TableColumnType.ComboBox };
+        private readonly List<string> events = new List<string>();
+
+        public TableTests()
+        {
+            table.ShowCheckboxes = true;
+            table.Columns.Add(name);
+            table.Columns.Add(match);
+            table.Nodes.Add(false, "ID", "Select column");
+            table.Nodes.Add(false, "Name", "Select column");
+            table.Nodes.Add(false, "Date", "Select column");
+            table.NodeCheckedChanged += (s, e) => events.Add(e.Node.GetValue(name) + "=" + e.Checked);
+            table.FocusedNodeChanged += (s, e) => events.Add("focus " + table.FocusedNode.GetValue(name));
+        }
+
+        [Fact]
+        public void CheckingByCodeRaisesNodeCheckedChangedOnRealChangesOnly()
+        {
+            table.Nodes[1].Checked = true;
+            table.Nodes[1].Checked = true;
+            Assert.Equal(new[] { "Name=True" }, events);
+            Assert.Equal(1, table.CheckedNodesCount);
+            Assert.Equal(CheckState.Indeterminate, table.HeaderCheckState);
+
+            events.Clear();
+            table.CheckAllNodes();
+            Assert.Equal(new[] { "ID=True", "Date=True" }, events);
+            Assert.Equal(CheckState.Checked, table.HeaderCheckState);
+
+            table.UncheckAllNodes();
+            Assert.Equal(0, table.CheckedNodesCount);
+            Assert.Equal(5, events.Count);
+        }
+
+        [Fact]
+        public void FocusedNodeChangedIsRaisedOnlyForAnotherNode()
+        {
+            table.FocusedNode = table.FirstNode;
+            table.FocusedNode = table.FirstNode;
+            table.FocusedNode = table.Nodes[2];
+            Assert.Equal(new[] { "focus ID", "focus Date" }, events);
+            Assert.Same(table.Nodes[1], table.FindNode(name, "Name"));
+        }
+
+        [Fact]
+        public void HeaderBoxChecksAllRowsUnlessTheHandlerCancels()
+        {
+            var clicker = new HeaderClick(table);
+            bool cancel = true;
+            table.HeaderCheckedChanging += (s, e) => e.Cancel = cancel && e.NewValue;
+            clicker.Click();
+            Assert.Equal(0, table.CheckedNodesCount);
+
+            cancel = false;
+            clicker.Click();
+            Assert.Equal(3, table.CheckedNodesCount);
+            clicker.Click();
+            Assert.Equal(0, table.CheckedNodesCount);
+        }
+
+        [Fact]
+        public void EditorPickGoesThroughValueChangingAndIsStored()
+        {
+            match.Items = null;
+            match.Items.Add("None");
+            match.Items.Add("Order ID");
+            table.NodeValueChanging += (s, e) => { if ((string)e.NewValue == "None") e.NewValue = "Select column"; };
+            table.NodeValueChanged += (s, e) => events.Add("value " + e.Node.GetValue(name) + "=" + e.NewValue);
+
+            pick(table.Nodes[0], "Order ID");
+            pick(table.Nodes[1], "None");
+
+            Assert.Equal(new[] { "value ID=Order ID", "value Name=Select column" }, events);
+            Assert.Equal("Order ID", table.Nodes[0].GetValue(match));
+            Assert.Equal("Select column", table.Nodes[1].GetValue(match));
+        }
+
+        private void pick(TableNode node, string item)
+        {
+            table.Size = new System.Drawing.Size(300, 120);
+            table.StartEditor(node);
+            var editor = table.Controls.OfType<System.Windows.Forms.ComboBox>().Single();
+            editor.DroppedDown = false;
+            editor.SelectedItem = item;
+            typeof(System.Windows.Forms.ComboBox).GetMethod("OnSelectionChangeCommitted", BindingFlags.Instance | BindingFlags.NonPublic)
+                .Invoke(editor, new object[] { EventArgs.Empty });
+        }
+
+        /// <summary>Clicks the table's header check box as the user does.</summary>
+        private class HeaderClick
+        {
+            private readonly Table table;
+
+            public HeaderClick(Table table)
+            {
+                this.table = table;
+                table.Size = new System.Drawing.Size(300, 120);
+            }
+
+            public void Click()
+            {
+                typeof(Control).GetMethod("OnMouseDown", BindingFlags.Instance | BindingFlags.NonPublic)
+                    .Invoke(table, new object[] { new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0) });
+            }
+        }
+    }
+}
