@@ -1,5 +1,6 @@
 using System;
 using ValriVia.Common.XL;
+using Office = Microsoft.Office.Core;
 
 namespace ValriVia.XLDupRemover
 {
@@ -54,6 +55,10 @@ namespace ValriVia.XLDupRemover
                                                      System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Error);
                 appObject = null;
             }
+        }
+        internal AdxThreadInfo(ValriVia.XL.AdxThreadInfoProperties properties)
+            : this()
+        {
         }
         void IDisposable.Dispose()
         {

@@ -167,6 +167,15 @@ namespace ValriVia.XLDupRemover
 
         internal const int MAX_SHOWED_KEY_COLUMNS_COUNT = 7;
 
+        internal static readonly System.Version ProductVersion = System.Reflection.Assembly.GetExecutingAssembly().GetName().Version;
+        internal static readonly Dictionary<bool, string> RegSuffixes = new Dictionary<bool, string> { { true, string.Empty }, { false, " (not activated)" } };
+        internal const string ProductUninstallCode = "EDRW3";
+        internal const string msgAdxThreadError = "The licence component could not be loaded. Please reinstall the add-in.";
+        internal static string ProductHelpFilePath
+        {
+            get { return strings.ProductHelpLink; }
+        }
+
         public static AdxThreadInfoProperties GetThreadInfoProperties()
         {
             AdxThreadInfoProperties props = new AdxThreadInfoProperties();
