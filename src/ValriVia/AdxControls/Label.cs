@@ -29,7 +29,7 @@ namespace ValriVia.AdxControls
         /// The base label hides AutoSizeMode; GrowOnly keeps an auto-sized label from shrinking.
         /// </summary>
         [Browsable(true)]
-        public new AutoSizeMode AutoSizeMode
+        public AutoSizeMode AutoSizeMode
         {
             get { return GetAutoSizeMode(); }
             set { SetAutoSizeMode(value); }
