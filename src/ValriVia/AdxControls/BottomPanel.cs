@@ -76,6 +76,9 @@ namespace ValriVia.AdxControls
             set { barMenu.Left = 12 + value; }
         }
 
+        /// <summary>The registration and trial information the about and support links use.</summary>
+        public ValriVia.XL.AdxThreadInfoProperties ThreadInfoProperties { get; set; }
+
         public bool AutoCheckThreatInfo { get; set; }
         public bool NeverShowActivateButton { get; set; }
         public bool ShowAboutButton { get; set; }
