@@ -22,28 +22,6 @@ namespace ValriVia.Controllers
         }
     }
 
-    [ComVisible(false)]
-    public class AddressChangedEventArgs : EventArgs
-    {
-        public AddressChangedEventArgs(SelectRangeControllerItem item)
-        {
-            Item = item;
-        }
-
-        public SelectRangeControllerItem Item { get; private set; }
-    }
-
-    [ComVisible(false)]
-    public class HeaderRowsCountChangedEventArgs : EventArgs
-    {
-        public HeaderRowsCountChangedEventArgs(SelectRangeControllerItem item)
-        {
-            Item = item;
-        }
-
-        public SelectRangeControllerItem Item { get; private set; }
-    }
-
     /// <summary>How an address is written: with $ signs, and with its sheet and book names.</summary>
     [ComVisible(false)]
     public class AddressOptions

@@ -161,6 +161,28 @@ namespace ValriVia.Controllers
     }
 
     [ComVisible(false)]
+    public class AddressChangedEventArgs : EventArgs
+    {
+        public AddressChangedEventArgs(SelectRangeControllerItem item)
+        {
+            Item = item;
+        }
+
+        public SelectRangeControllerItem Item { get; private set; }
+    }
+
+    [ComVisible(false)]
+    public class HeaderRowsCountChangedEventArgs : EventArgs
+    {
+        public HeaderRowsCountChangedEventArgs(SelectRangeControllerItem item)
+        {
+            Item = item;
+        }
+
+        public SelectRangeControllerItem Item { get; private set; }
+    }
+
+    [ComVisible(false)]
     public class SelectRangeControllerItemCollection : IEnumerable<SelectRangeControllerItem>
     {
         private readonly List<SelectRangeControllerItem> items = new List<SelectRangeControllerItem>();
