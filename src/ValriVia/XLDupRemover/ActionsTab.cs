@@ -6,7 +6,6 @@ using ValriVia.Controllers;
 using ValriVia.Templates;
 using ValriVia.Templates.CustomControls;
 using ValriVia.Common;
-using ObroVik.Select.Range;
 using ValriVia.XLDupRemover.Localization;
 using ValriVia.XLDupRemover.Actions;
 using ValriVia.XLDupRemover.Classes;

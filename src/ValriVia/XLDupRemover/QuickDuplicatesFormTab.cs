@@ -11,11 +11,8 @@ using Point = System.Drawing.Point;
 using ValriVia.XL;
 using ValriVia.XLDupRemover.Actions;
 using ValriVia.XLDupRemover.Classes;
-using ValriVia.XLDupRemover.UI.Table;
-using ValriVia.XLDupRemover.UI;
 using ValriVia.Common;
 using ValriVia.Controllers;
-using ValriVia.Templates.Wizard;
 
 namespace ValriVia.XLDupRemover
 {

@@ -6,7 +6,6 @@ using System.ComponentModel.Design;
 using Microsoft.Office.Interop.Excel;
 using ValriVia.XLDupRemover.Classes;
 using ValriVia.XLDupRemover.Localization;
-using ValriVia.Templates.Resizable;
 using ValriVia.Templates.CustomControls;
 using ValriVia.Common;
 using ValriVia.AdxControls;
