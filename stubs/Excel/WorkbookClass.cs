@@ -1,0 +1,341 @@
+// Stand-in for the Excel object model (Microsoft.Office.Interop.Excel / Office core), written over ClosedXML:
+// Workbooks, Workbook (one XLWorkbook each), its Sheets and its window.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Runtime.InteropServices;
+using ClosedXML.Excel;
+
+namespace Microsoft.Office.Interop.Excel
+{
+    public class WorkbooksClass : Workbooks
+    {
+        private readonly ApplicationClass app;
+
+        internal WorkbooksClass(ApplicationClass app)
+        {
+            this.app = app;
+        }
+
+        public Application Application { get { return this.app; } }
+        public int Count { get { return this.app.books.Count; } }
+
+        /// <summary>1-based position, or the book's name (with or without its extension).</summary>
+        public Workbook this[object Index]
+        {
+            get
+            {
+                string name = Index as string;
+                WorkbookClass book = name == null
+                    ? this.app.books.ElementAtOrDefault(Convert.ToInt32(Index) - 1)
+                    : this.app.books.FirstOrDefault(b => string.Equals(b.Name, name, StringComparison.OrdinalIgnoreCase))
+                      ?? this.app.books.FirstOrDefault(b => string.Equals(System.IO.Path.GetFileNameWithoutExtension(b.Name), name, StringComparison.OrdinalIgnoreCase));
+                if (book == null)
+                    throw new COMException("Subscript out of range", RangeClass.DISP_E_BADINDEX);
+                return book;
+            }
+        }
+
+        /// <summary>A new book "Book{n}" with one worksheet "Sheet1"; it becomes the active book.</summary>
+        public Workbook Add(object Template = null)
+        {
+            XLWorkbook xl = new XLWorkbook();
+            xl.AddWorksheet("Sheet1");
+            WorkbookClass book = new WorkbookClass(this.app, xl, "Book" + ++this.app.newBookCount, string.Empty);
+            this.app.books.Add(book);
+            this.app.Activate(book, this.app.OnNewWorkbook);
+            return book;
+        }
+
+        /// <summary>Loads the .xlsx; the book becomes active with its active (or first visible) sheet and A1 selected.</summary>
+        public Workbook Open(string Filename, object UpdateLinks = null, object ReadOnly = null, object Format = null, object Password = null,
+            object WriteResPassword = null, object IgnoreReadOnlyRecommended = null, object Origin = null, object Delimiter = null,
+            object Editable = null, object Notify = null, object Converter = null, object AddToMru = null, object Local = null, object CorruptLoad = null)
+        {
+            string fullName = System.IO.Path.GetFullPath(Filename);
+            WorkbookClass book = this.app.books.FirstOrDefault(b => b.FullName == fullName);
+            if (book == null)
+            {
+                book = new WorkbookClass(this.app, new XLWorkbook(fullName), System.IO.Path.GetFileName(fullName), System.IO.Path.GetDirectoryName(fullName));
+                this.app.books.Add(book);
+                this.app.Activate(book, this.app.OnWorkbookOpen);
+            }
+            else
+                this.app.Activate(book);
+            return book;
+        }
+
+        public void Close()
+        {
+            foreach (WorkbookClass book in this.app.books.ToList())
+                book.Close();
+        }
+
+        public IEnumerator GetEnumerator()
+        {
+            return this.app.books.ToList().GetEnumerator();
+        }
+    }
+
+    public class WorkbookClass : Workbook
+    {
+        internal readonly ApplicationClass app;
+        internal readonly XLWorkbook book;
+        internal readonly List<WorksheetClass> sheets = new List<WorksheetClass>();
+        internal readonly WindowClass window;
+        internal WorksheetClass activeSheet;
+        private string name;
+        private string path;
+        private int sheetCount;
+
+        internal WorkbookClass(ApplicationClass app, XLWorkbook book, string name, string path)
+        {
+            this.app = app;
+            this.book = book;
+            this.name = name;
+            this.path = path;
+            this.sheets.AddRange(book.Worksheets.Select(ws => new WorksheetClass(this, ws)));
+            this.sheetCount = this.sheets.Count;
+            this.activeSheet = this.sheets.FirstOrDefault(s => s.ws.TabActive && s.ws.Visibility == XLWorksheetVisibility.Visible)
+                ?? this.sheets.First(s => s.ws.Visibility == XLWorksheetVisibility.Visible);
+            this.SetTabs();
+            this.window = new WindowClass(this);
+            this.Saved = true;
+        }
+
+        public Application Application { get { return this.app; } }
+        public object Parent { get { return this.app; } }
+        public string Name { get { return this.name; } }
+        public string Path { get { return this.path; } }
+        public string FullName { get { return this.path.Length == 0 ? this.name : System.IO.Path.Combine(this.path, this.name); } }
+        public bool Saved { get; set; }
+        /// <summary>Whether the book is opened with a password; a host or a test sets it.</summary>
+        public bool HasPassword { get; set; }
+        public bool MultiUserEditing { get { return false; } }
+        public bool Final { get; set; }
+        public bool ReadOnly { get { return false; } }
+        public Sheets Worksheets { get { return new SheetsClass(this, null); } }
+        public Sheets Sheets { get { return this.Worksheets; } }
+        public Windows Windows { get { return new WindowsClass(new List<WindowClass> { this.window }); } }
+        public object ActiveSheet { get { return this.activeSheet; } }
+
+        public void Activate()
+        {
+            this.app.Activate(this);
+        }
+
+        public void Save()
+        {
+            if (this.path.Length == 0)
+                this.SaveAs(this.name + ".xlsx");
+            else
+            {
+                this.book.Save();
+                this.Saved = true;
+            }
+        }
+
+        public void SaveAs(object Filename = null, object FileFormat = null, object Password = null, object WriteResPassword = null,
+            object ReadOnlyRecommended = null, object CreateBackup = null, XlSaveAsAccessMode AccessMode = XlSaveAsAccessMode.xlNoChange,
+            object ConflictResolution = null, object AddToMru = null, object TextCodepage = null, object TextVisualLayout = null, object Local = null)
+        {
+            string fullName = System.IO.Path.GetFullPath(RangeClass.Missing(Filename) ? this.name + ".xlsx" : (string)Filename);
+            this.book.SaveAs(fullName);
+            this.name = System.IO.Path.GetFileName(fullName);
+            this.path = System.IO.Path.GetDirectoryName(fullName);
+            this.Saved = true;
+        }
+
+        /// <summary>WorkbookBeforeClose may cancel; SaveChanges true saves first. Another open book becomes active.</summary>
+        public void Close(object SaveChanges = null, object Filename = null, object RouteWorkbook = null)
+        {
+            if (this.app.OnWorkbookBeforeClose(this))
+                return;
+            if (!RangeClass.Missing(SaveChanges) && (bool)SaveChanges)
+            {
+                if (RangeClass.Missing(Filename))
+                    this.Save();
+                else
+                    this.SaveAs(Filename);
+            }
+            this.app.books.Remove(this);
+            if (this.app.activeBook == this)
+                this.app.Activate(this.app.books.LastOrDefault());
+            if (this.app.clipboard != null && this.app.clipboard.sheet.book == this)
+                this.app.clipboard = null;
+            this.book.Dispose();
+        }
+
+        internal IEnumerable<WorksheetClass> Ordered()
+        {
+            return this.sheets.OrderBy(s => s.ws.Position);
+        }
+
+        internal void Touch()
+        {
+            this.Saved = false;
+        }
+
+        /// <summary>The next free "Sheet{n}" name.</summary>
+        internal string NextSheetName()
+        {
+            string result;
+            do
+                result = "Sheet" + ++this.sheetCount;
+            while (this.sheets.Any(s => string.Equals(s.ws.Name, result, StringComparison.OrdinalIgnoreCase)));
+            return result;
+        }
+
+        internal void ActivateSheet(WorksheetClass sheet)
+        {
+            if (sheet == this.activeSheet)
+                return;
+            bool events = this.app.activeBook == this;
+            if (events && this.activeSheet != null)
+                this.app.OnSheetDeactivate(this.activeSheet);
+            this.activeSheet = sheet;
+            this.SetTabs();
+            if (events)
+                this.app.OnSheetActivate(sheet);
+        }
+
+        private void SetTabs()
+        {
+            foreach (WorksheetClass s in this.sheets)
+            {
+                s.ws.TabActive = s == this.activeSheet;
+                s.ws.TabSelected = s == this.activeSheet;
+            }
+        }
+    }
+
+    public class SheetsClass : Sheets
+    {
+        private readonly WorkbookClass book;
+        private readonly List<WorksheetClass> only;
+
+        /// <summary>All sheets of the book in tab order, or only the given ones (the selected sheets of a window).</summary>
+        internal SheetsClass(WorkbookClass book, List<WorksheetClass> only)
+        {
+            this.book = book;
+            this.only = only;
+        }
+
+        private List<WorksheetClass> List { get { return this.only ?? this.book.Ordered().ToList(); } }
+
+        public Application Application { get { return this.book.app; } }
+        public object Parent { get { return this.book; } }
+        public int Count { get { return this.List.Count; } }
+
+        public object this[object Index]
+        {
+            get
+            {
+                string name = Index as string;
+                WorksheetClass sheet = name == null
+                    ? this.List.ElementAtOrDefault(Convert.ToInt32(Index) - 1)
+                    : this.List.FirstOrDefault(s => string.Equals(s.Name, name, StringComparison.OrdinalIgnoreCase));
+                if (sheet == null)
+                    throw new COMException("Subscript out of range", RangeClass.DISP_E_BADINDEX);
+                return sheet;
+            }
+        }
+
+        /// <summary>Inserts new worksheets before the active sheet (or Before / after After) and activates the new sheet.</summary>
+        public object Add(object Before = null, object After = null, object Count = null, object Type = null)
+        {
+            if (!RangeClass.Missing(Type) && Convert.ToInt32(Type) != (int)XlSheetType.xlWorksheet)
+                throw new NotSupportedException("Only worksheets can be added.");
+            int position = !RangeClass.Missing(Before) ? ((WorksheetClass)Before).Index
+                : !RangeClass.Missing(After) ? ((WorksheetClass)After).Index + 1
+                : this.book.activeSheet.Index;
+            WorksheetClass sheet = null;
+            for (int i = RangeClass.Missing(Count) ? 1 : Convert.ToInt32(Count); i > 0; i--)
+            {
+                sheet = new WorksheetClass(this.book, this.book.book.AddWorksheet(this.book.NextSheetName(), position));
+                this.book.sheets.Add(sheet);
+            }
+            this.book.Touch();
+            sheet.Activate();
+            return sheet;
+        }
+
+        public IEnumerator GetEnumerator()
+        {
+            return this.List.GetEnumerator();
+        }
+    }
+
+    public class WindowClass : Window
+    {
+        private readonly WorkbookClass book;
+        private XlWindowState windowState = XlWindowState.xlNormal;
+
+        internal WindowClass(WorkbookClass book)
+        {
+            this.book = book;
+            this.Visible = true;
+        }
+
+        public Application Application { get { return this.book.app; } }
+        public object Parent { get { return this.book; } }
+        public string Caption { get { return this.book.Name; } }
+        public object ActiveSheet { get { return this.book.activeSheet; } }
+        public Range ActiveCell { get { return this.book.activeSheet.activeCell; } }
+        public Sheets SelectedSheets { get { return new SheetsClass(this.book, new List<WorksheetClass> { this.book.activeSheet }); } }
+        public bool Visible { get; set; }
+        public int Hwnd { get { return 0; } }
+
+        /// <summary>A change of state raises WindowResize.</summary>
+        public XlWindowState WindowState
+        {
+            get { return this.windowState; }
+            set
+            {
+                if (value == this.windowState)
+                    return;
+                this.windowState = value;
+                this.book.app.OnWindowResize(this.book);
+            }
+        }
+
+        public object Activate()
+        {
+            this.book.Activate();
+            return true;
+        }
+    }
+
+    public class WindowsClass : Windows
+    {
+        private readonly List<WindowClass> windows;
+
+        internal WindowsClass(List<WindowClass> windows)
+        {
+            this.windows = windows;
+        }
+
+        public int Count { get { return this.windows.Count; } }
+
+        public Window this[object Index]
+        {
+            get
+            {
+                string caption = Index as string;
+                WindowClass window = caption == null
+                    ? this.windows.ElementAtOrDefault(Convert.ToInt32(Index) - 1)
+                    : this.windows.FirstOrDefault(w => string.Equals(w.Caption, caption, StringComparison.OrdinalIgnoreCase));
+                if (window == null)
+                    throw new COMException("Subscript out of range", RangeClass.DISP_E_BADINDEX);
+                return window;
+            }
+        }
+
+        public IEnumerator GetEnumerator()
+        {
+            return this.windows.GetEnumerator();
+        }
+    }
+}
