@@ -17,8 +17,8 @@ namespace ValriVia.AdxControls
         private static readonly Color borderColor = Color.FromArgb(171, 173, 179);
         private static readonly Color errorColor = Color.FromArgb(232, 17, 35);
         protected readonly Control editor;
-        private readonly System.Windows.Forms.Button buttonSelectRange;
-        private readonly System.Windows.Forms.Button buttonExpandRange;
+        private readonly System.Windows.Forms.Label buttonSelectRange;
+        private readonly System.Windows.Forms.Label buttonExpandRange;
         private bool hasError;
         private bool showButtonsOnlyFocused;
 
@@ -26,8 +26,8 @@ namespace ValriVia.AdxControls
         {
             BackColor = SystemColors.Window;
             Padding = new Padding(3, 3, 2, 2);
-            buttonExpandRange = createButton("\u2194", delegate { if (ExpandRangeClick != null) ExpandRangeClick(this, EventArgs.Empty); });
-            buttonSelectRange = createButton("\u2026", delegate { if (SelectRangeClick != null) SelectRangeClick(this, EventArgs.Empty); });
+            buttonExpandRange = createButton("+", delegate { if (ExpandRangeClick != null) ExpandRangeClick(this, EventArgs.Empty); });
+            buttonSelectRange = createButton("...", delegate { if (SelectRangeClick != null) SelectRangeClick(this, EventArgs.Empty); });
             editor = CreateEditor();
             editor.Dock = DockStyle.Fill;
             editor.Font = new Font("Segoe UI", 9F);
@@ -52,15 +52,14 @@ namespace ValriVia.AdxControls
             return textBox;
         }
 
-        private System.Windows.Forms.Button createButton(string text, EventHandler onClick)
+        private System.Windows.Forms.Label createButton(string text, EventHandler onClick)
         {
-            var button = new System.Windows.Forms.Button();
+            var button = new System.Windows.Forms.Label();
             button.Text = text;
             button.Dock = DockStyle.Right;
             button.Width = 20;
-            button.FlatStyle = FlatStyle.Flat;
-            button.FlatAppearance.BorderSize = 0;
-            button.TabStop = false;
+            button.TextAlign = ContentAlignment.MiddleCenter;
+            button.Cursor = Cursors.Hand;
             button.Visible = false;
             button.Click += onClick;
             Controls.Add(button);

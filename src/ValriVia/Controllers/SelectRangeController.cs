@@ -16,8 +16,8 @@ namespace ValriVia.Controllers
     /// Binds the range items of a form to the host: while the form's SelectionManager is
     /// enabled, a new sheet selection goes to the item whose range box is focused, or else to
     /// the one whose box is shown (only the focused one with IsSelectionManagerOnlyForFocused).
-    /// When the form is shown, an IsInitial item with no range takes the selection. The items'
-    /// changes come out as ItemAddressChanged and ItemHeaderRowsCountChanged.
+    /// An IsInitial item with no range takes the selection at the first look, changed or not.
+    /// The items' changes come out as ItemAddressChanged and ItemHeaderRowsCountChanged.
     /// </summary>
     [ComVisible(false)]
     public class SelectRangeController : Component
@@ -55,7 +55,6 @@ namespace ValriVia.Controllers
             {
                 if (parentForm != null)
                 {
-                    parentForm.Shown -= onParentFormShown;
                     var oldForm = parentForm as FloatingForm;
                     if (oldForm != null)
                         oldForm.SelectionManager.SelectionCheck -= onSelectionCheck;
@@ -63,7 +62,6 @@ namespace ValriVia.Controllers
                 parentForm = value;
                 if (parentForm != null)
                 {
-                    parentForm.Shown += onParentFormShown;
                     var form = parentForm as FloatingForm;
                     if (form != null)
                         form.SelectionManager.SelectionCheck += onSelectionCheck;
@@ -117,13 +115,6 @@ namespace ValriVia.Controllers
             return book.Name + "|" + sheet.Name + "|" + range.get_Address(true, true, Excel.XlReferenceStyle.xlA1);
         }
 
-        private void onParentFormShown(object sender, EventArgs e)
-        {
-            foreach (SelectRangeControllerItem item in items)
-                if (item.IsInitial && item.RangeEditor != null && item.IsEmptyRange())
-                    item.Reset(null);
-        }
-
         /// <summary>
         /// Hands a selection that changed since it was last seen to the item that follows it.
         /// </summary>
@@ -133,8 +124,7 @@ namespace ValriVia.Controllers
                 return;
             var selection = adxExcelUtils.Application.Selection as Excel.Range;
             string key = selectionKey(selection);
-            if (key == lastSelectionKey)
-                return;
+            bool changed = key != lastSelectionKey;
             lastSelectionKey = key;
             SelectRangeControllerItem target = null;
             foreach (SelectRangeControllerItem item in items)
@@ -150,7 +140,7 @@ namespace ValriVia.Controllers
                 if (target == null && !IsSelectionManagerOnlyForFocused)
                     target = item;
             }
-            if (target != null && selection != null)
+            if (target != null && selection != null && (changed || target.IsInitial && target.IsEmptyRange()))
                 target.TakeSelection(selection, false);
         }
 

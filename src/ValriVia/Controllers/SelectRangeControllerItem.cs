@@ -70,7 +70,7 @@ namespace ValriVia.Controllers
             get { return validateOptions; }
         }
 
-        /// <summary>The item that takes the host's selection when the form is shown.</summary>
+        /// <summary>The item that takes the host's selection when the form starts following it.</summary>
         public bool IsInitial { get; set; }
         public bool SelectRangeOnFocus { get; set; }
         public bool SelectRangeIfDialogCancelled { get; set; }

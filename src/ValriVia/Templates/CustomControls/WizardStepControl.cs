@@ -22,12 +22,12 @@ namespace ValriVia.Templates.CustomControls
         public WizardStepControl()
         {
             SetStyle(ControlStyles.SupportsTransparentBackColor | ControlStyles.OptimizedDoubleBuffer | ControlStyles.ResizeRedraw, true);
-            BackColor = Color.Transparent;
-            Font = new Font("Segoe UI", 12F);
             captionTip = new InfoTip();
             captionTip.InfoTipType = InfoTipType.SuperTipImage;
             captionTip.Visible = false;
             Controls.Add(captionTip);
+            BackColor = Color.Transparent;
+            Font = new Font("Segoe UI", 12F);
         }
 
         public string CaptionText
