@@ -326,7 +326,7 @@ namespace Microsoft.Office.Interop.Excel
     public interface ListRows : IEnumerable
     {
         int Count { get; }
-        ListRow Add(object Position = null, object AlwaysInsert = null);
+        ListRow Add(object Position = null);
     }
 
     public interface ListRow

@@ -122,8 +122,10 @@ namespace Microsoft.Office.Interop.Excel
                         j++;
                     long key = ((long)columns[i] << 20) + columns[j];
                     Rect rect;
-                    next[key] = open.TryGetValue(key, out rect) && rect.R2 == row.Key - 1 ? new Rect(rect.R1, rect.C1, row.Key, rect.C2) : new Rect(row.Key, columns[i], row.Key, columns[j]);
-                    open.Remove(key);
+                    if (open.TryGetValue(key, out rect) && rect.R2 == row.Key - 1 && open.Remove(key))
+                        next[key] = new Rect(rect.R1, rect.C1, row.Key, rect.C2);
+                    else
+                        next[key] = new Rect(row.Key, columns[i], row.Key, columns[j]);
                     i = j + 1;
                 }
                 done.AddRange(open.Values);
@@ -228,28 +230,31 @@ namespace Microsoft.Office.Interop.Excel
             return this.Make(new Rect(a.R1, a.C1, a.R1 + Int(RowSize, a.Height) - 1, a.C1 + Int(ColumnSize, a.Width) - 1));
         }
 
-        /// <summary>The block of filled cells around the first cell, up to empty rows and columns.</summary>
+        /// <summary>The block of filled cells around the first cell, up to empty rows and columns (diagonal neighbours count).</summary>
         public Range CurrentRegion
         {
             get
             {
-                Rect r = new Rect(this.Row, this.Column, this.Row, this.Column);
+                int r1 = this.Row, c1 = this.Column, r2 = r1, c2 = c1;
                 for (bool grown = true; grown;)
                 {
                     grown = false;
-                    Rect around = new Rect(Math.Max(r.R1 - 1, 1), Math.Max(r.C1 - 1, 1), Math.Min(r.R2 + 1, XLHelper.MaxRowNumber), Math.Min(r.C2 + 1, XLHelper.MaxColumnNumber));
-                    if (around.R1 < r.R1 && this.AnyFilled(new Rect(around.R1, around.C1, around.R1, around.C2))) { r = new Rect(around.R1, r.C1, r.R2, r.C2); grown = true; }
-                    if (around.R2 > r.R2 && this.AnyFilled(new Rect(around.R2, around.C1, around.R2, around.C2))) { r = new Rect(r.R1, r.C1, around.R2, r.C2); grown = true; }
-                    if (around.C1 < r.C1 && this.AnyFilled(new Rect(around.R1, around.C1, around.R2, around.C1))) { r = new Rect(r.R1, around.C1, r.R2, r.C2); grown = true; }
-                    if (around.C2 > r.C2 && this.AnyFilled(new Rect(around.R1, around.C2, around.R2, around.C2))) { r = new Rect(r.R1, r.C1, r.R2, around.C2); grown = true; }
+                    for (; r2 < XLHelper.MaxRowNumber && this.AnyFilled(r2 + 1, r2 + 1, c1 - 1, c2 + 1); r2++) grown = true;
+                    for (; r1 > 1 && this.AnyFilled(r1 - 1, r1 - 1, c1 - 1, c2 + 1); r1--) grown = true;
+                    for (; c2 < XLHelper.MaxColumnNumber && this.AnyFilled(r1 - 1, r2 + 1, c2 + 1, c2 + 1); c2++) grown = true;
+                    for (; c1 > 1 && this.AnyFilled(r1 - 1, r2 + 1, c1 - 1, c1 - 1); c1--) grown = true;
                 }
-                return this.Make(r);
+                return this.Make(new Rect(r1, c1, r2, c2));
             }
         }
 
-        private bool AnyFilled(Rect r)
+        private bool AnyFilled(int r1, int r2, int c1, int c2)
         {
-            return this.Make(r).CellsOf().Any(c => !IsBlank(c));
+            for (int row = Math.Max(r1, 1); row <= Math.Min(r2, XLHelper.MaxRowNumber); row++)
+                for (int column = Math.Max(c1, 1); column <= Math.Min(c2, XLHelper.MaxColumnNumber); column++)
+                    if (!IsBlank(this.sheet.ws.Cell(row, column)))
+                        return true;
+            return false;
         }
 
         public IEnumerator GetEnumerator()
@@ -410,7 +415,7 @@ namespace Microsoft.Office.Interop.Excel
                     cell.FormulaA1 = text.Substring(1);
                 else if (text.StartsWith("'"))
                     cell.Value = text;
-                else if (double.TryParse(text, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.CurrentCulture, out number))
+                else if (double.TryParse(text, NumberStyles.Float, CultureInfo.CurrentCulture, out number) && !double.IsNaN(number) && !double.IsInfinity(number))
                     cell.Value = number;
                 else if (string.Equals(text, "TRUE", StringComparison.OrdinalIgnoreCase) || string.Equals(text, "FALSE", StringComparison.OrdinalIgnoreCase))
                     cell.Value = string.Equals(text, "TRUE", StringComparison.OrdinalIgnoreCase);
@@ -538,8 +543,8 @@ namespace Microsoft.Office.Interop.Excel
         {
             get
             {
-                List<string> formats = this.CellsOf(false).Take(100000).Select(c => c.Style.NumberFormat.Format).Distinct().Take(2).ToList();
-                return formats.Count > 1 ? null : formats.Count == 0 || formats[0].Length == 0 ? "General" : formats[0];
+                string format = this.sheet.ws.Cell(this.Row, this.Column).Style.NumberFormat.Format;
+                return format.Length == 0 ? "General" : format;
             }
             set
             {

@@ -231,27 +231,38 @@ namespace Microsoft.Office.Interop.Excel
             a = new Rect(a.R1 + (Header == XlYesNoGuess.xlYes ? 1 : 0), a.C1, Math.Min(a.R2, used == null ? 0 : used.RangeAddress.LastAddress.RowNumber), a.C2);
             if (a.Height < 2)
                 return true;
-            XLCellValue[][] values = keys.Select(k => Enumerable.Range(a.R1, a.Height).Select(r => this.sheet.ws.Cell(r, k.Item1).Value).ToArray()).ToArray();
-            IOrderedEnumerable<int> order = Enumerable.Range(0, a.Height).OrderBy(i => values[0][i], new ValueComparer(keys[0].Item2));
+            XLCellValue[][] keyValues = keys.Select(k => Enumerable.Range(a.R1, a.Height).Select(r => this.sheet.ws.Cell(r, k.Item1).Value).ToArray()).ToArray();
+            IOrderedEnumerable<int> order = Enumerable.Range(0, a.Height).OrderBy(i => keyValues[0][i], new ValueComparer(keys[0].Item2));
             for (int k = 1; k < keys.Count; k++)
             {
                 int key = k;
-                order = order.ThenBy(i => values[key][i], new ValueComparer(keys[key].Item2));
+                order = order.ThenBy(i => keyValues[key][i], new ValueComparer(keys[key].Item2));
             }
             int[] source = order.ToArray();
+            IXLWorksheet ws = this.sheet.ws;
+            XLCellValue[,] values = new XLCellValue[a.Height, a.Width];
+            string[,] formulas = new string[a.Height, a.Width];
+            for (int i = 0; i < a.Height; i++)
+                for (int j = 0; j < a.Width; j++)
+                {
+                    IXLCell cell = ws.Cell(a.R1 + i, a.C1 + j);
+                    formulas[i, j] = cell.HasFormula ? cell.FormulaR1C1 : null;
+                    values[i, j] = formulas[i, j] == null ? cell.Value : Blank.Value;
+                }
             using (XLWorkbook scratch = new XLWorkbook())
             {
-                IXLWorksheet copy = scratch.AddWorksheet(this.sheet.Name);
-                this.sheet.ws.Range(a.R1, a.C1, a.R2, a.C2).CopyTo(copy.Cell(a.R1, a.C1));
-                for (int i = 0; i < source.Length; i++)
-                {
-                    int j = i;
-                    while (j + 1 < source.Length && source[j + 1] == source[j] + 1)
-                        j++;
-                    if (source[i] != i)
-                        copy.Range(a.R1 + source[i], a.C1, a.R1 + source[j], a.C2).CopyTo(this.sheet.ws.Cell(a.R1 + i, a.C1));
-                    i = j;
-                }
+                IXLWorksheet styles = scratch.AddWorksheet(this.sheet.Name);
+                ws.Range(a.R1, a.C1, a.R2, a.C2).CopyTo(styles.Cell(1, 1));
+                for (int i = 0; i < a.Height; i++)
+                    for (int j = 0; j < a.Width && source[i] != i; j++)
+                    {
+                        IXLCell cell = ws.Cell(a.R1 + i, a.C1 + j);
+                        cell.Style = styles.Cell(source[i] + 1, j + 1).Style;
+                        if (formulas[source[i], j] != null)
+                            cell.FormulaR1C1 = formulas[source[i], j];
+                        else
+                            cell.Value = values[source[i], j];
+                    }
             }
             this.sheet.book.Touch();
             return true;
@@ -348,7 +359,7 @@ namespace Microsoft.Office.Interop.Excel
             if (Missing(Destination))
                 this.App.clipboard = this;
             else
-                this.PasteFrom(this, (RangeClass)Destination, XlPasteType.xlPasteAll);
+                this.PasteFrom(this, (RangeClass)Destination, XlPasteType.xlPasteAll, false);
             return true;
         }
 
@@ -359,37 +370,39 @@ namespace Microsoft.Office.Interop.Excel
         {
             if (this.App.clipboard == null)
                 throw new COMException("PasteSpecial method of Range class failed", E_FAIL);
-            this.PasteFrom(this.App.clipboard, this, Paste);
+            this.PasteFrom(this.App.clipboard, this, Paste, true);
             return true;
         }
 
-        private void PasteFrom(RangeClass source, RangeClass destination, XlPasteType paste)
+        private void PasteFrom(RangeClass source, RangeClass destination, XlPasteType paste, bool select)
         {
             IXLWorksheet target = destination.sheet.ws;
             int row = destination.Row, column = destination.Column, width = 0;
             foreach (Rect s in source.Rects().ToList())
             {
-                if (paste == XlPasteType.xlPasteAll)
-                    source.sheet.ws.Range(s.R1, s.C1, s.R2, s.C2).CopyTo(target.Cell(row, column));
-                else
-                    for (int i = 0; i < s.Height; i++)
-                        for (int j = 0; j < s.Width; j++)
+                for (int i = 0; i < s.Height; i++)
+                    for (int j = 0; j < s.Width; j++)
+                    {
+                        IXLCell from = source.sheet.ws.Cell(s.R1 + i, s.C1 + j), to = target.Cell(row + i, column + j);
+                        if (paste == XlPasteType.xlPasteAll)
+                            to.CopyFrom(from);
+                        else if (paste == XlPasteType.xlPasteFormats)
+                            to.Style = from.Style;
+                        else
                         {
-                            IXLCell from = source.sheet.ws.Cell(s.R1 + i, s.C1 + j), to = target.Cell(row + i, column + j);
-                            if (paste == XlPasteType.xlPasteFormats)
-                                to.Style = from.Style;
-                            else
-                            {
-                                to.Value = from.Value;
-                                if (paste == XlPasteType.xlPasteValuesAndNumberFormats)
-                                    to.Style.NumberFormat = from.Style.NumberFormat;
-                            }
+                            to.Value = from.Value;
+                            if (paste == XlPasteType.xlPasteValuesAndNumberFormats)
+                                to.Style.NumberFormat = from.Style.NumberFormat;
                         }
+                    }
                 row += s.Height;
                 width = Math.Max(width, s.Width);
             }
-            destination.sheet.selection = destination.Make(new Rect(destination.Row, column, row - 1, column + width - 1));
-            destination.sheet.activeCell = destination.Make(new Rect(destination.Row, column, destination.Row, column));
+            if (select)
+            {
+                destination.sheet.selection = destination.Make(new Rect(destination.Row, column, row - 1, column + width - 1));
+                destination.sheet.activeCell = destination.Make(new Rect(destination.Row, column, destination.Row, column));
+            }
             destination.sheet.book.Touch();
         }
         #endregion

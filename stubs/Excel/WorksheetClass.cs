@@ -378,7 +378,7 @@ namespace Microsoft.Office.Interop.Excel
         public int Count { get { return this.list.table.DataRange.RowCount(); } }
 
         /// <summary>Appends a row to the table body (the table grows by one row) and returns it.</summary>
-        public ListRow Add(object Position = null, object AlwaysInsert = null)
+        public ListRow Add(object Position = null)
         {
             IXLRangeRow last = this.list.table.DataRange.LastRow();
             this.list.table.DataRange.InsertRowsBelow(1);
