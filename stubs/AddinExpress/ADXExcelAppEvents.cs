@@ -5,6 +5,7 @@
  */
 using System;
 using System.ComponentModel;
+using Excel = Microsoft.Office.Interop.Excel;
 
 namespace ObroVik.MSO
 {
@@ -31,18 +32,15 @@ namespace ObroVik.MSO
 
     public class ADXExcelProtectedViewWindowBeforeCloseEventArgs : ADXHostBeforeActionEventArgs
     {
-        public ADXExcelProtectedViewWindowBeforeCloseEventArgs(object protectedViewWindow, object reason, bool cancel)
+        public ADXExcelProtectedViewWindowBeforeCloseEventArgs(object protectedViewWindow, bool cancel)
             : base(protectedViewWindow, cancel)
         {
-            this.Reason = reason;
         }
-
-        public object Reason { get; private set; }
     }
 
     public class ADXExcelAppEvents : Component
     {
-        private object application;
+        private Excel.AppEvents_Event application;
 
         public ADXExcelAppEvents(IContainer container)
         {
@@ -64,17 +62,110 @@ namespace ObroVik.MSO
         public event ADXExcelProtectedViewWindowBeforeClose_EventHandler ProtectedViewWindowBeforeClose;
 
         /// <summary>
-        /// Starts listening to the host application's events.
+        /// Starts listening to the host application's events; a host that is not an Excel
+        /// application raises none.
         /// </summary>
         internal void Connect(object hostApplication)
         {
             this.Disconnect();
-            this.application = hostApplication;
+            this.application = hostApplication as Excel.AppEvents_Event;
+            if (this.application == null)
+                return;
+            this.application.NewWorkbook += this.Application_NewWorkbook;
+            this.application.WorkbookOpen += this.Application_WorkbookOpen;
+            this.application.WorkbookActivate += this.Application_WorkbookActivate;
+            this.application.SheetActivate += this.Application_SheetActivate;
+            this.application.SheetDeactivate += this.Application_SheetDeactivate;
+            this.application.WindowActivate += this.Application_WindowActivate;
+            this.application.WindowDeactivate += this.Application_WindowDeactivate;
+            this.application.WindowResize += this.Application_WindowResize;
+            this.application.WorkbookBeforeClose += this.Application_WorkbookBeforeClose;
+            this.application.ProtectedViewWindowActivate += this.Application_ProtectedViewWindowActivate;
+            this.application.ProtectedViewWindowDeactivate += this.Application_ProtectedViewWindowDeactivate;
+            this.application.ProtectedViewWindowBeforeClose += this.Application_ProtectedViewWindowBeforeClose;
         }
 
         internal void Disconnect()
         {
+            if (this.application == null)
+                return;
+            this.application.NewWorkbook -= this.Application_NewWorkbook;
+            this.application.WorkbookOpen -= this.Application_WorkbookOpen;
+            this.application.WorkbookActivate -= this.Application_WorkbookActivate;
+            this.application.SheetActivate -= this.Application_SheetActivate;
+            this.application.SheetDeactivate -= this.Application_SheetDeactivate;
+            this.application.WindowActivate -= this.Application_WindowActivate;
+            this.application.WindowDeactivate -= this.Application_WindowDeactivate;
+            this.application.WindowResize -= this.Application_WindowResize;
+            this.application.WorkbookBeforeClose -= this.Application_WorkbookBeforeClose;
+            this.application.ProtectedViewWindowActivate -= this.Application_ProtectedViewWindowActivate;
+            this.application.ProtectedViewWindowDeactivate -= this.Application_ProtectedViewWindowDeactivate;
+            this.application.ProtectedViewWindowBeforeClose -= this.Application_ProtectedViewWindowBeforeClose;
             this.application = null;
+        }
+
+        private void Application_NewWorkbook(Excel.Workbook Wb)
+        {
+            ADXAddinModule.Invoke(this.NewWorkbook, this, Wb);
+        }
+
+        private void Application_WorkbookOpen(Excel.Workbook Wb)
+        {
+            ADXAddinModule.Invoke(this.WorkbookOpen, this, Wb);
+        }
+
+        private void Application_WorkbookActivate(Excel.Workbook Wb)
+        {
+            ADXAddinModule.Invoke(this.WorkbookActivate, this, Wb);
+        }
+
+        private void Application_SheetActivate(object Sh)
+        {
+            ADXAddinModule.Invoke(this.SheetActivate, this, Sh);
+        }
+
+        private void Application_SheetDeactivate(object Sh)
+        {
+            ADXAddinModule.Invoke(this.SheetDeactivate, this, Sh);
+        }
+
+        private void Application_WindowActivate(Excel.Workbook Wb, Excel.Window Wn)
+        {
+            ADXAddinModule.Invoke(this.WindowActivate, this, Wb, Wn);
+        }
+
+        private void Application_WindowDeactivate(Excel.Workbook Wb, Excel.Window Wn)
+        {
+            ADXAddinModule.Invoke(this.WindowDeactivate, this, Wb, Wn);
+        }
+
+        private void Application_WindowResize(Excel.Workbook Wb, Excel.Window Wn)
+        {
+            ADXAddinModule.Invoke(this.WindowResize, this, Wb, Wn);
+        }
+
+        private void Application_WorkbookBeforeClose(Excel.Workbook Wb, ref bool Cancel)
+        {
+            ADXHostBeforeActionEventArgs e = new ADXHostBeforeActionEventArgs(Wb, Cancel);
+            ADXAddinModule.Invoke(this.WorkbookBeforeClose, this, e);
+            Cancel = e.Cancel;
+        }
+
+        private void Application_ProtectedViewWindowActivate(Excel.ProtectedViewWindow Pvw)
+        {
+            ADXAddinModule.Invoke(this.ProtectedViewWindowActivate, this, Pvw);
+        }
+
+        private void Application_ProtectedViewWindowDeactivate(Excel.ProtectedViewWindow Pvw)
+        {
+            ADXAddinModule.Invoke(this.ProtectedViewWindowDeactivate, this, Pvw);
+        }
+
+        private void Application_ProtectedViewWindowBeforeClose(Excel.ProtectedViewWindow Pvw, Excel.XlProtectedViewCloseReason Reason, ref bool Cancel)
+        {
+            ADXExcelProtectedViewWindowBeforeCloseEventArgs e = new ADXExcelProtectedViewWindowBeforeCloseEventArgs(Pvw, Cancel);
+            ADXAddinModule.Invoke(this.ProtectedViewWindowBeforeClose, this, e);
+            Cancel = e.Cancel;
         }
     }
 }
