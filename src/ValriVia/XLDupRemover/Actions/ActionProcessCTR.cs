@@ -70,7 +70,8 @@ namespace ValriVia.XLDupRemover.Actions
         try
         {
           errorMsg = string.Empty;
-          cancelByUser = false;
+          // Stays set until the search has run, so that a run stopped by a warning ends without a final message.
+          cancelByUser = true;
           if (!_actionProcess.Options.FindDuplicatesMode)
           {
             if (_actionProcess.Options.ProcessAction == ProcessAction.daMove)
@@ -78,6 +79,7 @@ namespace ValriVia.XLDupRemover.Actions
               Messages.ShowWarning(AddinImages.compare_tables_all_16_64,
                 messages.msgErrorMoveUniques,
                 AddinManager.CaptionProductNameShort);
+              return;
             }
 
             if (_actionProcess.Options.ProcessAction == ProcessAction.daDelete)
@@ -85,6 +87,7 @@ namespace ValriVia.XLDupRemover.Actions
               Messages.ShowWarning(AddinImages.compare_tables_all_16_64,
                 messages.msgErrorDeleteUniques,
                 AddinManager.CaptionProductNameShort);
+              return;
             }
           }
 
@@ -101,18 +104,21 @@ namespace ValriVia.XLDupRemover.Actions
           {
             Messages.ShowWarning(AddinImages.compare_tables_all_16_64, String.Format(messages.msgWarningTable1ContainsMergedCells, AddinManager.CaptionProductNameShort),
                           AddinManager.CaptionProductNameShort);
+            return;
           }
 
           if (rSourceFirstDataRange.IsRowsOutlined())
           {
             Messages.ShowWarning(AddinImages.compare_tables_all_16_64, String.Format(messages.msgWarningTable1HasOutline, AddinManager.CaptionProductNameShort),
                           AddinManager.CaptionProductNameShort);
+            return;
           }
 
           if (rSourceSecondDataRange.IsRowsOutlined())
           {
             Messages.ShowWarning(AddinImages.compare_tables_all_16_64, String.Format(messages.msgWarningTable2HasOutline, AddinManager.CaptionProductNameShort),
                           AddinManager.CaptionProductNameShort);
+            return;
           }
 
           if (_actionProcess.Options.ProcessAction == ProcessAction.daDelete || _actionProcess.Options.ProcessAction == ProcessAction.daMove)

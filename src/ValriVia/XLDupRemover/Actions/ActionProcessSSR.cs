@@ -1422,7 +1422,8 @@ namespace ValriVia.XLDupRemover.Actions
         Excel.Range sourceDataRange = null;
 
         errorMsg = string.Empty;
-        cancelByUser = false;
+        // Stays set until the search has run, so that a run stopped by a warning ends without a final message.
+        cancelByUser = true;
 
         try
         {
