@@ -61,7 +61,7 @@ namespace ValriVia.XL
         /// </summary>
         public static bool CheckBeforeStartAnyAddin(Icon icon, string caption)
         {
-            Excel.Workbook workbook = adxExcelUtils.Application.excelApp.ActiveWorkbook;
+            Excel.Workbook workbook = adxExcelUtils.Application.ActiveWorkbook;
             if (workbook == null)
             {
                 Messages.ShowWarning(icon, string.Format(msgNoActiveWorkbook, caption), caption);
@@ -119,15 +119,14 @@ namespace ValriVia.XL
 
         private static bool IsWorkbookStateFailed(lcKind kind, string caption, out string message)
         {
-            Excel._Application app = adxExcelUtils.Application.excelApp;
             if (kind == lcKind.lckEditMode)
             {
                 message = string.Format(msgEditMode, caption);
-                return !app.Ready;
+                return !adxExcelUtils.Application.excelApp.Ready;
             }
 
             message = null;
-            Excel.Workbook workbook = app.ActiveWorkbook;
+            Excel.Workbook workbook = adxExcelUtils.Application.ActiveWorkbook;
             if (workbook == null)
                 return false;
             try

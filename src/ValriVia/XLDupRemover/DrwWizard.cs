@@ -1430,7 +1430,7 @@ namespace ValriVia.XLDupRemover
                            new[] {LaunchConditions.lcKind.lcIsEmptySelectionAbortException,
                                LaunchConditions.lcKind.lcIsValidSelection},
                            range) !=
-                       EAdxFormShowMode.smAbort;
+                       LaunchConditions.CheckResult.Cancel;
                 return boOK;
             }
             
@@ -1439,7 +1439,7 @@ namespace ValriVia.XLDupRemover
                            new[] {LaunchConditions.lcKind.lcIsEmptySelectionAbortException,
                                LaunchConditions.lcKind.lcIsValidSelection},
                            range) !=
-                       EAdxFormShowMode.smAbort;
+                       LaunchConditions.CheckResult.Cancel;
                 return boOK;
             }
 
@@ -1449,7 +1449,7 @@ namespace ValriVia.XLDupRemover
                            new[] {LaunchConditions.lcKind.lcIsEmptySelectionAbortException,
                                LaunchConditions.lcKind.lcIsValidSelection},
                            range) !=
-                       EAdxFormShowMode.smAbort;
+                       LaunchConditions.CheckResult.Cancel;
                 // ActionProcess.instance may be null, and then only the basic check applies.
                 if (boOK && ActionProcess.instance != null)
                     boOK = ActionProcess.instance.CheckIfRangeOnAnotherSheet(range, messageIcon, this.wizardType, false);

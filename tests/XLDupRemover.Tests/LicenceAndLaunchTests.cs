@@ -1,0 +1,163 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using Microsoft.Win32;
+using ValriVia.XL;
+using ValriVia.XLDupRemover;
+using Xunit;
+using Excel = Microsoft.Office.Interop.Excel;
+
+namespace XLDupRemover.Tests
+{
+    /// <summary>
+    /// The licence gate and reminders with the licence stand-in (it always refuses), and the launch
+    /// conditions that a ribbon click asks for.
+    /// </summary>
+    public class LicenceAndLaunchTests
+    {
+        private const string Caption = "Duplicate Remover";
+
+        /// <summary>
+        /// Runs the action while a timer on the same thread reads each dialogue it opens (its type and
+        /// texts) and closes it, as a user would.
+        /// </summary>
+        internal static List<string> Answering(Action action)
+        {
+            List<string> shown = new List<string>();
+            using (Timer timer = new Timer { Interval = 50 })
+            {
+                timer.Tick += (sender, e) =>
+                {
+                    foreach (Form form in System.Windows.Forms.Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
+                    {
+                        shown.Add(form.GetType().Name + ": " + Texts(form));
+                        form.Close();
+                    }
+                };
+                timer.Start();
+                action();
+            }
+            return shown;
+        }
+
+        private static string Texts(Control control)
+        {
+            return string.Join(" ", new[] { control.Text }.Concat(control.Controls.Cast<Control>().Select(Texts)));
+        }
+
+        /// <summary>
+        /// Excel with one saved workbook, under user control and not editing a cell.
+        /// </summary>
+        private static Excel.Workbook OpenSavedWorkbook()
+        {
+            Excel.ApplicationClass app = new Excel.ApplicationClass { UserControl = true };
+            adxExcelUtils.Initialize(app, null);
+            Excel.Workbook book = app.Workbooks.Add();
+            book.SaveAs(Path.Combine(Path.GetTempPath(), "LicenceAndLaunchTests.xlsx"));
+            return book;
+        }
+
+        [Fact]
+        public void LicenceGate_RefusesTheStandInAndTellsWhy()
+        {
+            OpenSavedWorkbook();
+            bool passed = true;
+            List<string> shown = Answering(() =>
+                passed = new AdxThreadInfoCheck(false).Execute(Consts.GetThreadInfoProperties(), AddIns.Templates.Statistic.Statistic.GetInstance()));
+
+            Assert.False(passed);
+            Assert.Single(shown);
+            Assert.StartsWith("trialForm", shown[0]);
+            Assert.Contains("not registered, and its trial period is over", shown[0]);
+        }
+
+        [Fact]
+        public void Reminders_ShowTheirDialogueOnceADay()
+        {
+            OpenSavedWorkbook();
+            string key = adxRegSettings.GetOptionsRegistryKey("LicenceAndLaunchTests", string.Empty);
+            Registry.CurrentUser.DeleteSubKeyTree(key, false);
+            DisplayModeParameters parameters = new DisplayModeParameters(key);
+            AdxThreadInfoCheck check = new AdxThreadInfoCheck(true);
+
+            List<string> shown = Answering(() =>
+            {
+                check.Execute(Consts.GetThreadInfoProperties(), AdxThreadInfoCheck.DialogueMode.LostTrial, parameters, true);
+                check.Execute(Consts.GetThreadInfoProperties(), AdxThreadInfoCheck.DialogueMode.LostTrial, parameters, true);
+                check.Execute(Consts.GetThreadInfoProperties(), AdxThreadInfoCheck.DialogueMode.Standard, parameters, true);
+                check.Execute(Consts.GetThreadInfoProperties(), AdxThreadInfoCheck.DialogueMode.Evaluation, null, true);
+            });
+
+            Assert.Equal(2, shown.Count);
+            Assert.StartsWith("trialForm", shown[0]);
+            Assert.StartsWith("aboutForm", shown[1]);
+            Assert.Contains("trial period is over", shown[1]);
+        }
+
+        /// <summary>
+        /// As runWizard asks: Excel under user control, then the workbook's state.
+        /// </summary>
+        [Theory]
+        [InlineData(null)]
+        [InlineData("editing a cell")]
+        [InlineData("password")]
+        [InlineData("never saved")]
+        [InlineData("unsaved changes")]
+        [InlineData("automation")]
+        public void LaunchConditions_BlockTheStartInTheirCase(string state)
+        {
+            Excel.Workbook book = OpenSavedWorkbook();
+            Excel.ApplicationClass app = (Excel.ApplicationClass)book.Application;
+            switch (state)
+            {
+                case "editing a cell": app.Ready = false; break;
+                case "password": book.SaveAs(book.FullName, Password: "secret"); break;
+                case "never saved": book = app.Workbooks.Add(); break;
+                case "unsaved changes": ((Excel.Range)((Excel.Worksheet)book.Worksheets[1]).Cells[1, 1]).Value2 = 1; break;
+                case "automation": app.UserControl = false; break;
+            }
+
+            bool allowed = true;
+            List<string> shown = Answering(() =>
+                allowed = LaunchConditions.IsUserControlWhenRibbonClick(Caption)
+                    && LaunchConditions.Check(null, Caption, LaunchConditions.lcKind.lckEditMode, LaunchConditions.lcKind.lckPassword,
+                        LaunchConditions.lcKind.lckWorkbookNotSaved, LaunchConditions.lcKind.lckWorksheetNotSaved) != LaunchConditions.CheckResult.NotAllowed);
+
+            Assert.Equal(state == null, allowed);
+            Assert.Equal(state == null ? 0 : 1, shown.Count);
+        }
+
+        /// <summary>
+        /// Where the engine and the wizard check a range: a valid block passes silently; the
+        /// merged-cell kinds leave the words to their callers; a multi-area selection is refused
+        /// with the framework's own warning.
+        /// </summary>
+        [Fact]
+        public void RangeConditions_TellOnlyWhereTheCallerDoesNot()
+        {
+            Excel.Workbook book = OpenSavedWorkbook();
+            Excel.Worksheet sheet = (Excel.Worksheet)book.Worksheets[1];
+            Excel.Range block = sheet.get_Range("A1", "B4");
+            sheet.get_Range("A2", "B2").Merge();
+            Excel.Range twoAreas = sheet.Application.Union(sheet.get_Range("D1", "D4"), sheet.get_Range("F1", "F4"));
+            LaunchConditions.CheckResult valid = 0, merged = 0, mergedSilent = 0, areas = 0;
+
+            List<string> shown = Answering(() =>
+            {
+                valid = LaunchConditions.Check(null, Caption, new[] { LaunchConditions.lcKind.CheckFirstRangeIsValid, LaunchConditions.lcKind.CheckSourceRangesDontIntersected }, block);
+                merged = LaunchConditions.Check(null, Caption, new[] { LaunchConditions.lcKind.CheckSourceHasNoMergedCells }, block, LaunchConditions.MessageType.Always);
+                mergedSilent = LaunchConditions.Check(null, Caption, new[] { LaunchConditions.lcKind.CheckSourceHasNoMergedCells }, block, default(LaunchConditions.MessageType));
+                areas = LaunchConditions.Check(null, Caption, new[] { LaunchConditions.lcKind.lcIsEmptySelectionAbortException, LaunchConditions.lcKind.lcIsValidSelection }, twoAreas);
+            });
+
+            Assert.Equal(LaunchConditions.CheckResult.OK, valid);
+            Assert.Equal(LaunchConditions.CheckResult.Cancel, merged);
+            Assert.Equal(LaunchConditions.CheckResult.lcNotOk, mergedSilent);
+            Assert.Equal(LaunchConditions.CheckResult.Cancel, areas);
+            Assert.Single(shown);
+            Assert.Contains(ValriVia.Templates.Localization.messages.WarningSelectValidRange, shown[0]);
+        }
+    }
+}
