@@ -113,7 +113,7 @@ namespace XLDupRemover.Tests
             switch (state)
             {
                 case "editing a cell": app.Ready = false; break;
-                case "password": book.SaveAs(book.FullName, Password: "secret"); break;
+                case "password": ((Excel.WorkbookClass)book).HasPassword = true; break;
                 case "never saved": book = app.Workbooks.Add(); break;
                 case "unsaved changes": ((Excel.Range)((Excel.Worksheet)book.Worksheets[1]).Cells[1, 1]).Value2 = 1; break;
                 case "automation": app.UserControl = false; break;
@@ -140,7 +140,7 @@ namespace XLDupRemover.Tests
             Excel.Workbook book = OpenSavedWorkbook();
             Excel.Worksheet sheet = (Excel.Worksheet)book.Worksheets[1];
             Excel.Range block = sheet.get_Range("A1", "B4");
-            sheet.get_Range("A2", "B2").Merge();
+            sheet.get_Range("A2", "B2").MergeCells = true;
             Excel.Range twoAreas = sheet.Application.Union(sheet.get_Range("D1", "D4"), sheet.get_Range("F1", "F4"));
             LaunchConditions.CheckResult valid = 0, merged = 0, mergedSilent = 0, areas = 0;
 
