@@ -89,16 +89,11 @@ namespace ValriVia.XL
             return Check(icon, caption, kinds, null, MessageType.Always);
         }
 
-        public static CheckResult Check(Icon icon, string caption, lcKind[] kinds, Excel.Range range)
-        {
-            return Check(icon, caption, kinds, range, MessageType.Always);
-        }
-
         /// <summary>
         /// Checks the kinds in order and stops at the first that fails. The lck kinds look at Excel
         /// and its active workbook, the others at the range.
         /// </summary>
-        public static CheckResult Check(Icon icon, string caption, lcKind[] kinds, Excel.Range range, MessageType messageType)
+        public static CheckResult Check(Icon icon, string caption, lcKind[] kinds, Excel.Range range, MessageType messageType = MessageType.Always)
         {
             foreach (lcKind kind in kinds)
             {
