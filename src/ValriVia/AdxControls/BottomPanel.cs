@@ -7,9 +7,10 @@ using System.Windows.Forms;
 namespace ValriVia.AdxControls
 {
     /// <summary>
-    /// The footer of a wizard: at the left a bar menu with help links, at the right the buttons
-    /// the form adds. A help link asks the form for its page through AdxHelpLinkNeeded and opens
-    /// it.
+    /// The footer of a wizard: at the left a bar menu with the help, support and about links, at
+    /// the right the buttons the form adds. A help link asks the form for its page through
+    /// AdxHelpLinkNeeded and opens it; support and about use the licence information the panel
+    /// is given.
     /// </summary>
     [ComVisible(false)]
     public class BottomPanel : Panel
@@ -17,6 +18,8 @@ namespace ValriVia.AdxControls
         private readonly FlowLayoutPanel barMenu;
         private readonly LinkLabel linkHelp;
         private readonly LinkLabel linkF1;
+        private readonly LinkLabel linkSupport;
+        private readonly LinkLabel linkAbout;
         private bool showBarMenu = true;
 
         public BottomPanel()
@@ -28,6 +31,8 @@ namespace ValriVia.AdxControls
             barMenu.Location = new Point(12, 16);
             linkHelp = addLink("Help", delegate { openHelp(HelpActionSource.HelpDialog); });
             linkF1 = addLink("F1", delegate { RaiseF1Click(); });
+            linkSupport = addLink("Support", delegate { openSupport(); });
+            linkAbout = addLink("About", delegate { showAbout(); });
             Controls.Add(barMenu);
         }
 
@@ -79,16 +84,26 @@ namespace ValriVia.AdxControls
         /// <summary>The registration and trial information the about and support links use.</summary>
         public ValriVia.XL.AdxThreadInfoProperties ThreadInfoProperties { get; set; }
 
+        public bool ShowAboutButton
+        {
+            get { return linkAbout.Visible; }
+            set { linkAbout.Visible = value; }
+        }
+
+        public bool ShowSupportButton
+        {
+            get { return linkSupport.Visible; }
+            set { linkSupport.Visible = value; }
+        }
+
         public bool AutoCheckThreatInfo { get; set; }
         public bool NeverShowActivateButton { get; set; }
-        public bool ShowAboutButton { get; set; }
         public bool ShowActivateButton { get; set; }
         public bool ShowCollectionHelp { get; set; }
         public bool ShowHomeButton { get; set; }
         public bool ShowLogoButton { get; set; }
         public bool ShowNoticeButton { get; set; }
         public bool ShowOptionsButton { get; set; }
-        public bool ShowSupportButton { get; set; }
 
         /// <summary>
         /// Opens the help page for the current step, as the F1 link does.
@@ -105,6 +120,24 @@ namespace ValriVia.AdxControls
                 AdxHelpLinkNeeded(this, args);
             if (!string.IsNullOrEmpty(args.Link))
                 openLink(args.Link);
+        }
+
+        /// <summary>The about dialogue, with the product's registration and trial state.</summary>
+        private void showAbout()
+        {
+            if (ThreadInfoProperties == null)
+                return;
+            using (var info = new ValriVia.XLDupRemover.AdxThreadInfo(ThreadInfoProperties))
+                info.ShowAboutForm(false, FindForm());
+        }
+
+        /// <summary>A mail to support, with the product and host versions filled in.</summary>
+        private void openSupport()
+        {
+            if (ThreadInfoProperties == null)
+                return;
+            using (var info = new ValriVia.XLDupRemover.AdxThreadInfo(ThreadInfoProperties))
+                openLink(info.GenerateSupportMail());
         }
 
         private static void openLink(string link)
