@@ -61,7 +61,7 @@ namespace ValriVia.XL
         /// </summary>
         public static bool CheckBeforeStartAnyAddin(Icon icon, string caption)
         {
-            Excel.Workbook workbook = adxExcelUtils.Application.excelApp.ActiveWorkbook;
+            Excel.Workbook workbook = adxExcelUtils.Application.ActiveWorkbook;
             if (workbook == null)
             {
                 Messages.ShowWarning(icon, string.Format(msgNoActiveWorkbook, caption), caption);
@@ -89,16 +89,11 @@ namespace ValriVia.XL
             return Check(icon, caption, kinds, null, MessageType.Always);
         }
 
-        public static CheckResult Check(Icon icon, string caption, lcKind[] kinds, Excel.Range range)
-        {
-            return Check(icon, caption, kinds, range, MessageType.Always);
-        }
-
         /// <summary>
         /// Checks the kinds in order and stops at the first that fails. The lck kinds look at Excel
         /// and its active workbook, the others at the range.
         /// </summary>
-        public static CheckResult Check(Icon icon, string caption, lcKind[] kinds, Excel.Range range, MessageType messageType)
+        public static CheckResult Check(Icon icon, string caption, lcKind[] kinds, Excel.Range range, MessageType messageType = MessageType.Always)
         {
             foreach (lcKind kind in kinds)
             {
@@ -119,15 +114,14 @@ namespace ValriVia.XL
 
         private static bool IsWorkbookStateFailed(lcKind kind, string caption, out string message)
         {
-            Excel._Application app = adxExcelUtils.Application.excelApp;
             if (kind == lcKind.lckEditMode)
             {
                 message = string.Format(msgEditMode, caption);
-                return !app.Ready;
+                return !adxExcelUtils.Application.excelApp.Ready;
             }
 
             message = null;
-            Excel.Workbook workbook = app.ActiveWorkbook;
+            Excel.Workbook workbook = adxExcelUtils.Application.ActiveWorkbook;
             if (workbook == null)
                 return false;
             try
