@@ -1,6 +1,6 @@
 /*
  * The add-in's message boxes: the product's icon and caption on a modal box that shows the kind
- * of message (warning, information, error, question), its text and the buttons asked for. The box
+ * of message (warning or information), its text and the buttons asked for. The box
  * is a form of the add-in, so it lives in Application.OpenForms while it waits for an answer.
  */
 using System;
@@ -31,16 +31,6 @@ namespace ValriVia.XL
         public static DialogResult ShowInformation(IWin32Window owner, Icon icon, string text, string caption)
         {
             return show(owner, icon, text, caption, MessageBoxButtons.OK, SystemIcons.Information);
-        }
-
-        public static DialogResult ShowError(Icon icon, string text, string caption)
-        {
-            return show(null, icon, text, caption, MessageBoxButtons.OK, SystemIcons.Error);
-        }
-
-        public static DialogResult ShowQuestion(Icon icon, string text, string caption, MessageBoxButtons buttons = MessageBoxButtons.YesNo)
-        {
-            return show(null, icon, text, caption, buttons, SystemIcons.Question);
         }
 
         private static DialogResult show(IWin32Window owner, Icon icon, string text, string caption, MessageBoxButtons buttons, Icon kind)
