@@ -8,8 +8,6 @@
 using System;
 using System.ComponentModel;
 using Microsoft.Office.Interop.Excel;
-using Com.Ixnenex.Platform.Excel;
-using Com.Ixnenex.ExcelIntegration.NetStuff;
 using ValriVia.Templates;
 using ValriVia.Templates.Localization;
 using ObroVik.MSO;
@@ -75,13 +73,15 @@ namespace ValriVia.XLDupRemover
             // excelEvents
             // 
             this.excelEvents.WorkbookActivate += new ObroVik.MSO.ADXHostActiveObject_EventHandler(this.excelEvents_WorkbookActivate);
+            this.excelEvents.WorkbookActivate += new ObroVik.MSO.ADXHostActiveObject_EventHandler(this.adxExcelEvents_WorkbookActivate);
+            this.excelEvents.WindowActivate += new ObroVik.MSO.ADXHostActiveObjectWindow_EventHandler(this.adxExcelEvents_WindowActivate);
             // 
             // ribbonTab
             // 
             this.ribbonTab.Caption = "Ixnenex Data";
             this.ribbonTab.Id = "TabIxnenex";
             this.ribbonTab.KeyTip = "GS";
-            this.ribbonTab.Ribbons = ObroVik.MSO.ADXRibbons.ribbonExcelWorkbook;
+            this.ribbonTab.Ribbons = ObroVik.MSO.ADXRibbons.msrExcelWorkbook;
             this.ribbonTab.Shared = true;
             // 
             // AddinModule

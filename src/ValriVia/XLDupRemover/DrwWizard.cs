@@ -26,7 +26,7 @@ namespace ValriVia.XLDupRemover
     /// compare-two-tables or quick-dedupe mode.
     /// </summary>
     [System.Runtime.InteropServices.ComVisible(false)]
-    public class DrwWizard : AdxHelper.FloatingForm
+    public partial class DrwWizard : AdxHelper.FloatingForm
     {
         /// <summary>
         /// Backing field for ActiveTab. UpdateButtons reads it directly, so it must be set before
