@@ -6,6 +6,7 @@
  * no key and no way to make one.
  */
 using System;
+using System.Windows.Forms;
 
 namespace AdxDRELoader
 {
@@ -17,6 +18,15 @@ namespace AdxDRELoader
         /// </summary>
         public void Method1(string productKey, string productCode)
         {
+        }
+
+        /// <summary>
+        /// The activation dialogue of a product (its name, help file and host). Nothing can be
+        /// activated: the user is told so and the state stays refused.
+        /// </summary>
+        public void Method2(string productName, string helpFilePath, string hostName)
+        {
+            MessageBox.Show(productName + " cannot be activated on this computer.", productName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
         }
 
         /// <summary>

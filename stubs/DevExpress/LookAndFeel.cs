@@ -84,4 +84,9 @@ namespace DevExpress.UserSkins
     public class IxnenexSP
     {
     }
+
+    /// <summary>Marks the assembly that holds the skins of the older forms.</summary>
+    public class AblebitsSP
+    {
+    }
 }

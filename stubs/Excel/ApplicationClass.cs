@@ -1,10 +1,13 @@
 // Stand-in for the Excel object model (Microsoft.Office.Interop.Excel / Office core), written over ClosedXML:
-// the Application - its open workbooks, what is active and selected, its settings, the clipboard and its events.
+// the Application - its open workbooks, what is active and selected, its settings, the clipboard and its events,
+// its input box and the built-in dialogue that edits a palette colour.
 using System;
 using System.Collections.Generic;
+using System.Drawing;
 using System.Linq;
 using System.Reflection;
 using System.Runtime.InteropServices;
+using System.Windows.Forms;
 using HarmonyLib;
 
 namespace Microsoft.Office.Interop.Excel
@@ -84,6 +87,8 @@ namespace Microsoft.Office.Interop.Excel
         public XlReferenceStyle ReferenceStyle { get; set; }
         public CellFormat FindFormat { get; set; }
         public AutoCorrect AutoCorrect { get; private set; }
+        public XlMousePointer Cursor { get; set; }
+        public Dialogs Dialogs { get { return new DialogsClass(this); } }
 
         /// <summary>A text while the add-in shows one; false gives the bar back to Excel.</summary>
         public object StatusBar
@@ -146,6 +151,38 @@ namespace Microsoft.Office.Interop.Excel
         public object Evaluate(object Name)
         {
             return this.ActiveSheetOrFail().Evaluate(Name);
+        }
+
+        /// <summary>Asks for a value in a dialogue: Type 8 gives the Range its address names, 1 a number, others the text;
+        /// Cancel gives false.</summary>
+        public object InputBox(string Prompt, object Title = null, object Default = null, object Left = null, object Top = null,
+            object HelpFile = null, object HelpContextID = null, object Type = null)
+        {
+            using (Form form = new Form())
+            {
+                TextBox box = new TextBox { Dock = DockStyle.Top, Text = RangeClass.Missing(Default) ? string.Empty : Convert.ToString(Default) };
+                Button ok = new Button { Text = "OK", DialogResult = DialogResult.OK, Dock = DockStyle.Right };
+                Button cancel = new Button { Text = "Cancel", DialogResult = DialogResult.Cancel, Dock = DockStyle.Right };
+                Panel buttons = new Panel { Dock = DockStyle.Bottom, Height = ok.Height };
+                buttons.Controls.AddRange(new Control[] { ok, cancel });
+                form.Controls.AddRange(new Control[] { box, new Label { Dock = DockStyle.Top, Text = Prompt }, buttons });
+                form.Text = RangeClass.Missing(Title) ? this.Name : Convert.ToString(Title);
+                form.ClientSize = new Size(320, 90);
+                form.FormBorderStyle = FormBorderStyle.FixedDialog;
+                form.AcceptButton = ok;
+                form.CancelButton = cancel;
+                if (!RangeClass.Missing(Left) && !RangeClass.Missing(Top))
+                {
+                    form.StartPosition = FormStartPosition.Manual;
+                    form.Location = new Point(Convert.ToInt32(Left), Convert.ToInt32(Top));
+                }
+                if (form.ShowDialog() != DialogResult.OK)
+                    return false;
+                int type = RangeClass.Missing(Type) ? 2 : Convert.ToInt32(Type);
+                if (type == 8)
+                    return this.get_Range(box.Text.TrimStart('='));
+                return type == 1 ? (object)Convert.ToDouble(box.Text) : box.Text;
+            }
         }
 
         public void Quit()
@@ -257,6 +294,47 @@ namespace Microsoft.Office.Interop.Excel
         public void Clear()
         {
             this.MergeCells = null;
+        }
+    }
+
+    public class DialogsClass : Dialogs
+    {
+        private readonly ApplicationClass app;
+
+        internal DialogsClass(ApplicationClass app)
+        {
+            this.app = app;
+        }
+
+        public Dialog this[XlBuiltInDialog Index] { get { return new DialogClass(this.app, Index); } }
+    }
+
+    public class DialogClass : Dialog
+    {
+        private readonly ApplicationClass app;
+        private readonly XlBuiltInDialog kind;
+
+        internal DialogClass(ApplicationClass app, XlBuiltInDialog kind)
+        {
+            this.app = app;
+            this.kind = kind;
+        }
+
+        /// <summary>xlDialogEditColor: edits the colour at palette index Args[0] of the active workbook; true on OK.</summary>
+        public bool Show(params object[] Args)
+        {
+            WorkbookClass book = this.app.activeBook;
+            if (this.kind != XlBuiltInDialog.xlDialogEditColor || book == null)
+                throw new COMException("The dialog cannot be shown.", RangeClass.E_FAIL);
+            int index = Convert.ToInt32(Args[0]);
+            using (ColorDialog dialog = new ColorDialog { Color = book.Palette[index - 1], FullOpen = true })
+            {
+                if (dialog.ShowDialog() != DialogResult.OK)
+                    return false;
+                book.Palette[index - 1] = dialog.Color;
+                book.Touch();
+                return true;
+            }
         }
     }
 

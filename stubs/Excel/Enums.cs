@@ -25,5 +25,7 @@ namespace Microsoft.Office.Interop.Excel
     public enum XlWindowState { xlMaximized = -4137, xlMinimized = -4140, xlNormal = -4143 }
     public enum XlCutCopyMode { xlCopy = 1, xlCut = 2 }
     public enum XlSaveAsAccessMode { xlNoChange = 1, xlShared = 2, xlExclusive = 3 }
+    public enum XlMousePointer { xlDefault = -4143, xlNorthwestArrow = 1 }
+    public enum XlBuiltInDialog { xlDialogEditColor = 223 }
     public enum XlProtectedViewCloseReason { xlProtectedViewCloseNormal = 0, xlProtectedViewCloseEdit = 1, xlProtectedViewCloseForced = 2 }
 }

@@ -36,6 +36,10 @@ namespace Microsoft.Office.Interop.Excel
         XlReferenceStyle ReferenceStyle { get; set; }
         CellFormat FindFormat { get; set; }
         AutoCorrect AutoCorrect { get; }
+        XlMousePointer Cursor { get; set; }
+        Dialogs Dialogs { get; }
+        object InputBox(string Prompt, object Title = null, object Default = null, object Left = null, object Top = null,
+            object HelpFile = null, object HelpContextID = null, object Type = null);
         Range get_Range(object Cell1, object Cell2 = null);
         Range Union(Range Arg1, Range Arg2, params object[] Args);
         Range Intersect(Range Arg1, Range Arg2, params object[] Args);
@@ -77,6 +81,16 @@ namespace Microsoft.Office.Interop.Excel
         event AppEvents_ProtectedViewWindowBeforeCloseEventHandler ProtectedViewWindowBeforeClose;
     }
 
+    public interface Dialogs
+    {
+        Dialog this[XlBuiltInDialog Index] { get; }
+    }
+
+    public interface Dialog
+    {
+        bool Show(params object[] Args);
+    }
+
     public interface ProtectedViewWindow
     {
         string Caption { get; }
@@ -111,6 +125,7 @@ namespace Microsoft.Office.Interop.Excel
         Sheets Sheets { get; }
         Windows Windows { get; }
         object ActiveSheet { get; }
+        object get_Colors(object Index = null);
         void Activate();
         void Save();
         void SaveAs(object Filename = null, object FileFormat = null, object Password = null, object WriteResPassword = null,
@@ -148,10 +163,12 @@ namespace Microsoft.Office.Interop.Excel
         Range UsedRange { get; }
         ListObjects ListObjects { get; }
         Sort Sort { get; }
+        object Next { get; }
         Range get_Range(object Cell1, object Cell2 = null);
         object Evaluate(object Name);
         void Activate();
         void Select(object Replace = null);
+        void Copy(object Before = null, object After = null);
         void Delete();
     }
 

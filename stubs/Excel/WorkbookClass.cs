@@ -1,5 +1,5 @@
 // Stand-in for the Excel object model (Microsoft.Office.Interop.Excel / Office core), written over ClosedXML:
-// Workbooks, Workbook (one XLWorkbook each), its Sheets and its window.
+// Workbooks, Workbook (one XLWorkbook each, with its colour palette), its Sheets and its window.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -86,6 +86,8 @@ namespace Microsoft.Office.Interop.Excel
         internal readonly List<WorksheetClass> sheets = new List<WorksheetClass>();
         internal readonly WindowClass window;
         internal WorksheetClass activeSheet;
+        /// <summary>The 56 colours of the palette, Excel's default ones (ClosedXML's indexed colours 8 to 63) to begin with.</summary>
+        internal readonly System.Drawing.Color[] Palette = Enumerable.Range(8, 56).Select(i => XLColor.FromIndex(i).Color).ToArray();
         private string name;
         private string path;
         private int sheetCount;
@@ -120,6 +122,13 @@ namespace Microsoft.Office.Interop.Excel
         public Sheets Sheets { get { return this.Worksheets; } }
         public Windows Windows { get { return new WindowsClass(new List<WindowClass> { this.window }); } }
         public object ActiveSheet { get { return this.activeSheet; } }
+        public Microsoft.Office.Core.OfficeThemeClass Theme { get { return new Microsoft.Office.Core.OfficeThemeClass(this.book.Theme); } }
+
+        /// <summary>The palette colour at Index (1 to 56) as an RGB number.</summary>
+        public object get_Colors(object Index = null)
+        {
+            return (double)System.Drawing.ColorTranslator.ToOle(this.Palette[Convert.ToInt32(Index) - 1]);
+        }
 
         public void Activate()
         {

@@ -116,6 +116,28 @@ namespace Microsoft.Office.Interop.Excel
             this.Activate();
         }
 
+        /// <summary>The next sheet in tab order, null after the last.</summary>
+        public object Next
+        {
+            get { return this.book.Ordered().SkipWhile(s => s != this).Skip(1).FirstOrDefault(); }
+        }
+
+        /// <summary>Copies the sheet, named "Name (2)" (or the next free number), before Before or after After, which may
+        /// be in another book; the copy becomes active.</summary>
+        public void Copy(object Before = null, object After = null)
+        {
+            WorksheetClass target = (WorksheetClass)(RangeClass.Missing(Before) ? After : Before);
+            string name = null;
+            for (int n = 2; name == null || target.book.sheets.Any(s => string.Equals(s.Name, name, StringComparison.OrdinalIgnoreCase)); n++)
+                name = string.Format("{0} ({1})", this.Name.Length > 25 ? this.Name.Substring(0, 25) : this.Name, n);
+            IXLWorksheet ws = target.book == this.book ? this.ws.CopyTo(name) : this.ws.CopyTo(target.book.book, name);
+            ws.Position = RangeClass.Missing(Before) ? target.Index + 1 : target.Index;
+            WorksheetClass copy = new WorksheetClass(target.book, ws);
+            target.book.sheets.Add(copy);
+            target.book.Touch();
+            copy.Activate();
+        }
+
         /// <summary>Removes the sheet; the next sheet (or the one before) becomes active in its place.</summary>
         public void Delete()
         {

@@ -45,6 +45,14 @@ namespace ValriVia.Common
         }
 
         /// <summary>
+        /// Scales a size given at 96 DPI to the system DPI.
+        /// </summary>
+        public static int GetSizeFromDpiInt(int size)
+        {
+            return GetDPISize(size, DPI);
+        }
+
+        /// <summary>
         /// Short ribbon tab names are used only when the host window is too narrow for the long
         /// ones at a high DPI; the window's width tells.
         /// </summary>

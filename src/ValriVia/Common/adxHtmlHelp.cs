@@ -10,6 +10,14 @@ namespace ValriVia.Common
     public static class adxHtmlHelp
     {
         /// <summary>
+        /// Opens the help page in the default browser.
+        /// </summary>
+        public static void ShowHelp(string link)
+        {
+            ShowHelpWithHostVersion(link, null);
+        }
+
+        /// <summary>
         /// Opens the help page in the default browser, telling the page which host version asks for
         /// it so that it can show the matching menu paths.
         /// </summary>

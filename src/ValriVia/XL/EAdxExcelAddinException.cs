@@ -1,14 +1,15 @@
 /*
  * The add-in's exception family. A warning is shown to the user and stops the operation, an abort
  * stops it silently (the user cancelled or has been told already), an error is a fault of the
- * add-in itself and is passed on.
+ * add-in itself and is passed on. Each derives from its namesake in ValriVia.Common.XL, the local
+ * library's family, so that a catch under either name takes it.
  */
 namespace ValriVia.XL
 {
     using System;
 
     [Serializable]
-    public class EAdxExcelAddinException : ApplicationException
+    public class EAdxExcelAddinException : ValriVia.Common.XL.EAdxExcelAddinException
     {
         public EAdxExcelAddinException()
         {
@@ -28,7 +29,7 @@ namespace ValriVia.XL
     }
 
     [Serializable]
-    public class EAdxExcelAddinWarning : EAdxExcelAddinException
+    public class EAdxExcelAddinWarning : ValriVia.Common.XL.EAdxExcelAddinWarning
     {
         public EAdxExcelAddinWarning(string message) : base(message)
         {
@@ -36,7 +37,7 @@ namespace ValriVia.XL
     }
 
     [Serializable]
-    public class EAdxExcelAddinAbortException : EAdxExcelAddinException
+    public class EAdxExcelAddinAbortException : ValriVia.Common.XL.EAdxExcelAddinAbortException
     {
         public EAdxExcelAddinAbortException()
         {
@@ -44,7 +45,7 @@ namespace ValriVia.XL
     }
 
     [Serializable]
-    public class EAdxExcelAddinError : EAdxExcelAddinException
+    public class EAdxExcelAddinError : ValriVia.Common.XL.EAdxExcelAddinError
     {
         public EAdxExcelAddinError(string message) : base(message)
         {

@@ -12,7 +12,8 @@ namespace ValriVia.XL
         Excel2003 = 11,
         xlVer11 = 11,
         Excel2007 = 12,
-        Excel2010 = 14
+        Excel2010 = 14,
+        Excel2013 = 15
     }
 
     /// <summary>

@@ -232,6 +232,12 @@ namespace ValriVia.XL
             set { excelApp.ScreenUpdating = value; }
         }
 
+        public Excel.XlMousePointer Cursor
+        {
+            get { return excelApp.Cursor; }
+            set { excelApp.Cursor = value; }
+        }
+
         /// <summary>
         /// A text shows it in the status bar, false gives the status bar back to the host.
         /// </summary>
@@ -257,6 +263,7 @@ namespace ValriVia.XL
             get { return new WindowWrapper(new IntPtr(excelApp.Hwnd)); }
         }
 
+        public IntPtr MainWindowHandle { get { return new IntPtr(excelApp.Hwnd); } }
         public string ProductName { get { return excelApp.Name; } }
         public string ProductVersion { get { return excelApp.Version; } }
         public string ProductServicePack { get { return "build " + excelApp.Build.ToString(CultureInfo.InvariantCulture); } }
@@ -284,6 +291,14 @@ namespace ValriVia.XL
             {
                 throw new EAdxExcelUtilsException(ex.Message, (int)ErrorCode.ECUT_NOT_UNION_SOURCE_AREA);
             }
+        }
+
+        /// <summary>
+        /// The host's input box; type 8 asks for a range and gives it, Cancel gives false.
+        /// </summary>
+        public object InputBox(string prompt, object title, object defaultValue, object left, object top, object helpFile, object helpContextID, object type)
+        {
+            return excelApp.InputBox(prompt, title, defaultValue, left, top, helpFile, helpContextID, type);
         }
 
         public string ConvertFormulaLocal(string formula, Excel.XlReferenceStyle fromStyle, Excel.XlReferenceStyle toStyle, object toAbsolute, object relativeTo)

@@ -60,7 +60,7 @@ namespace ValriVia.XLDupRemover
             : this()
         {
         }
-        void IDisposable.Dispose()
+        public void Dispose()
         {
             if (appObject != null)
             {

@@ -227,6 +227,12 @@ namespace ValriVia.XLDupRemover
 
         public bool BackupChecked { get; set; }
 
+        public bool WorkseetBackupCopy
+        {
+            get { return BackupChecked; }
+            set { BackupChecked = value; }
+        }
+
         public AutoBackupActions BackupAction { get; set; }
 
         public bool QuickRemove_BackupChecked { get; set; }

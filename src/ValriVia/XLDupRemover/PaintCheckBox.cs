@@ -6,8 +6,6 @@ using System.Drawing;
 using System.Drawing.Imaging;
 using DevExpress.XtraEditors;
 using DevExpress.Utils;
-using DevExpress.XtraTreeList.NodeCellEdit;
-using DevExpress.XtraTreeList.Controls;
 using ValriVia.Common;
 
 namespace ValriVia.XLDupRemover

@@ -2,6 +2,7 @@
  * The host Application as the local library reaches it: the add-in's shared wrapper.
  */
 using System.Runtime.InteropServices;
+using System.Windows.Forms;
 
 namespace ValriVia.Common.XL
 {
@@ -11,6 +12,11 @@ namespace ValriVia.Common.XL
         public static ValriVia.XL.adxExcelApplication Application
         {
             get { return ValriVia.XL.adxExcelUtils.Application; }
+        }
+
+        public static void ChangeFormOwner(Form form)
+        {
+            ValriVia.XL.adxExcelUtils.ChangeFormOwner(form);
         }
     }
 }

@@ -392,7 +392,7 @@ namespace ValriVia.Common.XL {
       }
     } // public static Excel.Range GetFilterRange
 
-    public static Excel.Range ExpandRange(Excel.Range ARange) {
+    public static Excel.Range ExpandRange(Excel.Range ARange, bool ACheckFilterMode = false) {
       Excel.Range result = null;
       if (HasListObject(ARange)) {
         object listObject = null;
@@ -406,7 +406,7 @@ namespace ValriVia.Common.XL {
       }
       else if (IsSingleCellRange(ARange)) {
         result = ARange.CurrentRegion;
-        Excel.Range filterRange = GetFilterRange(result, false, false);
+        Excel.Range filterRange = GetFilterRange(result, ACheckFilterMode, true);
         if (filterRange != null)
           result = result.Worksheet.get_Range(
             result.Worksheet.Cells[filterRange.Row, result.Column],

@@ -42,6 +42,11 @@ namespace ValriVia.XLDupRemover.Actions
     public readonly xlRange FirstSourceCTR;
     public readonly xlRange SecondSourceCTR;
     public SelectRangeControllerItem CopyDestRangeItem;
+
+    // The older forms' progress bar and copy destination.
+    public IProgressControl ProgressIndicator { get; set; }
+    public Excel.Range CopyDestRange { get; set; }
+    public string CopyDestRangeAddress { get; set; }
     #endregion
     #region Protected declarations
 

@@ -1,9 +1,14 @@
 using System;
 using System.Collections.Generic;
+using ValriVia.Controllers;
 
 namespace ValriVia.XLDupRemover.Actions
 {
-    internal sealed class xlColumnList : IList<xlColumnListItem>
+    /// <summary>
+    /// The columns of an xlRange. The newer code reads them as ColumnData, and a list of those
+    /// becomes a list of this kind (each column an xlColumnListItem) and back.
+    /// </summary>
+    internal sealed class xlColumnList : IEnumerable<ColumnData>
     {
         private readonly List<xlColumnListItem> list;
         private xlRange parent;
@@ -40,6 +45,21 @@ namespace ValriVia.XLDupRemover.Actions
             item.ColumnIndex = list.Count;
         }
 
+        public static implicit operator xlColumnList(List<ColumnData> columns)
+        {
+            if (columns == null)
+                return null;
+            xlColumnList result = new xlColumnList(null);
+            foreach (ColumnData column in columns)
+                result.list.Add(column as xlColumnListItem ?? new xlColumnListItem(column.Name) { ColumnIndex = column.Index, FirstCellContent = column.FirstCellContent, Tag = column.Tag });
+            return result;
+        }
+
+        public static implicit operator List<ColumnData>(xlColumnList columns)
+        {
+            return columns == null ? null : new List<ColumnData>(columns.list);
+        }
+
         public string[] GetColumnNames()
         {
             string[] retval = new string[list.Count];
@@ -50,7 +70,7 @@ namespace ValriVia.XLDupRemover.Actions
             return retval;
         }
 
-        #region IList<xlColumnListItem> Members
+        #region List members
 
         public int IndexOf(xlColumnListItem item)
         {
@@ -81,7 +101,7 @@ namespace ValriVia.XLDupRemover.Actions
 
         #endregion
 
-        #region ICollection<xlColumnListItem> Members
+        #region Collection members
 
         public void Add(xlColumnListItem item)
         {
@@ -123,9 +143,14 @@ namespace ValriVia.XLDupRemover.Actions
 
         #endregion
 
-        #region IEnumerable<xlColumnListItem> Members
+        #region IEnumerable<ColumnData> Members
 
         public IEnumerator<xlColumnListItem> GetEnumerator()
+        {
+            return list.GetEnumerator();
+        }
+
+        IEnumerator<ColumnData> IEnumerable<ColumnData>.GetEnumerator()
         {
             return list.GetEnumerator();
         }

@@ -1,21 +1,26 @@
+using ValriVia.Controllers;
+
 namespace ValriVia.XLDupRemover.Actions
 {
-    internal sealed class xlColumnListItem
+    /// <summary>
+    /// A column under its older names: ColumnName is the Name of the ColumnData and ColumnIndex
+    /// its Index (-1 until the column joins a list).
+    /// </summary>
+    internal sealed class xlColumnListItem : ColumnData
     {
-        private string columnName;
         private bool hasSameColumn;
         private bool isKeyColumn;
-        private int columnIndex = -1;
 
         public xlColumnListItem(string AColumnName)
         {
             ColumnName = AColumnName;
+            ColumnIndex = -1;
         }
 
         public string ColumnName
         {
-            get { return columnName; }
-            set { columnName = value; }
+            get { return Name; }
+            set { Name = value; }
         }
 
         public bool IsKeyColumn
@@ -32,8 +37,8 @@ namespace ValriVia.XLDupRemover.Actions
 
         public int ColumnIndex
         {
-            get { return columnIndex; }
-            set { columnIndex = value; }
+            get { return Index; }
+            set { Index = value; }
         }
 
         public override string ToString()

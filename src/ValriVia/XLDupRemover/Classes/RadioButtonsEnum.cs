@@ -5,7 +5,7 @@ using ValriVia.AdxControls;
 namespace ValriVia.XLDupRemover.Classes
 {
     [System.Runtime.InteropServices.ComVisible(false)]
-    class RadioButtonsEnum<TKey, TValue> where TKey : struct where TValue : RadioButton
+    class RadioButtonsEnum<TKey, TValue> where TKey : struct where TValue : System.Windows.Forms.ButtonBase
     {
         private Dictionary<TKey, TValue> dictionary;
 
@@ -24,7 +24,7 @@ namespace ValriVia.XLDupRemover.Classes
 
                 foreach (KeyValuePair<TKey, TValue> kvp in dictionary)
                 {
-                    if (kvp.Value.Checked)
+                    if (((dynamic)kvp.Value).Checked)
                     {
                         result = kvp.Key;
                         break;
@@ -36,7 +36,7 @@ namespace ValriVia.XLDupRemover.Classes
 
             set
             {
-                dictionary[value].Checked = true;
+                ((dynamic)dictionary[value]).Checked = true;
             }
         }
 

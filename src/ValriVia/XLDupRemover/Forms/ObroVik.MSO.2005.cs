@@ -5,9 +5,9 @@ using System.Drawing;
 using System.Text;
 using System.Windows.Forms;
 using ValriVia.XLDupRemover.Actions;
-using Range = Excel.Range;
-using Worksheet = Excel.Worksheet;
-using XlMousePointer = Excel.XlMousePointer;
+using Range = Microsoft.Office.Interop.Excel.Range;
+using Worksheet = Microsoft.Office.Interop.Excel.Worksheet;
+using XlMousePointer = Microsoft.Office.Interop.Excel.XlMousePointer;
 
 namespace ValriVia.XLDupRemover.Forms {
 
@@ -487,7 +487,7 @@ namespace ValriVia.XLDupRemover.Forms {
                             }
                             setFocus = null;
                             if ((ValriVia.Common.XL.adxRangeUtils.HasQueryTable(ActionProcess.SourceSSR.BaseRange) == true) &&
-                                (ValriVia.Common.XL.adxExcelUtils.Application.appVersion == ValriVia.Common.XL.ExcelVersion.EXCEL_2003) &&
+                                ((int)ValriVia.Common.XL.adxExcelUtils.Application.appVersion == (int)ValriVia.Common.XL.ExcelVersion.EXCEL_2003) &&
                                 (ValriVia.Common.XL.adxExcelUtils.Application.Build < 8000))
                             {
                                 throw new ValriVia.Common.XL.EAdxExcelAddinWarning(
@@ -527,7 +527,7 @@ Select Help -> Check for Updates from the Excel menu.".Replace("\r\n", "\n"));
                             }
                             setFocus = null;
                             if ((ValriVia.Common.XL.adxRangeUtils.HasQueryTable(ActionProcess.FirstSourceCTR.BaseRange) == true) &&
-                                (ValriVia.Common.XL.adxExcelUtils.Application.appVersion == ValriVia.Common.XL.ExcelVersion.EXCEL_2003) &&
+                                ((int)ValriVia.Common.XL.adxExcelUtils.Application.appVersion == (int)ValriVia.Common.XL.ExcelVersion.EXCEL_2003) &&
                                 (ValriVia.Common.XL.adxExcelUtils.Application.Build < 8000))
                             {
                                 throw new ValriVia.Common.XL.EAdxExcelAddinWarning(

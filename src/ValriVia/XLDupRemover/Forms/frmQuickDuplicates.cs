@@ -21,7 +21,6 @@ namespace ValriVia.XLDupRemover.Forms {
 
   using ObroVik.MSO;
 
-  using ValriVia.Actions;
   using ValriVia.Common;
   using ValriVia.Common.Windows;
   using ValriVia.Common.XL;

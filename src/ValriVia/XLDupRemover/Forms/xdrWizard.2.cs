@@ -6,7 +6,6 @@ using ValriVia.Common.XL;
 using ValriVia.XLDupRemover.Actions;
 using ObroVik.MSO;
 using System.Drawing;
-using DevExpress.Data.Filtering;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraTab;

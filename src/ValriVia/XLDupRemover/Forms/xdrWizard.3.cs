@@ -153,7 +153,7 @@ namespace ValriVia.XLDupRemover.Forms
             
             int iMaxColumnsCount;
             int iMaxKeyColumnCount;
-            if (Common.XL.adxExcelUtils.Application.appVersion >= 12)
+            if ((int)Common.XL.adxExcelUtils.Application.appVersion >= 12)
             {
                 iMaxColumnsCount = 400;
                 iMaxKeyColumnCount = 200;
@@ -349,7 +349,7 @@ namespace ValriVia.XLDupRemover.Forms
             if (iCount < 1)
                 throw new Common.XL.EAdxExcelAddinWarning("Please select at least one column for comparison.");
 
-            if (Common.XL.adxExcelUtils.Application.appVersion >= 12)
+            if ((int)Common.XL.adxExcelUtils.Application.appVersion >= 12)
             {
                 iMaxColumnsCount = 400;
                 iMaxKeyColumnCount = 200; // 50%
@@ -614,7 +614,7 @@ namespace ValriVia.XLDupRemover.Forms
 
                 if (aSheet.ProtectContents)
                     throw new Common.XL.EAdxExcelAddinWarning(
-                        (Common.XL.adxExcelUtils.Application.appVersion >= 12) ?
+                        ((int)Common.XL.adxExcelUtils.Application.appVersion >= 12) ?
 						    "You can not use the Duplicate Remover on a protected sheet!\n\nTo unprotect the sheet go to" +
                             "\nReview tab -> Changes group -> Unprotect Sheet button.\n" +
                             "You may be prompted for a password." :
@@ -697,7 +697,7 @@ namespace ValriVia.XLDupRemover.Forms
                 catch
                 {
                     throw new Common.XL.EAdxExcelAddinWarning(
-                        (Common.XL.adxExcelUtils.Application.appVersion >= 12) ?
+                        ((int)Common.XL.adxExcelUtils.Application.appVersion >= 12) ?
 						    "You can not use the Duplicate Remover on a protected sheet!\n\nTo unprotect the sheet go to" +
                             "\nReview tab -> Changes group -> Unprotect Sheet button.\n" +
                             "You may be prompted for a password." :

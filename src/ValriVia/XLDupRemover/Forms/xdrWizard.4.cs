@@ -11,6 +11,7 @@ using DevExpress.XtraEditors.ViewInfo;
 using DevExpress.XtraTreeList;
 using DevExpress.XtraTreeList.Columns;
 using DevExpress.XtraTreeList.ViewInfo;
+using Excel = Microsoft.Office.Interop.Excel;
 
 namespace ValriVia.XLDupRemover.Forms
 {
@@ -135,7 +136,7 @@ namespace ValriVia.XLDupRemover.Forms
                 object themecolors = null;
 
                 Excel.Workbook wb = ValriVia.Common.XL.adxExcelUtils.Application.ActiveWorkbook;
-                if (wb != null && ValriVia.Common.XL.adxExcelUtils.Application.appVersion >= 12)
+                if (wb != null && (int)ValriVia.Common.XL.adxExcelUtils.Application.appVersion >= 12)
                 {
                     try
                     {

@@ -4,8 +4,9 @@
 using System.Drawing;
 using System.Runtime.InteropServices;
 using ObroVik.MSO;
+using ValriVia.XL;
 
-namespace ValriVia.XL
+namespace ValriVia.Common
 {
     [ComVisible(false)]
     public static class adxOfficeUtils
@@ -21,6 +22,11 @@ namespace ValriVia.XL
                 return true;
             Messages.ShowWarning(icon, message, caption);
             return false;
+        }
+
+        public static bool CheckSupportedOfficeVersion(ADXAddinModule module, string caption, string message)
+        {
+            return CheckSupportedOfficeVersion(module, caption, message, null);
         }
 
         public static string GetNotSupportedVersionMessage(string productName, string productVersion)
