@@ -20,7 +20,7 @@ namespace XLDupRemover.Tests
     /// </summary>
     public class ActionProcessTests
     {
-        private static readonly object[][] people =
+        internal static readonly object[][] people =
         {
             new object[] { "Name", "City", "Qty" },
             new object[] { "Anna", "Oslo", 1.0 },
@@ -49,7 +49,7 @@ namespace XLDupRemover.Tests
             process = new ActionProcess(options);
         }
 
-        private static Excel.Range Fill(Excel.Worksheet worksheet, string topLeft, object[][] rows)
+        internal static Excel.Range Fill(Excel.Worksheet worksheet, string topLeft, object[][] rows)
         {
             object[,] values = new object[rows.Length, rows[0].Length];
             for (int row = 0; row < rows.Length; row++)
@@ -125,7 +125,7 @@ namespace XLDupRemover.Tests
             return process.ActionResult.ResultRowsCount == 0 ? null : selection.Replace("[Book1]Sheet1!", "");
         }
 
-        private static string[] Rows(Excel.Worksheet worksheet, string address)
+        internal static string[] Rows(Excel.Worksheet worksheet, string address)
         {
             object[,] values = (object[,])worksheet.get_Range(address).Value2;
             return Enumerable.Range(1, values.GetLength(0))

@@ -12,8 +12,8 @@ using Excel = Microsoft.Office.Interop.Excel;
 namespace XLDupRemover.Tests
 {
     /// <summary>
-    /// The licence gate and reminders with the licence stand-in (it always refuses), and the launch
-    /// conditions that a ribbon click asks for.
+    /// The add-in from its start: the ribbon and its enabling, the licence gate and reminders with
+    /// the licence stand-in (it always refuses), and the launch conditions that a ribbon click asks for.
     /// </summary>
     public class LicenceAndLaunchTests
     {
@@ -21,7 +21,7 @@ namespace XLDupRemover.Tests
 
         /// <summary>
         /// Runs the action while a timer on the same thread reads each dialogue it opens (its type and
-        /// texts) and closes it, as a user would.
+        /// texts) and closes it, as a user would; the progress window is left to the engine.
         /// </summary>
         internal static List<string> Answering(Action action)
         {
@@ -30,7 +30,7 @@ namespace XLDupRemover.Tests
             {
                 timer.Tick += (sender, e) =>
                 {
-                    foreach (Form form in System.Windows.Forms.Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
+                    foreach (Form form in System.Windows.Forms.Application.OpenForms.Cast<Form>().Where(f => f.Modal && !(f is ProgressForm)).ToList())
                     {
                         shown.Add(form.GetType().Name + ": " + Texts(form));
                         form.Close();
@@ -59,15 +59,77 @@ namespace XLDupRemover.Tests
             return book;
         }
 
-        [Fact]
-        public void LicenceGate_RefusesTheStandInAndTellsWhy()
+        private static readonly string[] buttons =
         {
-            OpenSavedWorkbook();
-            bool passed = true;
-            List<string> shown = Answering(() =>
-                passed = new AdxThreadInfoCheck(false).Execute(Consts.GetThreadInfoProperties(), AddIns.Templates.Statistic.Statistic.GetInstance()));
+            "TabIxnenex_GroupDedupe._DuplicateRemover", "TabIxnenex_GroupDedupe_DedupeTable", "TabIxnenex_GroupDedupe_CompareTwoTables"
+        };
 
-            Assert.False(passed);
+        /// <summary>
+        /// Starts the add-in module in Excel as the host does, runs the action and shuts it down.
+        /// </summary>
+        private static void Started(Excel.ApplicationClass app, Action<AddinModule> action)
+        {
+            AddinModule module = new AddinModule();
+            try
+            {
+                module.Startup(app);
+                action(module);
+            }
+            finally
+            {
+                module.Shutdown();
+            }
+        }
+
+        [Fact]
+        public void Ribbon_ButtonsAreEnabledWhileAWorkbookIsOpen()
+        {
+            Excel.ApplicationClass app = new Excel.ApplicationClass { UserControl = true };
+            Started(app, module =>
+            {
+                Assert.Equal(buttons, module.FindRibbonControl("TabIxnenex_GroupDedupe").Controls.Cast<ObroVik.MSO.ADXRibbonItem>().Select(button => button.Id));
+                Assert.All(buttons, id => Assert.False(module.FindRibbonControl(id).Enabled));
+                Assert.False(module.ClickRibbonControl(buttons[0]));
+
+                Answering(() => app.Workbooks.Add());
+                Assert.All(buttons, id => Assert.True(module.FindRibbonControl(id).Enabled));
+            });
+        }
+
+        [Fact]
+        public void FirstWorkbookActivation_ShowsTheLicenceDialogueOnce()
+        {
+            using (RegistryKey key = Registry.CurrentUser.CreateSubKey(AddinManager.OptionsKey))
+                key.DeleteValue("LastShownLostTrial", false);
+            Excel.Workbook book = OpenSavedWorkbook();
+            List<string> shown = null;
+            Started((Excel.ApplicationClass)book.Application, module => shown = Answering(() =>
+            {
+                ((Excel.ApplicationClass)book.Application).RaiseWorkbookActivate(book);
+                book.Application.Workbooks.Add();
+            }));
+
+            Assert.Single(shown);
+            Assert.StartsWith("trialForm", shown[0]);
+            Assert.Contains("trial period is over", shown[0]);
+        }
+
+        /// <summary>
+        /// A click on each button passes the launch conditions and stops at the licence gate: the
+        /// user is told why, and no wizard is created.
+        /// </summary>
+        [Theory]
+        [InlineData(0)]
+        [InlineData(1)]
+        [InlineData(2)]
+        public void LicenceGate_StopsEachButtonAndTellsWhy(int button)
+        {
+            Excel.Workbook book = OpenSavedWorkbook();
+            bool clicked = false;
+            List<string> shown = null;
+            Started((Excel.ApplicationClass)book.Application, module => shown = Answering(() => clicked = module.ClickRibbonControl(buttons[button])));
+
+            Assert.True(clicked);
             Assert.Single(shown);
             Assert.StartsWith("trialForm", shown[0]);
             Assert.Contains("not registered, and its trial period is over", shown[0]);
