@@ -1,23 +1,16 @@
 // Stand-in for the DevExpress WinForms controls, written over System.Windows.Forms:
 // look-and-feel and skin settings (DevExpress.LookAndFeel, DevExpress.Skins, DevExpress.UserSkins).
-// Skins are not drawn here: these are settable values, and StyleChanged tells when they change.
+// Skins are not drawn here: every look and feel has the default skin, and StyleChanged is not raised.
 using System;
 using System.Reflection;
 
 namespace DevExpress.LookAndFeel
 {
-    public enum LookAndFeelStyle { Flat, Skin }
+    public enum LookAndFeelStyle { Flat }
 
     public class UserLookAndFeel
     {
         private static readonly UserLookAndFeel defaultLookAndFeel = new UserLookAndFeel();
-        private LookAndFeelStyle style = LookAndFeelStyle.Skin;
-        private string skinName = "Default";
-
-        internal UserLookAndFeel()
-        {
-            this.UseDefaultLookAndFeel = true;
-        }
 
         public static UserLookAndFeel Default
         {
@@ -26,37 +19,14 @@ namespace DevExpress.LookAndFeel
 
         public event EventHandler StyleChanged;
 
-        public LookAndFeelStyle Style
-        {
-            get { return this.style; }
-            set
-            {
-                if (this.style == value)
-                    return;
-                this.style = value;
-                this.OnStyleChanged();
-            }
-        }
+        public LookAndFeelStyle Style { get; set; }
 
         public string SkinName
         {
-            get { return this.skinName; }
-            set
-            {
-                if (this.skinName == value)
-                    return;
-                this.skinName = value;
-                this.OnStyleChanged();
-            }
+            get { return "Default"; }
         }
 
         public bool UseDefaultLookAndFeel { get; set; }
-
-        private void OnStyleChanged()
-        {
-            if (this.StyleChanged != null)
-                this.StyleChanged(this, EventArgs.Empty);
-        }
     }
 }
 

@@ -11,24 +11,22 @@ using DevExpress.Utils;
 using DevExpress.Utils.Drawing;
 using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraEditors.Drawing;
-using DevExpress.XtraEditors.Repository;
 using DevExpress.XtraEditors.ViewInfo;
 
 namespace DevExpress.XtraEditors.Controls
 {
-    public enum BorderStyles { Default, NoBorder }
+    public enum BorderStyles { NoBorder }
 
     public enum ButtonPredefines { Glyph, Combo }
 
     public enum CheckStyles { Standard, Radio }
 
-    public enum TextEditStyles { Standard, DisableTextEditor, HideTextEditor }
+    public enum TextEditStyles { DisableTextEditor, HideTextEditor }
 
-    /// <summary>A button shown at the edge of a button editor; Combo draws a drop-down arrow, Glyph its image.</summary>
+    /// <summary>A button of a button editor; of its settings the stand-in shows the image.</summary>
     public class EditorButton
     {
         public EditorButton(ButtonPredefines kind)
-            : this(kind, string.Empty, -1, true, true, false, ImageLocation.MiddleCenter, null, null, null, null, null, null, false)
         {
         }
 
@@ -36,65 +34,21 @@ namespace DevExpress.XtraEditors.Controls
             ImageLocation imageLocation, Image image, KeyShortcut shortcut, AppearanceObject appearance, string toolTip,
             object tag, object superTip, bool enableImageTransparency)
         {
-            this.Kind = kind;
-            this.Caption = caption;
-            this.Width = width;
-            this.Enabled = enabled;
-            this.Visible = visible;
-            this.IsLeft = isLeft;
             this.Image = image;
-            this.Shortcut = shortcut;
-            this.ToolTip = toolTip;
         }
 
-        internal ButtonPredefines Kind { get; private set; }
-        internal string Caption { get; private set; }
-        internal int Width { get; private set; }
-        internal bool Enabled { get; private set; }
-        internal bool Visible { get; private set; }
-        internal bool IsLeft { get; private set; }
         internal Image Image { get; private set; }
-        internal KeyShortcut Shortcut { get; private set; }
-        internal string ToolTip { get; private set; }
     }
 
     public class EditorButtonCollection : Collection<EditorButton>
     {
-        internal event EventHandler Changed;
-
         public void AddRange(EditorButton[] buttons)
         {
             foreach (EditorButton button in buttons)
-                this.Items.Add(button);
-            this.OnChanged();
-        }
-
-        protected override void InsertItem(int index, EditorButton item)
-        {
-            base.InsertItem(index, item);
-            this.OnChanged();
-        }
-
-        protected override void RemoveItem(int index)
-        {
-            base.RemoveItem(index);
-            this.OnChanged();
-        }
-
-        protected override void ClearItems()
-        {
-            base.ClearItems();
-            this.OnChanged();
-        }
-
-        private void OnChanged()
-        {
-            if (this.Changed != null)
-                this.Changed(this, EventArgs.Empty);
+                this.Add(button);
         }
     }
 
-    /// <summary>The items of a combo box; the list is read each time the drop-down opens.</summary>
     public class ComboBoxItemCollection : List<object>
     {
         public void BeginUpdate()
@@ -114,13 +68,6 @@ namespace DevExpress.XtraEditors.Controls
 
     public class CloseUpEventArgs : EventArgs
     {
-        internal CloseUpEventArgs(object value, bool acceptValue, PopupCloseMode closeMode)
-        {
-            this.Value = value;
-            this.AcceptValue = acceptValue;
-            this.CloseMode = closeMode;
-        }
-
         public object Value { get; set; }
 
         public bool AcceptValue { get; set; }
@@ -140,12 +87,7 @@ namespace DevExpress.XtraEditors.Repository
         {
             this.Appearance = new AppearanceObject();
             this.AppearanceFocused = new AppearanceObject();
-            this.Appearance.Changed += delegate { this.OnChanged(); };
-            this.AutoHeight = true;
         }
-
-        /// <summary>Raised when a setting that the owning control shows has changed.</summary>
-        internal event EventHandler Changed;
 
         public event EventHandler EditValueChanged;
 
@@ -157,16 +99,6 @@ namespace DevExpress.XtraEditors.Repository
 
         public string Name { get; set; }
 
-        public virtual BaseEditViewInfo CreateViewInfo()
-        {
-            return new BaseEditViewInfo(this);
-        }
-
-        public virtual BaseEditPainter CreatePainter()
-        {
-            return new BaseEditPainter();
-        }
-
         public void BeginInit()
         {
         }
@@ -174,58 +106,31 @@ namespace DevExpress.XtraEditors.Repository
         public void EndInit()
         {
         }
-
-        internal void RaiseEditValueChanged(object editor)
-        {
-            if (this.EditValueChanged != null)
-                this.EditValueChanged(editor, EventArgs.Empty);
-        }
-
-        protected void OnChanged()
-        {
-            if (this.Changed != null)
-                this.Changed(this, EventArgs.Empty);
-        }
     }
 
     public class RepositoryItemCheckEdit : RepositoryItem
     {
-        private string caption = string.Empty;
-        private bool autoWidth;
-        private CheckStyles checkStyle;
-
         public RepositoryItemCheckEdit()
         {
+            this.Caption = string.Empty;
             this.RadioGroupIndex = -1;
         }
 
-        public string Caption
-        {
-            get { return this.caption; }
-            set { this.caption = value ?? string.Empty; this.OnChanged(); }
-        }
+        public string Caption { get; set; }
 
-        public bool AutoWidth
-        {
-            get { return this.autoWidth; }
-            set { this.autoWidth = value; this.OnChanged(); }
-        }
+        public bool AutoWidth { get; set; }
 
-        public CheckStyles CheckStyle
-        {
-            get { return this.checkStyle; }
-            set { this.checkStyle = value; this.OnChanged(); }
-        }
+        public CheckStyles CheckStyle { get; set; }
 
         /// <summary>Radio check edits with the same index in the same container uncheck each other; -1 is no group.</summary>
         public int RadioGroupIndex { get; set; }
 
-        public override BaseEditViewInfo CreateViewInfo()
+        public CheckEditViewInfo CreateViewInfo()
         {
-            return new CheckEditViewInfo(this);
+            return new CheckEditViewInfo();
         }
 
-        public override BaseEditPainter CreatePainter()
+        public CheckEditPainter CreatePainter()
         {
             return new CheckEditPainter();
         }
@@ -233,21 +138,14 @@ namespace DevExpress.XtraEditors.Repository
 
     public class RepositoryItemButtonEdit : RepositoryItem
     {
-        private TextEditStyles textEditStyle;
-
         public RepositoryItemButtonEdit()
         {
             this.Buttons = new EditorButtonCollection();
-            this.Buttons.Changed += delegate { this.OnChanged(); };
         }
 
         public EditorButtonCollection Buttons { get; private set; }
 
-        public TextEditStyles TextEditStyle
-        {
-            get { return this.textEditStyle; }
-            set { this.textEditStyle = value; this.OnChanged(); }
-        }
+        public TextEditStyles TextEditStyle { get; set; }
     }
 
     public class RepositoryItemComboBox : RepositoryItemButtonEdit
@@ -264,66 +162,31 @@ namespace DevExpress.XtraEditors.Repository
         public ComboBoxItemCollection Items { get; private set; }
 
         public bool ImmediatePopup { get; set; }
-
-        internal void RaiseCloseUp(object editor, CloseUpEventArgs e)
-        {
-            if (this.CloseUp != null)
-                this.CloseUp(editor, e);
-        }
-
-        internal void RaiseDrawItem(object editor, ListBoxDrawItemEventArgs e)
-        {
-            if (this.DrawItem != null)
-                this.DrawItem(editor, e);
-        }
     }
 
-    public class RepositoryItemColorEdit : RepositoryItemButtonEdit
+    public class RepositoryItemColorPickEdit : RepositoryItemButtonEdit
     {
-        public DefaultBoolean AllowNullInput { get; set; }
-
-        public HorzAlignment ColorAlignment { get; set; }
-
-        public bool ShowSystemColors { get; set; }
-
-        public bool ShowWebColors { get; set; }
-    }
-
-    public class RepositoryItemColorPickEdit : RepositoryItemColorEdit
-    {
-        private static readonly Color[] standardColors =
-        {
-            Color.FromArgb(192, 0, 0), Color.Red, Color.FromArgb(255, 192, 0), Color.Yellow, Color.FromArgb(146, 208, 80),
-            Color.FromArgb(0, 176, 80), Color.FromArgb(0, 176, 240), Color.FromArgb(0, 112, 192), Color.FromArgb(0, 32, 96),
-            Color.FromArgb(112, 48, 160)
-        };
-
-        private Color automaticColor = Color.Black;
-
         public RepositoryItemColorPickEdit()
         {
             this.ThemeColors = new ColorPickEditControl.Matrix<Color>(6, 10);
             this.StandardColors = new ColorPickEditControl.Matrix<Color>(1, 10);
-            for (int i = 0; i < standardColors.Length; i++)
-                this.StandardColors[0, i] = standardColors[i];
-            for (int row = 0; row < 6; row++)
-                for (int column = 0; column < 10; column++)
-                    this.ThemeColors[row, column] = ControlPaint.Light(standardColors[column], row / 6f);
-            this.ShowColorDialog = true;
         }
 
-        /// <summary>The colour of the "automatic" button at the top of the palette.</summary>
-        public Color AutomaticColor
-        {
-            get { return this.automaticColor; }
-            set { this.automaticColor = value; this.OnChanged(); }
-        }
+        public DefaultBoolean AllowNullInput { get; set; }
+
+        public Color AutomaticColor { get; set; }
 
         public string AutomaticColorButtonCaption { get; set; }
 
-        /// <summary>Whether the palette offers "More colors..." (raising ColorPickDialogShowing and -Closed).</summary>
+        public HorzAlignment ColorAlignment { get; set; }
+
         public bool ShowColorDialog { get; set; }
 
+        public bool ShowSystemColors { get; set; }
+
+        public bool ShowWebColors { get; set; }
+
+        /// <summary>The palette: six rows of ten theme colours, and one row of ten standard colours.</summary>
         public ColorPickEditControl.Matrix<Color> ThemeColors { get; private set; }
 
         public ColorPickEditControl.Matrix<Color> StandardColors { get; private set; }
@@ -335,20 +198,15 @@ namespace DevExpress.XtraEditors.Repository
     {
     }
 
-    /// <summary>The editors of a tree list, by object or by the name of their editor.</summary>
+    /// <summary>The editors of a tree list, by object or by the name of their kind.</summary>
     public class RepositoryItemCollection : Collection<RepositoryItem>
     {
+        /// <summary>Adds a new editor of the kind named; the check edit is the one kind known here.</summary>
         public RepositoryItem Add(string editorName)
         {
-            RepositoryItem item;
-            switch (editorName)
-            {
-                case "CheckEdit":
-                    item = new RepositoryItemCheckEdit();
-                    break;
-                default:
-                    throw new ArgumentException("Unknown editor: " + editorName, "editorName");
-            }
+            if (editorName != "CheckEdit")
+                throw new ArgumentException("Unknown editor: " + editorName, "editorName");
+            RepositoryItem item = new RepositoryItemCheckEdit();
             this.Add(item);
             return item;
         }
@@ -363,49 +221,13 @@ namespace DevExpress.XtraEditors.Repository
 
 namespace DevExpress.XtraEditors.ViewInfo
 {
-    /// <summary>What an editor paints (its value and bounds), measured by CalcViewInfo.</summary>
-    public class BaseEditViewInfo : ObjectInfoArgs
+    /// <summary>A check box to paint: its checked state (EditValue) and its bounds, which it fills.</summary>
+    public class CheckEditViewInfo : ObjectInfoArgs
     {
-        internal BaseEditViewInfo(RepositoryItem item)
-        {
-            this.Item = item;
-        }
-
-        internal RepositoryItem Item { get; private set; }
-
         public object EditValue { get; set; }
 
-        internal Rectangle ContentRect { get; private set; }
-
-        public virtual void CalcViewInfo(Graphics g)
+        public void CalcViewInfo(Graphics g)
         {
-            this.ContentRect = this.Bounds;
-        }
-
-        protected void SetContentRect(Rectangle rect)
-        {
-            this.ContentRect = rect;
-        }
-    }
-
-    public class CheckEditViewInfo : BaseEditViewInfo
-    {
-        internal CheckEditViewInfo(RepositoryItemCheckEdit item)
-            : base(item)
-        {
-        }
-
-        internal bool Checked
-        {
-            get { return this.EditValue is bool && (bool)this.EditValue; }
-        }
-
-        /// <summary>Centres a 13-pixel check glyph in the bounds (smaller bounds give a smaller glyph).</summary>
-        public override void CalcViewInfo(Graphics g)
-        {
-            Rectangle bounds = this.Bounds;
-            int size = Math.Min(13, Math.Min(bounds.Width, bounds.Height));
-            this.SetContentRect(new Rectangle(bounds.Left + (bounds.Width - size) / 2, bounds.Top + (bounds.Height - size) / 2, size, size));
         }
     }
 }
@@ -414,44 +236,23 @@ namespace DevExpress.XtraEditors.Drawing
 {
     public class ControlGraphicsInfoArgs
     {
-        public ControlGraphicsInfoArgs(BaseEditViewInfo viewInfo, GraphicsCache cache, Rectangle bounds)
+        public ControlGraphicsInfoArgs(CheckEditViewInfo viewInfo, GraphicsCache cache, Rectangle bounds)
         {
             this.ViewInfo = viewInfo;
             this.Cache = cache;
         }
 
-        internal BaseEditViewInfo ViewInfo { get; private set; }
+        internal CheckEditViewInfo ViewInfo { get; private set; }
 
         public GraphicsCache Cache { get; private set; }
     }
 
-    /// <summary>Paints an editor's value as text.</summary>
-    public class BaseEditPainter
+    public class CheckEditPainter
     {
-        public virtual void Draw(ControlGraphicsInfoArgs info)
+        public void Draw(ControlGraphicsInfoArgs info)
         {
-            BaseEditViewInfo viewInfo = info.ViewInfo;
-            string text = viewInfo.EditValue == null ? string.Empty : viewInfo.EditValue.ToString();
-            AppearanceObject appearance = viewInfo.Item.Appearance;
-            Color foreColor = appearance.ForeColor == Color.Empty ? SystemColors.WindowText : appearance.ForeColor;
-            info.Cache.DrawString(text, appearance.Font, info.Cache.GetSolidBrush(foreColor), viewInfo.ContentRect, appearance.GetStringFormat());
-        }
-    }
-
-    /// <summary>Paints a check box (or a radio button) in the checked state of the view info.</summary>
-    public class CheckEditPainter : BaseEditPainter
-    {
-        public override void Draw(ControlGraphicsInfoArgs info)
-        {
-            CheckEditViewInfo viewInfo = (CheckEditViewInfo)info.ViewInfo;
-            Rectangle glyph = viewInfo.ContentRect;
-            if (glyph.Width <= 0 || glyph.Height <= 0)
-                return;
-            ButtonState state = viewInfo.Checked ? ButtonState.Checked : ButtonState.Normal;
-            if (((RepositoryItemCheckEdit)viewInfo.Item).CheckStyle == CheckStyles.Radio)
-                ControlPaint.DrawRadioButton(info.Cache.Graphics, glyph, state);
-            else
-                ControlPaint.DrawCheckBox(info.Cache.Graphics, glyph, state | ButtonState.Flat);
+            bool isChecked = info.ViewInfo.EditValue is bool && (bool)info.ViewInfo.EditValue;
+            ControlPaint.DrawCheckBox(info.Cache.Graphics, info.ViewInfo.Bounds, isChecked ? ButtonState.Checked | ButtonState.Flat : ButtonState.Flat);
         }
     }
 }

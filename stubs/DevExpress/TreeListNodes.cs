@@ -3,58 +3,39 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Collections.ObjectModel;
 using System.ComponentModel;
 using DevExpress.XtraEditors.Repository;
 
 namespace DevExpress.XtraTreeList.Data
 {
-    public enum UnboundColumnType { Bound, String, Boolean }
+    public enum UnboundColumnType { String, Boolean }
 }
 
 namespace DevExpress.XtraTreeList.Columns
 {
     public class TreeListOptionsColumn
     {
-        public TreeListOptionsColumn()
-        {
-            this.AllowFocus = true;
-            this.AllowMove = true;
-            this.AllowSize = true;
-            this.AllowSort = true;
-        }
-
-        /// <summary>Whether the column's cells can be focused (and so edited).</summary>
         public bool AllowFocus { get; set; }
         public bool AllowMove { get; set; }
         public bool AllowSize { get; set; }
         public bool AllowSort { get; set; }
-
-        /// <summary>Whether the column keeps its Width when the columns are fitted to the tree's width.</summary>
         public bool FixedWidth { get; set; }
-
         public bool ReadOnly { get; set; }
     }
 
-    /// <summary>
-    /// A column of a tree list. Its position in TreeList.Columns is the index of its value in each node;
-    /// a visible column (Visible, VisibleIndex &gt;= 0) is shown in VisibleIndex order.
-    /// </summary>
+    /// <summary>A column of a tree list; its position in TreeList.Columns is the index of its value in each node.</summary>
     public class TreeListColumn : Component
     {
-        private int width = 75;
-
         public TreeListColumn()
         {
             this.OptionsColumn = new TreeListOptionsColumn();
-            this.VisibleIndex = -1;
-            this.Caption = string.Empty;
         }
 
         public bool AllowIncrementalSearch { get; set; }
 
         public string Caption { get; set; }
 
-        /// <summary>The editor of the column's cells: a check edit toggles on click, a combo box drops down its items.</summary>
         public RepositoryItem ColumnEdit { get; set; }
 
         public string FieldName { get; set; }
@@ -73,56 +54,28 @@ namespace DevExpress.XtraTreeList.Columns
 
         public int VisibleIndex { get; set; }
 
-        public int Width
-        {
-            get { return this.width; }
-            set { this.width = Math.Max(value, this.MinWidth); }
-        }
+        public int Width { get; set; }
     }
 
-    public class TreeListColumnCollection : IEnumerable<TreeListColumn>
+    public class TreeListColumnCollection : Collection<TreeListColumn>
     {
         private readonly TreeList owner;
-        private readonly List<TreeListColumn> columns = new List<TreeListColumn>();
 
         internal TreeListColumnCollection(TreeList owner)
         {
             this.owner = owner;
         }
 
-        public int Count
-        {
-            get { return this.columns.Count; }
-        }
-
-        public TreeListColumn this[int index]
-        {
-            get { return this.columns[index]; }
-        }
-
         public void AddRange(TreeListColumn[] columns)
         {
             foreach (TreeListColumn column in columns)
-            {
-                column.TreeList = this.owner;
-                this.columns.Add(column);
-            }
-            this.owner.Invalidate();
+                this.Add(column);
         }
 
-        internal int IndexOf(TreeListColumn column)
+        protected override void InsertItem(int index, TreeListColumn item)
         {
-            return this.columns.IndexOf(column);
-        }
-
-        public IEnumerator<TreeListColumn> GetEnumerator()
-        {
-            return this.columns.GetEnumerator();
-        }
-
-        IEnumerator IEnumerable.GetEnumerator()
-        {
-            return this.GetEnumerator();
+            item.TreeList = this.owner;
+            base.InsertItem(index, item);
         }
     }
 }
@@ -136,7 +89,6 @@ namespace DevExpress.XtraTreeList.Nodes
     {
         private readonly TreeList treeList;
         private object[] values;
-        private bool visible = true;
 
         internal TreeListNode(TreeList treeList, TreeListNode parentNode, object[] values, int id)
         {
@@ -144,21 +96,11 @@ namespace DevExpress.XtraTreeList.Nodes
             this.ParentNode = parentNode;
             this.values = values ?? new object[0];
             this.Id = id;
-            this.Nodes = new TreeListNodes(treeList, this);
-            this.ImageIndex = -1;
-            this.SelectImageIndex = -1;
-            this.StateImageIndex = -1;
+            this.Nodes = new TreeListNodes(treeList);
+            this.Visible = true;
         }
 
         internal int Id { get; private set; }
-
-        /// <summary>Whether the child nodes are shown.</summary>
-        internal bool Expanded { get; set; }
-
-        internal TreeListNodes Owner
-        {
-            get { return this.ParentNode == null ? this.treeList.Nodes : this.ParentNode.Nodes; }
-        }
 
         public TreeList TreeList
         {
@@ -173,10 +115,13 @@ namespace DevExpress.XtraTreeList.Nodes
 
         public int ImageIndex { get; set; }
 
-        /// <summary>The image shown while the node is focused.</summary>
         public int SelectImageIndex { get; set; }
 
-        public int StateImageIndex { get; set; }
+        /// <summary>The tree list shows no state images: no node has one.</summary>
+        public int StateImageIndex
+        {
+            get { return -1; }
+        }
 
         public int Level
         {
@@ -210,18 +155,15 @@ namespace DevExpress.XtraTreeList.Nodes
 
         public bool Selected
         {
-            get { return this.treeList.IsSelected(this); }
+            get { return this.treeList.Selection.Contains(this); }
             set { this.treeList.SetSelected(this, value); }
         }
 
-        public bool Visible
+        public bool Visible { get; set; }
+
+        private TreeListNodes Owner
         {
-            get { return this.visible; }
-            set
-            {
-                this.visible = value;
-                this.treeList.Invalidate();
-            }
+            get { return this.ParentNode == null ? this.treeList.Nodes : this.ParentNode.Nodes; }
         }
 
         /// <summary>The value of a column, given as the column or as its index in TreeList.Columns.</summary>
@@ -239,15 +181,11 @@ namespace DevExpress.XtraTreeList.Nodes
             if (index >= this.values.Length)
                 Array.Resize(ref this.values, index + 1);
             this.values[index] = value;
-            this.treeList.Invalidate();
         }
 
+        /// <summary>The tree list shows no rows, so there is nothing to expand.</summary>
         public void ExpandAll()
         {
-            this.Expanded = true;
-            foreach (TreeListNode node in this.Nodes)
-                node.ExpandAll();
-            this.treeList.Invalidate();
         }
 
         private int IndexOf(object column)
@@ -260,13 +198,11 @@ namespace DevExpress.XtraTreeList.Nodes
     public class TreeListNodes : IEnumerable<TreeListNode>
     {
         private readonly TreeList treeList;
-        private readonly TreeListNode parentNode;
         private readonly List<TreeListNode> nodes = new List<TreeListNode>();
 
-        internal TreeListNodes(TreeList treeList, TreeListNode parentNode)
+        internal TreeListNodes(TreeList treeList)
         {
             this.treeList = treeList;
-            this.parentNode = parentNode;
         }
 
         public int Count
@@ -286,8 +222,9 @@ namespace DevExpress.XtraTreeList.Nodes
 
         public void Clear()
         {
+            foreach (TreeListNode node in this.nodes)
+                this.treeList.OnNodeRemoved(node);
             this.nodes.Clear();
-            this.treeList.OnNodesCleared(this.parentNode);
         }
 
         internal void Add(TreeListNode node)
@@ -303,7 +240,7 @@ namespace DevExpress.XtraTreeList.Nodes
 
         public IEnumerator<TreeListNode> GetEnumerator()
         {
-            return ((IEnumerable<TreeListNode>)this.nodes.ToArray()).GetEnumerator();
+            return this.nodes.GetEnumerator();
         }
 
         IEnumerator IEnumerable.GetEnumerator()

@@ -1,7 +1,6 @@
 // Stand-in for the DevExpress WinForms controls, written over System.Windows.Forms:
 // a bar manager whose standalone bar is a tool strip of buttons (DevExpress.XtraBars).
 using System;
-using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.ComponentModel;
 using System.Drawing;
@@ -10,7 +9,7 @@ using DevExpress.Utils;
 
 namespace DevExpress.XtraBars
 {
-    public enum BarDockStyle { None, Standalone }
+    public enum BarDockStyle { Standalone }
 
     public enum BarItemVisibility { Always, Never }
 
@@ -28,7 +27,6 @@ namespace DevExpress.XtraBars
 
         public BarItem()
         {
-            this.button.DisplayStyle = ToolStripItemDisplayStyle.ImageAndText;
             this.button.Click += delegate
             {
                 if (this.ItemClick != null)
@@ -74,13 +72,6 @@ namespace DevExpress.XtraBars
         {
             get { return this.button; }
         }
-
-        protected override void Dispose(bool disposing)
-        {
-            if (disposing)
-                this.button.Dispose();
-            base.Dispose(disposing);
-        }
     }
 
     public class BarButtonItem : BarItem
@@ -99,14 +90,10 @@ namespace DevExpress.XtraBars
 
     public class LinksInfo : Collection<LinkPersistInfo>
     {
-        internal event EventHandler Changed;
-
         public void AddRange(LinkPersistInfo[] links)
         {
             foreach (LinkPersistInfo link in links)
-                this.Items.Add(link);
-            if (this.Changed != null)
-                this.Changed(this, EventArgs.Empty);
+                this.Add(link);
         }
     }
 
@@ -120,7 +107,7 @@ namespace DevExpress.XtraBars
         public bool UseWholeRow { get; set; }
     }
 
-    /// <summary>A bar: the buttons of its links, shown in its standalone dock control.</summary>
+    /// <summary>A bar: the buttons of its links (added before it is docked), shown in its standalone dock control.</summary>
     public class Bar
     {
         private StandaloneBarDockControl dockControl;
@@ -129,7 +116,6 @@ namespace DevExpress.XtraBars
         public Bar()
         {
             this.LinksPersistInfo = new LinksInfo();
-            this.LinksPersistInfo.Changed += delegate { this.ShowLinks(); };
             this.OptionsBar = new BarOptions();
         }
 
@@ -154,10 +140,9 @@ namespace DevExpress.XtraBars
             get { return this.dockControl; }
             set
             {
-                if (this.dockControl != null)
-                    this.dockControl.ToolStrip.Items.Clear();
                 this.dockControl = value;
-                this.ShowLinks();
+                foreach (LinkPersistInfo link in this.LinksPersistInfo)
+                    value.ToolStrip.Items.Add(link.Item.Button);
             }
         }
 
@@ -167,20 +152,8 @@ namespace DevExpress.XtraBars
             set
             {
                 this.visible = value;
-                if (this.dockControl != null)
-                    this.dockControl.ToolStrip.Visible = value;
+                this.dockControl.ToolStrip.Visible = value;
             }
-        }
-
-        private void ShowLinks()
-        {
-            if (this.dockControl == null)
-                return;
-            ToolStrip toolStrip = this.dockControl.ToolStrip;
-            toolStrip.Items.Clear();
-            foreach (LinkPersistInfo link in this.LinksPersistInfo)
-                toolStrip.Items.Add(link.Item.Button);
-            toolStrip.Visible = this.visible;
         }
     }
 
@@ -206,7 +179,6 @@ namespace DevExpress.XtraBars
     {
     }
 
-    /// <summary>The manager of the bars of a form; it owns their items (disposed with it).</summary>
     public class BarManager : Component, ISupportInitialize
     {
         public BarManager(IContainer container)
@@ -241,16 +213,6 @@ namespace DevExpress.XtraBars
         public void EndInit()
         {
         }
-
-        protected override void Dispose(bool disposing)
-        {
-            if (disposing)
-            {
-                foreach (BarItem item in this.Items)
-                    item.Dispose();
-            }
-            base.Dispose(disposing);
-        }
     }
 
     /// <summary>The place where bars are docked.</summary>
@@ -259,14 +221,12 @@ namespace DevExpress.XtraBars
         public BarDockControl()
         {
             this.Appearance = new AppearanceObject();
-            this.Appearance.Changed += delegate { this.Appearance.ApplyTo(this); };
-            this.SetStyle(ControlStyles.SupportsTransparentBackColor, true);
         }
 
         public AppearanceObject Appearance { get; private set; }
     }
 
-    /// <summary>A dock control placed anywhere on a form; its bar is drawn as a tool strip filling it.</summary>
+    /// <summary>A dock control placed anywhere on a form; its bar is a tool strip filling it.</summary>
     public class StandaloneBarDockControl : BarDockControl
     {
         private readonly ToolStrip toolStrip = new ToolStrip();
@@ -275,8 +235,6 @@ namespace DevExpress.XtraBars
         {
             this.toolStrip.Dock = DockStyle.Fill;
             this.toolStrip.GripStyle = ToolStripGripStyle.Hidden;
-            this.toolStrip.RenderMode = ToolStripRenderMode.System;
-            this.toolStrip.ShowItemToolTips = true;
             this.Controls.Add(this.toolStrip);
         }
 

@@ -1,10 +1,9 @@
 // Stand-in for the DevExpress WinForms controls, written over System.Windows.Forms:
-// the tab control and its pages (DevExpress.XtraTab).
+// the tab control and its pages (DevExpress.XtraTab). Pages are chosen through SelectedTabPage; no headers are drawn.
 using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.ComponentModel;
-using System.Drawing;
 using System.Windows.Forms;
 using DevExpress.LookAndFeel;
 using DevExpress.Utils;
@@ -12,9 +11,9 @@ using DevExpress.XtraEditors.Controls;
 
 namespace DevExpress.XtraTab
 {
-    public enum TabHeaderLocation { Top, Left }
+    public enum TabHeaderLocation { Left }
 
-    public enum TabOrientation { Default, Vertical }
+    public enum TabOrientation { Vertical }
 
     public class TabPageChangedEventArgs : EventArgs
     {
@@ -49,23 +48,15 @@ namespace DevExpress.XtraTab
 
     public delegate void TabPageEventHandler(object sender, TabPageEventArgs e);
 
-    /// <summary>A page of a tab control. A page that is not PageVisible keeps its place but gets no header.</summary>
+    /// <summary>A page of a tab control. A page that is not PageVisible keeps its place in TabPages.</summary>
     public class XtraTabPage : Panel
     {
-        private bool pageVisible = true;
-
-        internal XtraTabControl TabControl { get; set; }
-
-        public bool PageVisible
+        public XtraTabPage()
         {
-            get { return this.pageVisible; }
-            set
-            {
-                this.pageVisible = value;
-                if (this.TabControl != null)
-                    this.TabControl.Invalidate();
-            }
+            this.PageVisible = true;
         }
+
+        public bool PageVisible { get; set; }
     }
 
     /// <summary>The pages of a tab control, in order; each page's TabIndex is its position.</summary>
@@ -99,9 +90,9 @@ namespace DevExpress.XtraTab
             }
         }
 
-        internal int IndexOf(XtraTabPage page)
+        internal bool Contains(XtraTabPage page)
         {
-            return this.pages.IndexOf(page);
+            return this.pages.Contains(page);
         }
 
         public IEnumerator<XtraTabPage> GetEnumerator()
@@ -117,20 +108,16 @@ namespace DevExpress.XtraTab
 
     /// <summary>
     /// Shows one page at a time. Selecting a page raises SelectedPageChanging (which may cancel), shows the
-    /// page, then raises SelectedPageChanged and Selected. Unless ShowTabHeader is False, a strip of
-    /// headers on top selects the pages.
+    /// page, then raises SelectedPageChanged and Selected.
     /// </summary>
     public class XtraTabControl : Control, ISupportInitialize
     {
         private XtraTabPage selectedPage;
-        private DefaultBoolean showTabHeader = DefaultBoolean.Default;
 
         public XtraTabControl()
         {
             this.TabPages = new XtraTabPageCollection(this);
             this.LookAndFeel = new UserLookAndFeel();
-            this.SetStyle(ControlStyles.ResizeRedraw, true);
-            this.UpdateHeaderSpace();
         }
 
         public event TabPageChangingEventHandler SelectedPageChanging;
@@ -153,15 +140,7 @@ namespace DevExpress.XtraTab
 
         public DefaultBoolean MultiLine { get; set; }
 
-        public DefaultBoolean ShowTabHeader
-        {
-            get { return this.showTabHeader; }
-            set
-            {
-                this.showTabHeader = value;
-                this.UpdateHeaderSpace();
-            }
-        }
+        public DefaultBoolean ShowTabHeader { get; set; }
 
         public XtraTabPage SelectedTabPage
         {
@@ -171,13 +150,13 @@ namespace DevExpress.XtraTab
                 if (value == this.selectedPage)
                     return;
                 XtraTabPage prevPage = this.selectedPage;
-                if (this.TabPages.IndexOf(value) < 0)
+                if (!this.TabPages.Contains(value))
                 {
                     // A page is chosen before the pages are added (designer order): it is shown once added.
                     this.selectedPage = value;
                     return;
                 }
-                var changing = new TabPageChangingEventArgs(prevPage, value);
+                TabPageChangingEventArgs changing = new TabPageChangingEventArgs(prevPage, value);
                 if (this.SelectedPageChanging != null)
                     this.SelectedPageChanging(this, changing);
                 if (changing.Cancel)
@@ -191,16 +170,6 @@ namespace DevExpress.XtraTab
             }
         }
 
-        private bool HeadersShown
-        {
-            get { return this.showTabHeader != DefaultBoolean.False; }
-        }
-
-        private int HeaderHeight
-        {
-            get { return this.Font.Height + 8; }
-        }
-
         public void BeginInit()
         {
         }
@@ -211,9 +180,7 @@ namespace DevExpress.XtraTab
 
         internal void OnPageAdded(XtraTabPage page)
         {
-            page.TabControl = this;
             page.Dock = DockStyle.Fill;
-            page.Visible = false;
             this.Controls.Add(page);
             if (this.selectedPage == null)
                 this.selectedPage = page;
@@ -224,60 +191,6 @@ namespace DevExpress.XtraTab
         {
             foreach (XtraTabPage page in this.TabPages)
                 page.Visible = page == this.selectedPage;
-            this.Invalidate();
-        }
-
-        private void UpdateHeaderSpace()
-        {
-            this.Padding = new Padding(0, this.HeadersShown ? this.HeaderHeight : 0, 0, 0);
-            this.Invalidate();
-        }
-
-        private IEnumerable<KeyValuePair<XtraTabPage, Rectangle>> Headers(Graphics g)
-        {
-            int x = 0;
-            foreach (XtraTabPage page in this.TabPages)
-            {
-                if (!page.PageVisible)
-                    continue;
-                int width = TextRenderer.MeasureText(g, page.Text, this.Font).Width + 12;
-                yield return new KeyValuePair<XtraTabPage, Rectangle>(page, new Rectangle(x, 0, width, this.HeaderHeight));
-                x += width;
-            }
-        }
-
-        protected override void OnPaint(PaintEventArgs e)
-        {
-            base.OnPaint(e);
-            if (!this.HeadersShown)
-                return;
-            foreach (KeyValuePair<XtraTabPage, Rectangle> header in this.Headers(e.Graphics))
-            {
-                bool selected = header.Key == this.selectedPage;
-                Rectangle rect = header.Value;
-                e.Graphics.FillRectangle(selected ? SystemBrushes.Window : SystemBrushes.Control, rect);
-                e.Graphics.DrawRectangle(SystemPens.ControlDark, rect.X, rect.Y, rect.Width - 1, rect.Height - 1);
-                TextRenderer.DrawText(e.Graphics, header.Key.Text, this.Font, rect, this.ForeColor,
-                    TextFormatFlags.HorizontalCenter | TextFormatFlags.VerticalCenter);
-            }
-        }
-
-        protected override void OnMouseDown(MouseEventArgs e)
-        {
-            base.OnMouseDown(e);
-            if (!this.HeadersShown)
-                return;
-            using (Graphics g = this.CreateGraphics())
-            {
-                foreach (KeyValuePair<XtraTabPage, Rectangle> header in this.Headers(g))
-                {
-                    if (header.Value.Contains(e.Location))
-                    {
-                        this.SelectedTabPage = header.Key;
-                        return;
-                    }
-                }
-            }
         }
     }
 }
