@@ -136,10 +136,10 @@ namespace ObroVik.MSO
         /// Clicks the button or split button with this Id. Returns false, running nothing, when
         /// there is no such control or it is disabled.
         /// </summary>
-        public bool ClickRibbonControl(string id, bool pressed = false)
+        public bool ClickRibbonControl(string id)
         {
             ADXRibbonItem control = this.FindRibbonControl(id);
-            return control != null && control.Click(pressed);
+            return control != null && control.Click();
         }
 
         private System.Collections.Generic.IEnumerable<T> Components<T>() where T : class
@@ -153,8 +153,8 @@ namespace ObroVik.MSO
         }
 
         /// <summary>
-        /// Calls each handler in turn. As in Add-in Express, an exception in one handler is
-        /// reported and does not stop the handlers after it.
+        /// Calls each handler in turn. An exception in one handler is reported and does not stop
+        /// the handlers after it.
         /// </summary>
         internal static void Invoke(Delegate handlers, params object[] args)
         {

@@ -19,23 +19,10 @@ namespace ObroVik.MSO
 
     public class ADXHostBeforeActionEventArgs : EventArgs
     {
-        public ADXHostBeforeActionEventArgs(object hostObject, bool cancel)
-        {
-            this.HostObject = hostObject;
-            this.Cancel = cancel;
-        }
-
-        public object HostObject { get; private set; }
-
-        public bool Cancel { get; set; }
     }
 
     public class ADXExcelProtectedViewWindowBeforeCloseEventArgs : ADXHostBeforeActionEventArgs
     {
-        public ADXExcelProtectedViewWindowBeforeCloseEventArgs(object protectedViewWindow, bool cancel)
-            : base(protectedViewWindow, cancel)
-        {
-        }
     }
 
     public class ADXExcelAppEvents : Component
@@ -146,9 +133,7 @@ namespace ObroVik.MSO
 
         private void Application_WorkbookBeforeClose(Excel.Workbook Wb, ref bool Cancel)
         {
-            ADXHostBeforeActionEventArgs e = new ADXHostBeforeActionEventArgs(Wb, Cancel);
-            ADXAddinModule.Invoke(this.WorkbookBeforeClose, this, e);
-            Cancel = e.Cancel;
+            ADXAddinModule.Invoke(this.WorkbookBeforeClose, this, new ADXHostBeforeActionEventArgs());
         }
 
         private void Application_ProtectedViewWindowActivate(Excel.ProtectedViewWindow Pvw)
@@ -163,9 +148,7 @@ namespace ObroVik.MSO
 
         private void Application_ProtectedViewWindowBeforeClose(Excel.ProtectedViewWindow Pvw, Excel.XlProtectedViewCloseReason Reason, ref bool Cancel)
         {
-            ADXExcelProtectedViewWindowBeforeCloseEventArgs e = new ADXExcelProtectedViewWindowBeforeCloseEventArgs(Pvw, Cancel);
-            ADXAddinModule.Invoke(this.ProtectedViewWindowBeforeClose, this, e);
-            Cancel = e.Cancel;
+            ADXAddinModule.Invoke(this.ProtectedViewWindowBeforeClose, this, new ADXExcelProtectedViewWindowBeforeCloseEventArgs());
         }
     }
 }

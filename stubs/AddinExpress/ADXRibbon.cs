@@ -13,6 +13,7 @@ namespace ObroVik.MSO
 {
     public enum ADXRibbons
     {
+        ribbonExcelWorkbook,
         msrExcelWorkbook
     }
 
@@ -42,17 +43,13 @@ namespace ObroVik.MSO
 
     public delegate void ADXRibbonOnAction_EventHandler(object sender, IRibbonControl control, bool pressed);
 
-    public class ADXRibbonControlCollection : Collection<ADXRibbonItem>
-    {
-    }
-
     /// <summary>
     /// What every ribbon component of the stand-in holds. A component created with a container
     /// joins it, so the module finds it there.
     /// </summary>
     public abstract class ADXRibbonItem : Component, IADXRibbonComponent
     {
-        private readonly ADXRibbonControlCollection controls = new ADXRibbonControlCollection();
+        private readonly Collection<ADXRibbonItem> controls = new Collection<ADXRibbonItem>();
 
         protected ADXRibbonItem(IContainer container)
         {
@@ -86,7 +83,7 @@ namespace ObroVik.MSO
 
         public bool Shared { get; set; }
 
-        public ADXRibbonControlCollection Controls
+        public Collection<ADXRibbonItem> Controls
         {
             get { return this.controls; }
         }
@@ -95,16 +92,16 @@ namespace ObroVik.MSO
         /// Runs the control's OnClick handlers; false when the control cannot be clicked or is
         /// disabled.
         /// </summary>
-        internal virtual bool Click(bool pressed)
+        internal virtual bool Click()
         {
             return false;
         }
 
-        protected bool Click(ADXRibbonOnAction_EventHandler onClick, bool pressed)
+        protected bool Click(ADXRibbonOnAction_EventHandler onClick)
         {
             if (!this.Enabled)
                 return false;
-            ADXAddinModule.Invoke(onClick, this, new RibbonControl(this.Id), pressed);
+            ADXAddinModule.Invoke(onClick, this, new RibbonControl(this.Id), false);
             return true;
         }
 
@@ -145,9 +142,9 @@ namespace ObroVik.MSO
 
         public event ADXRibbonOnAction_EventHandler OnClick;
 
-        internal override bool Click(bool pressed)
+        internal override bool Click()
         {
-            return this.Click(this.OnClick, pressed);
+            return this.Click(this.OnClick);
         }
     }
 
@@ -157,9 +154,9 @@ namespace ObroVik.MSO
 
         public event ADXRibbonOnAction_EventHandler OnClick;
 
-        internal override bool Click(bool pressed)
+        internal override bool Click()
         {
-            return this.Click(this.OnClick, pressed);
+            return this.Click(this.OnClick);
         }
     }
 

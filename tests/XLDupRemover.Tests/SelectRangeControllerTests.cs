@@ -29,10 +29,10 @@ namespace XLDupRemover.Tests
         {
             Workbook book = app.Workbooks.Add();
             sheet = (Worksheet)book.Worksheets[1];
-            fill(sheet, new[] { "ID", "Name", "Note" }, new object[] { 1.0, "Ann", "x" }, new object[] { 2.0, "Bob", "y" }, new object[] { 2.0, "Bob", "y" });
+            ActionProcessTests.Fill(sheet, "A1", new[] { new object[] { "ID", "Name", "Note" }, new object[] { 1.0, "Ann", "x" }, new object[] { 2.0, "Bob", "y" }, new object[] { 2.0, "Bob", "y" } });
             var other = (Worksheet)book.Worksheets.Add(After: sheet);
             other.Name = "My data";
-            fill(other, new object[] { "a", "b" }, new object[] { "c", "d" });
+            ActionProcessTests.Fill(other, "A1", new[] { new object[] { "a", "b" }, new object[] { "c", "d" } });
             sheet.Activate();
             adxExcelUtils.Initialize(app, null);
 
@@ -52,13 +52,6 @@ namespace XLDupRemover.Tests
         public void Dispose()
         {
             form.Dispose();
-        }
-
-        private static void fill(Worksheet ws, params object[][] rows)
-        {
-            for (int r = 0; r < rows.Length; r++)
-                for (int c = 0; c < rows[r].Length; c++)
-                    ((Range)ws.Cells[r + 1, c + 1]).Value2 = rows[r][c];
         }
 
         private static string address(Range range)

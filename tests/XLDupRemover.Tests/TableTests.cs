@@ -23,6 +23,7 @@ namespace XLDupRemover.Tests
         public TableTests()
         {
             table.ShowCheckboxes = true;
+            table.Size = new System.Drawing.Size(300, 120);
             table.Columns.Add(name);
             table.Columns.Add(match);
             table.Nodes.Add(false, "ID", "Select column");
@@ -64,16 +65,15 @@ namespace XLDupRemover.Tests
         [Fact]
         public void HeaderBoxChecksAllRowsUnlessTheHandlerCancels()
         {
-            var clicker = new HeaderClick(table);
             bool cancel = true;
             table.HeaderCheckedChanging += (s, e) => e.Cancel = cancel && e.NewValue;
-            clicker.Click();
+            clickHeader();
             Assert.Equal(0, table.CheckedNodesCount);
 
             cancel = false;
-            clicker.Click();
+            clickHeader();
             Assert.Equal(3, table.CheckedNodesCount);
-            clicker.Click();
+            clickHeader();
             Assert.Equal(0, table.CheckedNodesCount);
         }
 
@@ -96,7 +96,6 @@ namespace XLDupRemover.Tests
 
         private void pick(TableNode node, string item)
         {
-            table.Size = new System.Drawing.Size(300, 120);
             table.StartEditor(node);
             var editor = table.Controls.OfType<System.Windows.Forms.ComboBox>().Single();
             editor.DroppedDown = false;
@@ -106,21 +105,10 @@ namespace XLDupRemover.Tests
         }
 
         /// <summary>Clicks the table's header check box as the user does.</summary>
-        private class HeaderClick
+        private void clickHeader()
         {
-            private readonly Table table;
-
-            public HeaderClick(Table table)
-            {
-                this.table = table;
-                table.Size = new System.Drawing.Size(300, 120);
-            }
-
-            public void Click()
-            {
-                typeof(Control).GetMethod("OnMouseDown", BindingFlags.Instance | BindingFlags.NonPublic)
-                    .Invoke(table, new object[] { new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0) });
-            }
+            typeof(Control).GetMethod("OnMouseDown", BindingFlags.Instance | BindingFlags.NonPublic)
+                .Invoke(table, new object[] { new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0) });
         }
     }
 }

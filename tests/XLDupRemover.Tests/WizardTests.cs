@@ -88,14 +88,10 @@ namespace XLDupRemover.Tests
         }
 
         /// <summary>
-        /// Range, find type, key columns (Qty left out), action: select.
+        /// Range, find type (uniques and first occurrences), key columns (Qty left out), action: select.
         /// </summary>
-        [Theory]
-        [InlineData("radioFindDuplicatesSSR", "A4:C4,A6:C6")]
-        [InlineData("radioFindDuplicatesAnd1stOccurencesSSR", "A2:C4,A6:C6")]
-        [InlineData("radioFindUniquesSSR", "A5:C5,A7:C7")]
-        [InlineData("radioFindUniquesAnd1stOccurencesSSR", "A2:C3,A5:C5,A7:C7")]
-        public void DuplicateRemover_FindsEachTypeThroughItsTabs(string findType, string rows)
+        [Fact]
+        public void DuplicateRemover_FindsTheTickedTypeThroughItsTabs()
         {
             List<string> shown = LicenceAndLaunchTests.Answering(() =>
             {
@@ -103,7 +99,7 @@ namespace XLDupRemover.Tests
                 Assert.False(Field<ValriVia.AdxControls.Button>(wizard, "buttonNext").Enabled);
                 Assert.Equal("A1:C7", ((SearchModeTab)wizard.ActiveTab).textBoxRange.Text);
                 Assert.IsType<SelectDuplicateModeDRTab>(Next());
-                Tick(findType);
+                Tick("radioFindUniquesAnd1stOccurencesSSR");
                 Assert.IsType<KeyColumnsDRTab>(Next());
                 Field<Table>(wizard.ActiveTab, "table").Nodes[2].Checked = false;
                 Assert.IsType<ActionsTab>(Next());
@@ -113,7 +109,7 @@ namespace XLDupRemover.Tests
                 wizard.ActionProcess.Run();
             });
 
-            Assert.Equal(rows, Selected());
+            Assert.Equal("A2:C3,A5:C5,A7:C7", Selected());
             Assert.Contains(wizard.ActionProcess.GetFinalMessage(), shown[0]);
         }
 

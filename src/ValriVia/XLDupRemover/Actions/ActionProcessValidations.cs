@@ -127,43 +127,17 @@ namespace ValriVia.XLDupRemover.Actions
     #endregion
 
     /// <summary>
-    /// The older forms' check of CopyDestRange: an unprotected sheet, one selected sheet, one
-    /// area, room for the source table, and no overlap with the source tables.
+    /// The older forms' check of CopyDestRange: the check above, on a range item that holds it.
     /// </summary>
     public void ValidateCopyDestRange()
     {
-      if (ExcelHelper.IsWorksheetProtected(CopyDestRange))
-        throw new EAdxExcelAddinWarning(string.Format(XLDupRemover.Localization.messages.msgWarningCopyDestProtectedSheet, AddinManager.CaptionProductNameShort, CopyDestRange.Worksheet.Name));
-      if (this.multipleSheetsSelected(CopyDestRange))
-        throw new EAdxExcelAddinWarning(String.Format(XLDupRemover.Localization.messages.msgWarningMultipleSheetsSelected, ExcelHelper.GetWorkbookName(CopyDestRange), AddinManager.CaptionProductNameShort));
-      if (CopyDestRange.Areas.Count > 1)
-        throw new EAdxExcelAddinWarning(XLDupRemover.Localization.messages.msgWarningCopyDestRangeIsNotValid);
-
-      Excel.Range variableCells = Options.SearchSingleRange ? SourceSSR.BaseRange : FirstSourceCTR.BaseRange;
-      Excel.Range copyDestArea;
-      try
-      {
-        copyDestArea = ((Excel.Range)CopyDestRange.Cells[1, 1]).get_Resize(variableCells.Rows.Count, variableCells.Columns.Count);
-      }
-      catch
-      {
-        throw new EAdxExcelAddinWarning(String.Format(XLDupRemover.Localization.messages.msgWarningCopyDestRangeHasInvalidSize, variableCells.Rows.Count, variableCells.Columns.Count));
-      }
-
-      try
-      {
-        if (Options.SearchSingleRange)
-          ValidateRangeIntersected(SourceSSR.BaseRange, copyDestArea, XLDupRemover.Localization.messages.msgWarningCopyAndSourceIntersected);
-        else
-        {
-          ValidateRangeIntersected(FirstSourceCTR.BaseRange, copyDestArea, XLDupRemover.Localization.messages.msgWarningCopyAndFirstRangeCTRIntersected);
-          ValidateRangeIntersected(SecondSourceCTR.BaseRange, copyDestArea, XLDupRemover.Localization.messages.msgWarningCopyAndSecondRangeCTRIntersected);
-        }
-      }
-      catch (COMException)
-      {
-        // A range too big to overlap anything cannot be intersected; it is never taken as overlapping.
-      }
+      CopyDestRangeItem = new Controllers.SelectRangeControllerItem();
+      if (CopyDestRange != null)
+        CopyDestRangeItem.Reset(CopyDestRange);
+      if (Options.SearchSingleRange)
+        ValidateCopyDestRange(xdrWizardType.DuplicateRemover, AddinImages.duplicate_remover_all_16_64);
+      else
+        ValidateCopyDestRange(xdrWizardType.CompareTwoTables, AddinImages.compare_tables_all_16_64);
     }
 
     public bool CheckIfRangeOnAnotherSheet(Excel.Range range, Icon messageIcon, xdrWizardType wizardType, bool raiseException)

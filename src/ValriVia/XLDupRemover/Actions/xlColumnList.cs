@@ -8,7 +8,7 @@ namespace ValriVia.XLDupRemover.Actions
     /// The columns of an xlRange. The newer code reads them as ColumnData, and a list of those
     /// becomes a list of this kind (each column an xlColumnListItem) and back.
     /// </summary>
-    internal sealed class xlColumnList : IEnumerable<ColumnData>
+    internal sealed class xlColumnList : IList<xlColumnListItem>
     {
         private readonly List<xlColumnListItem> list;
         private xlRange parent;
@@ -70,7 +70,7 @@ namespace ValriVia.XLDupRemover.Actions
             return retval;
         }
 
-        #region List members
+        #region IList<xlColumnListItem> Members
 
         public int IndexOf(xlColumnListItem item)
         {
@@ -101,7 +101,7 @@ namespace ValriVia.XLDupRemover.Actions
 
         #endregion
 
-        #region Collection members
+        #region ICollection<xlColumnListItem> Members
 
         public void Add(xlColumnListItem item)
         {
@@ -143,14 +143,9 @@ namespace ValriVia.XLDupRemover.Actions
 
         #endregion
 
-        #region IEnumerable<ColumnData> Members
+        #region IEnumerable<xlColumnListItem> Members
 
         public IEnumerator<xlColumnListItem> GetEnumerator()
-        {
-            return list.GetEnumerator();
-        }
-
-        IEnumerator<ColumnData> IEnumerable<ColumnData>.GetEnumerator()
         {
             return list.GetEnumerator();
         }
