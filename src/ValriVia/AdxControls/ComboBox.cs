@@ -83,10 +83,7 @@ namespace ValriVia.AdxControls
             set
             {
                 syncItems();
-                int index = items.IndexOf(value);
-                if (index < 0 && value != null)
-                    index = items.FindIndex(item => item != null && item.ToString() == value.ToString());
-                comboBox.SelectedIndex = index;
+                comboBox.SelectedIndex = items.IndexOf(value);
             }
         }
 

@@ -41,7 +41,7 @@ namespace ValriVia.AdxControls
     }
 
     /// <summary>Where a help request came from: the help dialog gets the product's general page.</summary>
-    public enum HelpActionSource { HelpDialog, HelpButton, F1 }
+    public enum HelpActionSource { HelpDialog, F1 }
 
     [ComVisible(false)]
     public class HelpLinkNeededEventArgs : EventArgs

@@ -15,8 +15,6 @@ namespace ValriVia.AdxControls
     public class InfoTip : Control
     {
         private Control bindControl;
-        private SpriteSet superTipImageSprite;
-        private Image superTipImage;
         private Form popup;
 
         public InfoTip()
@@ -48,22 +46,14 @@ namespace ValriVia.AdxControls
             }
         }
 
-        public Image SuperTipImage
-        {
-            get { return superTipImage; }
-            set { superTipImage = value; }
-        }
+        public Image SuperTipImage { get; set; }
 
         /// <summary>The DPI-aware picture of the tip; it replaces SuperTipImage.</summary>
-        public SpriteSet SuperTipImageSprite
-        {
-            get { return superTipImageSprite; }
-            set { superTipImageSprite = value; }
-        }
+        public SpriteSet SuperTipImageSprite { get; set; }
 
         private Image tipImage
         {
-            get { return superTipImageSprite != null ? superTipImageSprite.GetImage(DPIUtils.DPI) : superTipImage; }
+            get { return SuperTipImageSprite != null ? SuperTipImageSprite.GetImage(DPIUtils.DPI) : SuperTipImage; }
         }
 
         public override Size GetPreferredSize(Size proposedSize)

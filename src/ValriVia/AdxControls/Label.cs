@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
 using System.Runtime.InteropServices;
@@ -9,14 +8,14 @@ using System.Windows.Forms;
 namespace ValriVia.AdxControls
 {
     /// <summary>
-    /// A label with font and colour presets. Its text may hold the simple markup &lt;b&gt;,
-    /// &lt;/b&gt; and &lt;br&gt;, which is drawn as bold runs and line breaks. A label anchored on
-    /// both sides wraps to its width and grows in height when it auto-sizes.
+    /// A label with font and colour presets. Its text may hold the markup &lt;b&gt; and
+    /// &lt;/b&gt;, which is drawn as bold runs. A label anchored on both sides wraps to its width
+    /// and grows in height when it auto-sizes.
     /// </summary>
     [ComVisible(false)]
     public class Label : System.Windows.Forms.Label
     {
-        private static readonly Regex tags = new Regex(@"<(/?)(b|br)\s*/?>", RegexOptions.IgnoreCase);
+        private static readonly Regex tags = new Regex(@"<(/?)b>", RegexOptions.IgnoreCase);
         private string markup = string.Empty;
         private LabelType labelType = LabelType.Default;
 
@@ -85,7 +84,7 @@ namespace ValriVia.AdxControls
             set
             {
                 markup = value ?? string.Empty;
-                base.Text = tags.Replace(markup, m => m.Groups[2].Value.ToLower() == "br" ? Environment.NewLine : string.Empty);
+                base.Text = tags.Replace(markup, string.Empty);
                 Invalidate();
             }
         }
@@ -127,8 +126,8 @@ namespace ValriVia.AdxControls
         }
 
         /// <summary>
-        /// Lays the text out word by word, switching to bold between &lt;b&gt; and &lt;/b&gt; and
-        /// starting a new line at &lt;br&gt; or where a word does not fit.
+        /// Lays the text out word by word, in bold between &lt;b&gt; and &lt;/b&gt;, starting a new
+        /// line where a word does not fit.
         /// </summary>
         private void drawRuns(Graphics g, Font bold, Brush brush)
         {
@@ -138,9 +137,10 @@ namespace ValriVia.AdxControls
             float right = ClientSize.Width - Padding.Right;
             bool isBold = false;
             int position = 0;
-            foreach (Match tag in tags.Matches(markup + "<br>"))
+            // The closing tag added at the end ends the last run.
+            foreach (Match tag in tags.Matches(markup + "</b>"))
             {
-                string run = markup.Substring(position, Math.Min(tag.Index, markup.Length) - position);
+                string run = markup.Substring(position, tag.Index - position);
                 foreach (string word in Regex.Split(run, @"(?<=\s)"))
                 {
                     if (word.Length == 0)
@@ -155,14 +155,8 @@ namespace ValriVia.AdxControls
                     g.DrawString(word, font, brush, x, y, format);
                     x += width;
                 }
-                position = Math.Min(tag.Index + tag.Length, markup.Length);
-                if (tag.Groups[2].Value.ToLower() == "br")
-                {
-                    x = Padding.Left;
-                    y += lineHeight;
-                }
-                else
-                    isBold = tag.Groups[1].Value.Length == 0;
+                position = tag.Index + tag.Length;
+                isBold = tag.Groups[1].Value.Length == 0;
             }
         }
     }

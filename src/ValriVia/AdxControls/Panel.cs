@@ -11,8 +11,8 @@ namespace ValriVia.AdxControls
     [ComVisible(false)]
     public class Panel : System.Windows.Forms.Panel
     {
-        internal static readonly Color HeaderBackColor = Color.FromArgb(240, 244, 248);
-        internal static readonly Color LineColor = Color.FromArgb(214, 214, 214);
+        private static readonly Color headerBackColor = Color.FromArgb(240, 244, 248);
+        private static readonly Color lineColor = Color.FromArgb(214, 214, 214);
         private PanelType panelType = PanelType.Background;
 
         public Panel()
@@ -29,7 +29,7 @@ namespace ValriVia.AdxControls
                 if (value == PanelType.Transparent || value == PanelType.NoHeader)
                     BackColor = Color.Transparent;
                 else if (value == PanelType.Header || value == PanelType.prHeader || value == PanelType.Feature)
-                    BackColor = HeaderBackColor;
+                    BackColor = headerBackColor;
                 Invalidate();
             }
         }
@@ -37,7 +37,7 @@ namespace ValriVia.AdxControls
         protected override void OnPaint(PaintEventArgs e)
         {
             base.OnPaint(e);
-            using (var pen = new Pen(LineColor))
+            using (var pen = new Pen(lineColor))
             {
                 if (panelType == PanelType.Flat)
                     e.Graphics.DrawRectangle(pen, 0, 0, Width - 1, Height - 1);

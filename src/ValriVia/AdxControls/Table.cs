@@ -280,8 +280,7 @@ namespace ValriVia.AdxControls
         protected override void OnResize(EventArgs e)
         {
             base.OnResize(e);
-            if (rows != null)
-                updateScrollBar();
+            updateScrollBar();
         }
 
         /// <summary>The left and right edges of each shown column; the last one fills the width.</summary>

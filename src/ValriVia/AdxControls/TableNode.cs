@@ -90,11 +90,6 @@ namespace ValriVia.AdxControls
             get { return columns.Count; }
         }
 
-        public TableColumn this[int index]
-        {
-            get { return columns[index]; }
-        }
-
         public int IndexOf(TableColumn column)
         {
             return columns.IndexOf(column);

@@ -21,6 +21,8 @@ namespace ValriVia.AdxControls
         private readonly System.Windows.Forms.Label buttonExpandRange;
         private bool hasError;
         private bool showButtonsOnlyFocused;
+        private bool showSelectRangeButton;
+        private bool showExpandRangeButton;
 
         public TextBox()
         {
@@ -37,11 +39,11 @@ namespace ValriVia.AdxControls
                     HasError = false;
                 OnTextChanged(EventArgs.Empty);
             };
-            editor.Enter += delegate { UpdateButtons(); };
-            editor.Leave += delegate { UpdateButtons(); };
+            editor.Enter += delegate { updateButtons(); };
+            editor.Leave += delegate { updateButtons(); };
             Controls.Add(editor);
             editor.BringToFront();
-            UpdateButtons();
+            updateButtons();
         }
 
         /// <summary>The hosted editor: a borderless text box here, a combo box in ComboBox.</summary>
@@ -76,16 +78,13 @@ namespace ValriVia.AdxControls
         /// <summary>Raised by the expand-range button.</summary>
         internal event EventHandler ExpandRangeClick;
 
-        private bool showSelectRangeButton;
-        private bool showExpandRangeButton;
-
         internal bool ShowSelectRangeButton
         {
             get { return showSelectRangeButton; }
             set
             {
                 showSelectRangeButton = value;
-                UpdateButtons();
+                updateButtons();
             }
         }
 
@@ -95,7 +94,7 @@ namespace ValriVia.AdxControls
             set
             {
                 showExpandRangeButton = value;
-                UpdateButtons();
+                updateButtons();
             }
         }
 
@@ -128,11 +127,11 @@ namespace ValriVia.AdxControls
             set
             {
                 showButtonsOnlyFocused = value;
-                UpdateButtons();
+                updateButtons();
             }
         }
 
-        internal void UpdateButtons()
+        private void updateButtons()
         {
             bool visible = !showButtonsOnlyFocused || editor.Focused;
             buttonSelectRange.Visible = showSelectRangeButton && visible;
@@ -193,6 +192,5 @@ namespace ValriVia.AdxControls
             using (var pen = new Pen(error ? errorColor : borderColor))
                 e.Graphics.DrawRectangle(pen, 0, 0, Width - 1, Height - 1);
         }
-
     }
 }

@@ -1,4 +1,3 @@
-using System;
 using System.Drawing;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
@@ -15,35 +14,26 @@ namespace ValriVia.Common
         private static readonly Color doneColor = Color.FromArgb(33, 115, 70);
         private static readonly Color todoColor = Color.FromArgb(218, 218, 218);
 
-        private readonly Control owner;
+        private readonly ValriVia.XLDupRemover.CustomTab owner;
         private readonly int step;
         private readonly int steps;
         private readonly bool headerLineVisible;
         private int lineHeight;
         private int gap;
 
-        public StepsPainter(Control owner, int headerLineStep, int steps, bool headerLineVisible)
+        public StepsPainter(ValriVia.XLDupRemover.CustomTab owner, int headerLineStep, int steps, bool headerLineVisible)
         {
             this.owner = owner;
             this.step = headerLineStep;
-            this.steps = Math.Max(1, steps);
+            this.steps = steps;
             this.headerLineVisible = headerLineVisible;
             UpdateDPI();
         }
 
-        private int dpi
-        {
-            get
-            {
-                var tab = owner as ValriVia.XLDupRemover.CustomTab;
-                return tab != null ? tab.DPI : DPIUtils.DPI;
-            }
-        }
-
         public void UpdateDPI()
         {
-            lineHeight = DPIUtils.GetDPISize(4, dpi);
-            gap = DPIUtils.GetDPISize(2, dpi);
+            lineHeight = DPIUtils.GetDPISize(4, owner.DPI);
+            gap = DPIUtils.GetDPISize(2, owner.DPI);
         }
 
         public void OnPaint(PaintEventArgs e)

@@ -53,19 +53,13 @@ namespace ValriVia.Controllers
             get { return parentForm; }
             set
             {
-                if (parentForm != null)
-                {
-                    var oldForm = parentForm as FloatingForm;
-                    if (oldForm != null)
-                        oldForm.SelectionManager.SelectionCheck -= onSelectionCheck;
-                }
+                var oldForm = parentForm as FloatingForm;
+                if (oldForm != null)
+                    oldForm.SelectionManager.SelectionCheck -= onSelectionCheck;
                 parentForm = value;
-                if (parentForm != null)
-                {
-                    var form = parentForm as FloatingForm;
-                    if (form != null)
-                        form.SelectionManager.SelectionCheck += onSelectionCheck;
-                }
+                var form = parentForm as FloatingForm;
+                if (form != null)
+                    form.SelectionManager.SelectionCheck += onSelectionCheck;
                 if (adxExcelUtils.Application != null)
                 {
                     startRange = adxExcelUtils.Application.Selection as Excel.Range;
@@ -118,7 +112,7 @@ namespace ValriVia.Controllers
         /// <summary>
         /// Hands a selection that changed since it was last seen to the item that follows it.
         /// </summary>
-        internal void onSelectionCheck(object sender, EventArgs e)
+        private void onSelectionCheck(object sender, EventArgs e)
         {
             if (adxExcelUtils.Application == null)
                 return;

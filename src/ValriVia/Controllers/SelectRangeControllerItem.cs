@@ -35,7 +35,6 @@ namespace ValriVia.Controllers
         private Excel.Worksheet worksheet;
         private string address;
         private int headerRows;
-        private bool valid;
         private bool writingEditor;
         private bool settingHeader;
         internal SelectRangeController Controller;
@@ -132,7 +131,7 @@ namespace ValriVia.Controllers
         /// <summary>Whether the box holds an address of a range (typed or taken).</summary>
         public bool Valid
         {
-            get { return valid && worksheet != null; }
+            get { return worksheet != null; }
         }
 
         public bool HasHeader
@@ -266,7 +265,6 @@ namespace ValriVia.Controllers
         {
             worksheet = range == null ? null : range.Worksheet;
             address = range == null ? null : range.get_Address(true, true, Excel.XlReferenceStyle.xlA1);
-            valid = range != null;
             if (range != null && selectOptions.AutoDetectHeader)
                 setHeaderRows(DetectHeaderRows(range));
             if (writeAddress)
@@ -309,7 +307,7 @@ namespace ValriVia.Controllers
             for (int column = 1; column <= columns; column++)
             {
                 var text = values[1, column] as string;
-                if (string.IsNullOrEmpty(text) || text.Trim().Length == 0 || !names.Add(text.Trim()))
+                if (string.IsNullOrWhiteSpace(text) || !names.Add(text.Trim()))
                     return 0;
             }
             bool otherThanText = false;

@@ -12,16 +12,15 @@ namespace ValriVia.Templates.CustomControls
     /// the step's picture.
     /// </summary>
     [ComVisible(false)]
-    public class WizardStepControl : Control
+    public class WizardStepControl : AdxControls.Panel
     {
         private readonly InfoTip captionTip;
         private string captionText = string.Empty;
         private string stepText = string.Empty;
-        private PanelType panelType = PanelType.Transparent;
 
         public WizardStepControl()
         {
-            SetStyle(ControlStyles.SupportsTransparentBackColor | ControlStyles.OptimizedDoubleBuffer | ControlStyles.ResizeRedraw, true);
+            SetStyle(ControlStyles.OptimizedDoubleBuffer, true);
             captionTip = new InfoTip();
             captionTip.InfoTipType = InfoTipType.SuperTipImage;
             captionTip.Visible = false;
@@ -71,16 +70,6 @@ namespace ValriVia.Templates.CustomControls
             set { captionTip.SuperTipImageSprite = value; }
         }
 
-        public PanelType PanelType
-        {
-            get { return panelType; }
-            set
-            {
-                panelType = value;
-                Invalidate();
-            }
-        }
-
         private string stepPrefix
         {
             get { return stepText.Length == 0 ? string.Empty : stepText + " "; }
@@ -110,14 +99,6 @@ namespace ValriVia.Templates.CustomControls
         protected override void OnPaint(PaintEventArgs e)
         {
             base.OnPaint(e);
-            bool header = panelType == PanelType.Header || panelType == PanelType.prHeader || panelType == PanelType.Feature;
-            if (header)
-                using (var brush = new SolidBrush(AdxControls.Panel.HeaderBackColor))
-                    e.Graphics.FillRectangle(brush, ClientRectangle);
-            if (header || panelType == PanelType.Flat)
-                using (var pen = new Pen(AdxControls.Panel.LineColor))
-                    e.Graphics.DrawLine(pen, 0, Height - 1, Width, Height - 1);
-
             var flags = TextFormatFlags.VerticalCenter | TextFormatFlags.SingleLine | TextFormatFlags.NoPadding;
             Size step = TextRenderer.MeasureText(stepPrefix, Font, Size, flags);
             TextRenderer.DrawText(e.Graphics, stepPrefix, Font, new Rectangle(0, 0, step.Width, Height), Color.FromArgb(110, 110, 110), flags);
