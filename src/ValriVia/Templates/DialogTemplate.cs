@@ -1,7 +1,7 @@
 /*
  * The frame of the older dialogues: an inner panel for the dialogue's own controls above a bottom
- * bar with the about, help, support, options and activate links at the left and OK and Cancel at
- * the right. A link or OK raises its Adx*Click event; Cancel closes the form by its DialogResult.
+ * bar with the about, help, support and activate links at the left and OK and Cancel at the
+ * right. A link or OK raises its Adx*Click event; Cancel closes the form by its DialogResult.
  */
 using System;
 using System.Windows.Forms;
@@ -14,14 +14,13 @@ namespace ValriVia.Templates
     {
         public delegate void ClickEventHandler(object sender, EventArgs e);
 
-        private readonly LinkLabel linkHelp, linkSupport, linkOptions, linkActivate;
-        private BarItemVisibility showHelp, showSupport, showOptions, showActivate;
+        private readonly LinkLabel linkHelp, linkSupport, linkActivate;
+        private BarItemVisibility showHelp, showSupport, showActivate;
 
         public event ClickEventHandler AdxOkClick;
         public event ClickEventHandler AdxAboutClick;
         public event ClickEventHandler AdxHelpClick;
         public event ClickEventHandler AdxSupportClick;
-        public event ClickEventHandler AdxOptionsClick;
         public event ClickEventHandler AdxActivateClick;
 
         public DialogTemplate()
@@ -37,8 +36,7 @@ namespace ValriVia.Templates
             links.Controls.AddRange(new Control[]
             {
                 createLink("About", () => AdxAboutClick), linkHelp = createLink("Help", () => AdxHelpClick),
-                linkSupport = createLink("Support", () => AdxSupportClick), linkOptions = createLink("Options", () => AdxOptionsClick),
-                linkActivate = createLink("Activate", () => AdxActivateClick)
+                linkSupport = createLink("Support", () => AdxSupportClick), linkActivate = createLink("Activate", () => AdxActivateClick)
             });
             Panel bottom = new Panel { Dock = DockStyle.Bottom, Height = ButtonOK.Height + 12, Padding = new Padding(6) };
             bottom.Controls.AddRange(new Control[] { links, buttons });
@@ -74,11 +72,10 @@ namespace ValriVia.Templates
             set { linkSupport.Visible = (showSupport = value) == BarItemVisibility.Always; }
         }
 
-        public BarItemVisibility ShowOptionsButton
-        {
-            get { return showOptions; }
-            set { linkOptions.Visible = (showOptions = value) == BarItemVisibility.Always; }
-        }
+        /// <summary>
+        /// The frame offers no options link; the dialogues that set this keep it hidden.
+        /// </summary>
+        public BarItemVisibility ShowOptionsButton { get; set; }
 
         public BarItemVisibility ShowActivateButton
         {

@@ -11,7 +11,6 @@ namespace ValriVia.Templates
         public string SiteUrl { get; private set; }
         public string PurchaseUrl { get; private set; }
         public string Version { get; private set; }
-        public string HelpFilePath { get; private set; }
         private readonly AdxDRELoader.DREThreadClass engine;
 
         public RegistratorInfo(string productFullName, string supportMailto, string siteUrl, string purchaseUrl,
@@ -22,7 +21,6 @@ namespace ValriVia.Templates
             SiteUrl = siteUrl;
             PurchaseUrl = purchaseUrl;
             Version = version;
-            HelpFilePath = helpFilePath;
             this.engine = engine;
         }
 

@@ -1,5 +1,5 @@
 /*
- * What the licence checks are given about the add-in: the licence engine's class, the product
+ * What the add-in hands to the licence checks about itself: the licence engine's class, the product
  * strings, the add-in's assembly and icon, and which purchase page its buy-now link opens.
  */
 using System;
@@ -11,7 +11,7 @@ using System.Resources;
 namespace ValriVia.XL
 {
     /// <summary>
-    /// Selects the purchase page that a buy-now link opens.
+    /// The product as its purchase page names it.
     /// </summary>
     public enum AblebitsAddinBuyNowUrlCode
     {
@@ -19,29 +19,14 @@ namespace ValriVia.XL
     }
 
     /// <summary>
-    /// Built fresh for every check by Consts.GetThreadInfoProperties and filled by Init.
+    /// Built fresh for every check by Consts.GetThreadInfoProperties. The checks load the licence
+    /// engine themselves (AdxThreadInfo) and read nothing of what Init is given.
     /// </summary>
     public class AdxThreadInfoProperties
     {
-        public Type ThreadClass { get; private set; }
-        public ResourceManager ProductStrings { get; private set; }
-        public CultureInfo StringsCulture { get; private set; }
-        public Assembly AddinAssembly { get; private set; }
-        public Icon ProductIcon { get; private set; }
-        public AblebitsAddinBuyNowUrlCode BuyNowUrlCode { get; private set; }
-
-        /// <summary>
-        /// A null culture reads the product strings in the current UI culture.
-        /// </summary>
         public void Init(Type threadClass, ResourceManager productStrings, CultureInfo stringsCulture,
             Assembly addinAssembly, Icon productIcon, AblebitsAddinBuyNowUrlCode buyNowUrlCode)
         {
-            ThreadClass = threadClass;
-            ProductStrings = productStrings;
-            StringsCulture = stringsCulture;
-            AddinAssembly = addinAssembly;
-            ProductIcon = productIcon;
-            BuyNowUrlCode = buyNowUrlCode;
         }
     }
 }

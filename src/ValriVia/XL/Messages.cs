@@ -46,7 +46,7 @@ namespace ValriVia.XL
         }
 
         /// <summary>
-        /// The box itself. Message holds the text shown, Buttons the answers offered.
+        /// The box itself. Message holds the text shown.
         /// </summary>
         internal sealed class MessageForm : Form
         {
@@ -61,7 +61,6 @@ namespace ValriVia.XL
             };
 
             internal readonly string Message;
-            internal readonly Button[] Buttons;
 
             public MessageForm(Icon icon, string text, string caption, MessageBoxButtons buttons, Icon kind)
             {
@@ -89,18 +88,18 @@ namespace ValriVia.XL
                 buttonPanel.AutoSize = true;
                 buttonPanel.Anchor = AnchorStyles.Right;
                 DialogResult[] results = buttonResults[(int)buttons];
-                this.Buttons = new Button[results.Length];
+                Button[] answers = new Button[results.Length];
                 for (int i = 0; i < results.Length; i++)
                 {
-                    this.Buttons[i] = new Button { Text = results[i].ToString(), DialogResult = results[i] };
-                    buttonPanel.Controls.Add(this.Buttons[i]);
+                    answers[i] = new Button { Text = results[i].ToString(), DialogResult = results[i] };
+                    buttonPanel.Controls.Add(answers[i]);
                 }
                 layout.Controls.Add(buttonPanel, 0, 1);
                 layout.SetColumnSpan(buttonPanel, 2);
                 this.Controls.Add(layout);
 
-                this.AcceptButton = this.Buttons[0];
-                this.CancelButton = this.Buttons[results.Length - 1];
+                this.AcceptButton = answers[0];
+                this.CancelButton = answers[results.Length - 1];
             }
         }
     }
