@@ -78,6 +78,8 @@ namespace XLDupRemover.Tests
             finally
             {
                 module.Shutdown();
+                // The module's manager keeps the reminders' display state; the other tests run without it.
+                DisplayModeParameters.Instance = null;
             }
         }
 
