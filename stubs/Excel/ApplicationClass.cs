@@ -60,7 +60,6 @@ namespace Microsoft.Office.Interop.Excel
         }
 
         #region Properties
-        public Application Application { get { return this; } }
         public string Name { get { return "Microsoft Excel"; } }
         public string Version { get { return "16.0"; } }
         public int Build { get { return 4266; } }
@@ -68,14 +67,11 @@ namespace Microsoft.Office.Interop.Excel
         /// <summary>False while a cell is in edit mode; a host or a test sets it.</summary>
         public bool Ready { get; set; }
         public bool UserControl { get; set; }
-        public bool Visible { get; set; }
         public Workbooks Workbooks { get; private set; }
         public Workbook ActiveWorkbook { get { return this.activeBook; } }
         public object ActiveSheet { get { return this.activeBook == null ? null : this.activeBook.activeSheet; } }
         public Window ActiveWindow { get { return this.activeBook == null ? null : this.activeBook.window; } }
-        public Range ActiveCell { get { return this.activeBook == null ? null : this.activeBook.activeSheet.activeCell; } }
         public object Selection { get { return this.activeBook == null ? null : this.activeBook.activeSheet.selection; } }
-        public Windows Windows { get { return new WindowsClass(this.books.Select(b => b.window).ToList()); } }
         public WorksheetFunction WorksheetFunction { get; private set; }
         public Microsoft.Office.Core.LanguageSettings LanguageSettings { get; private set; }
         public bool ScreenUpdating { get; set; }
@@ -85,8 +81,8 @@ namespace Microsoft.Office.Interop.Excel
         public XlCalculation Calculation { get; set; }
         public bool DisplayClipboardWindow { get; set; }
         public XlReferenceStyle ReferenceStyle { get; set; }
-        public CellFormat FindFormat { get; set; }
-        public AutoCorrect AutoCorrect { get; private set; }
+        public CellFormatClass FindFormat { get; private set; }
+        public AutoCorrectClass AutoCorrect { get; private set; }
         public XlMousePointer Cursor { get; set; }
         public Dialogs Dialogs { get { return new DialogsClass(this); } }
 
@@ -148,11 +144,6 @@ namespace Microsoft.Office.Interop.Excel
             return (equals ? "=" : "") + range.AddressOf(absolute == 1 || absolute == 2, absolute == 1 || absolute == 3, to, false, rel);
         }
 
-        public object Evaluate(object Name)
-        {
-            return this.ActiveSheetOrFail().Evaluate(Name);
-        }
-
         /// <summary>Asks for a value in a dialogue: Type 8 gives the Range its address names, 1 a number, others the text;
         /// Cancel gives false.</summary>
         public object InputBox(string Prompt, object Title = null, object Default = null, object Left = null, object Top = null,
@@ -184,12 +175,6 @@ namespace Microsoft.Office.Interop.Excel
                 return type == 1 ? (object)Convert.ToDouble(box.Text) : box.Text;
             }
         }
-
-        public void Quit()
-        {
-            foreach (WorkbookClass book in this.books.ToList())
-                book.Close(false);
-        }
         #endregion
 
         #region Host API
@@ -214,7 +199,6 @@ namespace Microsoft.Office.Interop.Excel
         public event AppEvents_NewWorkbookEventHandler NewWorkbook;
         public event AppEvents_WorkbookOpenEventHandler WorkbookOpen;
         public event AppEvents_WorkbookActivateEventHandler WorkbookActivate;
-        public event AppEvents_WorkbookDeactivateEventHandler WorkbookDeactivate;
         public event AppEvents_WorkbookBeforeCloseEventHandler WorkbookBeforeClose;
         public event AppEvents_SheetActivateEventHandler SheetActivate;
         public event AppEvents_SheetDeactivateEventHandler SheetDeactivate;
@@ -265,10 +249,7 @@ namespace Microsoft.Office.Interop.Excel
                 return;
             WorkbookClass old = this.activeBook;
             if (old != null)
-            {
                 this.Fire(this.WindowDeactivate, old, old.window);
-                this.Fire(this.WorkbookDeactivate, old);
-            }
             this.activeBook = book;
             if (book != null)
             {
@@ -287,7 +268,7 @@ namespace Microsoft.Office.Interop.Excel
         }
     }
 
-    public class CellFormatClass : CellFormat
+    public class CellFormatClass
     {
         public object MergeCells { get; set; }
 
@@ -306,26 +287,22 @@ namespace Microsoft.Office.Interop.Excel
             this.app = app;
         }
 
-        public Dialog this[XlBuiltInDialog Index] { get { return new DialogClass(this.app, Index); } }
+        public Dialog this[XlBuiltInDialog Index] { get { return new DialogClass(this.app); } }
     }
 
     public class DialogClass : Dialog
     {
         private readonly ApplicationClass app;
-        private readonly XlBuiltInDialog kind;
 
-        internal DialogClass(ApplicationClass app, XlBuiltInDialog kind)
+        internal DialogClass(ApplicationClass app)
         {
             this.app = app;
-            this.kind = kind;
         }
 
         /// <summary>xlDialogEditColor: edits the colour at palette index Args[0] of the active workbook; true on OK.</summary>
         public bool Show(params object[] Args)
         {
             WorkbookClass book = this.app.activeBook;
-            if (this.kind != XlBuiltInDialog.xlDialogEditColor || book == null)
-                throw new COMException("The dialog cannot be shown.", RangeClass.E_FAIL);
             int index = Convert.ToInt32(Args[0]);
             using (ColorDialog dialog = new ColorDialog { Color = book.Palette[index - 1], FullOpen = true })
             {
@@ -338,7 +315,7 @@ namespace Microsoft.Office.Interop.Excel
         }
     }
 
-    public class AutoCorrectClass : AutoCorrect
+    public class AutoCorrectClass
     {
         public bool AutoExpandListRange { get; set; } = true;
     }

@@ -96,8 +96,7 @@ namespace Microsoft.Office.Interop.Excel
                     continue;
                 RangeClass lookIn = this.sheet.ParseRange(args[1].Trim(), r1c1, row, column);
                 XLCellValue result = Lookup(this.ArgumentValue(args[0].Trim(), row, column, r1c1), lookIn,
-                    (int)this.ArgumentValue(args[2].Trim(), row, column, r1c1).GetUnifiedNumber(),
-                    args.Count < 4 || args[3].Trim().Length == 0 || !string.Equals(args[3].Trim(), "FALSE", StringComparison.OrdinalIgnoreCase) && args[3].Trim() != "0");
+                    (int)this.ArgumentValue(args[2].Trim(), row, column, r1c1).GetUnifiedNumber());
                 formula = formula.Substring(0, m.Index) + Literal(result) + formula.Substring(end + 1);
             }
             if (External.IsMatch(formula))
@@ -130,23 +129,19 @@ namespace Microsoft.Office.Interop.Excel
             throw new COMException("Unbalanced formula: " + formula, E_FAIL);
         }
 
-        /// <summary>The value of a simple argument: a "text", a number, TRUE/FALSE or a cell reference.</summary>
+        /// <summary>The value of a simple argument: a number or a cell reference.</summary>
         private XLCellValue ArgumentValue(string arg, int row, int column, bool r1c1)
         {
             double number;
-            if (arg.StartsWith("\"") && arg.EndsWith("\"") && arg.Length > 1)
-                return arg.Substring(1, arg.Length - 2).Replace("\"\"", "\"");
             if (double.TryParse(arg, NumberStyles.Float, CultureInfo.InvariantCulture, out number))
                 return number;
-            if (string.Equals(arg, "TRUE", StringComparison.OrdinalIgnoreCase) || string.Equals(arg, "FALSE", StringComparison.OrdinalIgnoreCase))
-                return string.Equals(arg, "TRUE", StringComparison.OrdinalIgnoreCase);
             RangeClass cell = this.sheet.ParseRange(arg, r1c1, row, column);
             return cell.sheet.ws.Cell(cell.Row, cell.Column).Value;
         }
 
-        /// <summary>VLOOKUP: approximate (by bisection over the first column, sorted in Excel's order) or exact (ignoring case,
-        /// with wildcards); the value in column index of the row found, #N/A when there is none.</summary>
-        internal static XLCellValue Lookup(XLCellValue value, RangeClass table, int index, bool approximate)
+        /// <summary>VLOOKUP with approximate match (by bisection over the first column, sorted in Excel's order); the value in
+        /// column index of the row found, #N/A when there is none.</summary>
+        internal static XLCellValue Lookup(XLCellValue value, RangeClass table, int index)
         {
             if (value.IsError)
                 return value;
@@ -161,32 +156,19 @@ namespace Microsoft.Office.Interop.Excel
                 return XLError.CellReference;
             IXLWorksheet ws = table.sheet.ws;
             int found = -1;
-            if (approximate)
+            for (int low = 0, high = t.Height - 1; low <= high;)
             {
-                for (int low = 0, high = t.Height - 1; low <= high;)
+                int middle = (low + high) / 2;
+                if (ValueComparer.CompareValues(ws.Cell(t.R1 + middle, t.C1).Value, value) <= 0)
                 {
-                    int middle = (low + high) / 2;
-                    if (ValueComparer.CompareValues(ws.Cell(t.R1 + middle, t.C1).Value, value) <= 0)
-                    {
-                        found = middle;
-                        low = middle + 1;
-                    }
-                    else
-                        high = middle - 1;
+                    found = middle;
+                    low = middle + 1;
                 }
-                if (found >= 0 && ValueComparer.TypeOrder(ws.Cell(t.R1 + found, t.C1).Value) != ValueComparer.TypeOrder(value))
-                    found = -1;
+                else
+                    high = middle - 1;
             }
-            else
-            {
-                Regex pattern = value.IsText ? Wildcard(value.GetText(), true, false) : null;
-                for (int i = 0; i < t.Height && found < 0; i++)
-                {
-                    XLCellValue v = ws.Cell(t.R1 + i, t.C1).Value;
-                    if (pattern != null ? v.IsText && pattern.IsMatch(v.GetText()) : ValueComparer.TypeOrder(v) == ValueComparer.TypeOrder(value) && ValueComparer.CompareValues(v, value) == 0)
-                        found = i;
-                }
-            }
+            if (found >= 0 && ValueComparer.TypeOrder(ws.Cell(t.R1 + found, t.C1).Value) != ValueComparer.TypeOrder(value))
+                found = -1;
             if (found < 0)
                 return XLError.NoValueAvailable;
             XLCellValue result = ws.Cell(t.R1 + found, t.C1 + index - 1).Value;

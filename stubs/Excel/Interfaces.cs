@@ -1,28 +1,26 @@
 // Stand-in for the Excel object model (Microsoft.Office.Interop.Excel / Office core), written over ClosedXML:
 // the interfaces as the Excel type library names them, with the members the add-in uses. Optional parameters
-// default to null; null and Type.Missing both mean "not given". Formula and FormulaR1C1 are reached by name only,
-// so they are members of the Range class alone (the add-in's own set_FormulaR1C1 extension would clash with them).
+// default to null; null and Type.Missing both mean "not given". Members the add-in reaches by name only
+// (InvokeMember) are members of the classes alone: Range's Formula and FormulaR1C1 (the add-in's own
+// set_FormulaR1C1 extension would clash with them), the tables (ListObjects), the sort fields, FindFormat,
+// AutoCorrect, Worksheet's Evaluate and Delete, WorksheetFunction's Count.
 using System.Collections;
 
 namespace Microsoft.Office.Interop.Excel
 {
     public interface _Application
     {
-        Application Application { get; }
         string Name { get; }
         string Version { get; }
         int Build { get; }
         int Hwnd { get; }
         bool Ready { get; }
         bool UserControl { get; set; }
-        bool Visible { get; set; }
         Workbooks Workbooks { get; }
         Workbook ActiveWorkbook { get; }
         object ActiveSheet { get; }
         Window ActiveWindow { get; }
-        Range ActiveCell { get; }
         object Selection { get; }
-        Windows Windows { get; }
         WorksheetFunction WorksheetFunction { get; }
         Microsoft.Office.Core.LanguageSettings LanguageSettings { get; }
         bool ScreenUpdating { get; set; }
@@ -34,8 +32,6 @@ namespace Microsoft.Office.Interop.Excel
         XlCutCopyMode CutCopyMode { get; set; }
         bool DisplayClipboardWindow { get; set; }
         XlReferenceStyle ReferenceStyle { get; set; }
-        CellFormat FindFormat { get; set; }
-        AutoCorrect AutoCorrect { get; }
         XlMousePointer Cursor { get; set; }
         Dialogs Dialogs { get; }
         object InputBox(string Prompt, object Title = null, object Default = null, object Left = null, object Top = null,
@@ -44,8 +40,6 @@ namespace Microsoft.Office.Interop.Excel
         Range Union(Range Arg1, Range Arg2, params object[] Args);
         Range Intersect(Range Arg1, Range Arg2, params object[] Args);
         object ConvertFormula(object Formula, XlReferenceStyle FromReferenceStyle, object ToReferenceStyle = null, object ToAbsolute = null, object RelativeTo = null);
-        object Evaluate(object Name);
-        void Quit();
     }
 
     public interface Application : _Application, AppEvents_Event { }
@@ -53,7 +47,6 @@ namespace Microsoft.Office.Interop.Excel
     public delegate void AppEvents_NewWorkbookEventHandler(Workbook Wb);
     public delegate void AppEvents_WorkbookOpenEventHandler(Workbook Wb);
     public delegate void AppEvents_WorkbookActivateEventHandler(Workbook Wb);
-    public delegate void AppEvents_WorkbookDeactivateEventHandler(Workbook Wb);
     public delegate void AppEvents_WorkbookBeforeCloseEventHandler(Workbook Wb, ref bool Cancel);
     public delegate void AppEvents_SheetActivateEventHandler(object Sh);
     public delegate void AppEvents_SheetDeactivateEventHandler(object Sh);
@@ -69,7 +62,6 @@ namespace Microsoft.Office.Interop.Excel
         event AppEvents_NewWorkbookEventHandler NewWorkbook;
         event AppEvents_WorkbookOpenEventHandler WorkbookOpen;
         event AppEvents_WorkbookActivateEventHandler WorkbookActivate;
-        event AppEvents_WorkbookDeactivateEventHandler WorkbookDeactivate;
         event AppEvents_WorkbookBeforeCloseEventHandler WorkbookBeforeClose;
         event AppEvents_SheetActivateEventHandler SheetActivate;
         event AppEvents_SheetDeactivateEventHandler SheetDeactivate;
@@ -91,43 +83,32 @@ namespace Microsoft.Office.Interop.Excel
         bool Show(params object[] Args);
     }
 
-    public interface ProtectedViewWindow
-    {
-        string Caption { get; }
-        Workbook Workbook { get; }
-    }
+    public interface ProtectedViewWindow { }
 
-    public interface Workbooks : IEnumerable
+    public interface Workbooks
     {
-        Application Application { get; }
         int Count { get; }
         Workbook this[object Index] { get; }
         Workbook Add(object Template = null);
         Workbook Open(string Filename, object UpdateLinks = null, object ReadOnly = null, object Format = null, object Password = null,
             object WriteResPassword = null, object IgnoreReadOnlyRecommended = null, object Origin = null, object Delimiter = null,
             object Editable = null, object Notify = null, object Converter = null, object AddToMru = null, object Local = null, object CorruptLoad = null);
-        void Close();
     }
 
     public interface _Workbook
     {
         Application Application { get; }
-        object Parent { get; }
         string Name { get; }
         string Path { get; }
-        string FullName { get; }
         bool Saved { get; set; }
         bool HasPassword { get; }
         bool MultiUserEditing { get; }
         bool Final { get; set; }
-        bool ReadOnly { get; }
         Sheets Worksheets { get; }
-        Sheets Sheets { get; }
         Windows Windows { get; }
         object ActiveSheet { get; }
         object get_Colors(object Index = null);
         void Activate();
-        void Save();
         void SaveAs(object Filename = null, object FileFormat = null, object Password = null, object WriteResPassword = null,
             object ReadOnlyRecommended = null, object CreateBackup = null, XlSaveAsAccessMode AccessMode = XlSaveAsAccessMode.xlNoChange,
             object ConflictResolution = null, object AddToMru = null, object TextCodepage = null, object TextVisualLayout = null, object Local = null);
@@ -138,8 +119,6 @@ namespace Microsoft.Office.Interop.Excel
 
     public interface Sheets : IEnumerable
     {
-        Application Application { get; }
-        object Parent { get; }
         int Count { get; }
         object this[object Index] { get; }
         object Add(object Before = null, object After = null, object Count = null, object Type = null);
@@ -150,9 +129,8 @@ namespace Microsoft.Office.Interop.Excel
         Application Application { get; }
         object Parent { get; }
         string Name { get; set; }
-        int Index { get; }
         XlSheetType Type { get; }
-        XlSheetVisibility Visible { get; set; }
+        XlSheetVisibility Visible { get; }
         bool ProtectContents { get; }
         bool FilterMode { get; }
         bool TransitionExpEval { get; set; }
@@ -161,26 +139,17 @@ namespace Microsoft.Office.Interop.Excel
         Range Rows { get; }
         Range Columns { get; }
         Range UsedRange { get; }
-        ListObjects ListObjects { get; }
-        Sort Sort { get; }
         object Next { get; }
         Range get_Range(object Cell1, object Cell2 = null);
-        object Evaluate(object Name);
         void Activate();
-        void Select(object Replace = null);
         void Copy(object Before = null, object After = null);
-        void Delete();
     }
 
     public interface Worksheet : _Worksheet { }
 
     public interface Window
     {
-        Application Application { get; }
-        object Parent { get; }
-        string Caption { get; }
         object ActiveSheet { get; }
-        Range ActiveCell { get; }
         Sheets SelectedSheets { get; }
         bool Visible { get; set; }
         XlWindowState WindowState { get; set; }
@@ -194,10 +163,8 @@ namespace Microsoft.Office.Interop.Excel
         Window this[object Index] { get; }
     }
 
-    public interface Range : IEnumerable
+    public interface Range
     {
-        Application Application { get; }
-        object Parent { get; }
         Worksheet Worksheet { get; }
         object this[object RowIndex, object ColumnIndex = null] { get; }
         Range Cells { get; }
@@ -216,13 +183,12 @@ namespace Microsoft.Office.Interop.Excel
         string get_Address(object RowAbsolute = null, object ColumnAbsolute = null, XlReferenceStyle ReferenceStyle = XlReferenceStyle.xlA1, object External = null, object RelativeTo = null);
         string get_AddressLocal(object RowAbsolute = null, object ColumnAbsolute = null, XlReferenceStyle ReferenceStyle = XlReferenceStyle.xlA1, object External = null, object RelativeTo = null);
         object Value { get; set; }
-        object get_Value(object RangeValueDataType = null);
         void set_Value(object RangeValueDataType, object value);
         object Value2 { get; set; }
         object Text { get; }
         object HasFormula { get; }
-        object NumberFormat { get; set; }
-        object ColumnWidth { get; set; }
+        object NumberFormat { set; }
+        object ColumnWidth { set; }
         object Hidden { get; set; }
         object MergeCells { get; set; }
         object OutlineLevel { get; }
@@ -230,7 +196,6 @@ namespace Microsoft.Office.Interop.Excel
         Comment Comment { get; }
         QueryTable QueryTable { get; }
         PivotTable PivotTable { get; }
-        ListObject ListObject { get; }
         Range Find(object What, object After = null, object LookIn = null, object LookAt = null, object SearchOrder = null,
             XlSearchDirection SearchDirection = XlSearchDirection.xlNext, object MatchCase = null, object MatchByte = null, object SearchFormat = null);
         Range FindNext(object After = null);
@@ -253,10 +218,9 @@ namespace Microsoft.Office.Interop.Excel
         object Clear();
         object ClearContents();
         object Select();
-        object Activate();
     }
 
-    public interface Areas : IEnumerable
+    public interface Areas
     {
         int Count { get; }
         Range this[int Index] { get; }
@@ -267,99 +231,24 @@ namespace Microsoft.Office.Interop.Excel
         object Color { get; set; }
     }
 
-    public interface Names : IEnumerable
+    public interface Names
     {
-        int Count { get; }
         Name Item(object Index = null, object IndexLocal = null, object RefersTo = null);
     }
 
     public interface Name
     {
-        string Name { get; }
-        object RefersTo { get; }
         Range RefersToRange { get; }
     }
 
     public interface WorksheetFunction
     {
         double CountIf(Range Arg1, object Arg2);
-        double Count(params object[] Args);
     }
 
-    public interface CellFormat
-    {
-        object MergeCells { get; set; }
-        void Clear();
-    }
-
-    public interface AutoCorrect
-    {
-        bool AutoExpandListRange { get; set; }
-    }
-
-    public interface Sort
-    {
-        SortFields SortFields { get; }
-    }
-
-    public interface SortFields
-    {
-        int Count { get; }
-        void Clear();
-    }
-
-    public interface Comment
-    {
-        string Text(object Text = null, object Start = null, object Overwrite = null);
-    }
+    public interface Comment { }
 
     public interface QueryTable { }
 
     public interface PivotTable { }
-
-    public interface ListObjects : IEnumerable
-    {
-        int Count { get; }
-        ListObject this[object Index] { get; }
-    }
-
-    public interface ListObject
-    {
-        string Name { get; }
-        Range Range { get; }
-        Range DataBodyRange { get; }
-        Range HeaderRowRange { get; }
-        Range TotalsRowRange { get; }
-        Range InsertRowRange { get; }
-        ListRows ListRows { get; }
-        ListColumns ListColumns { get; }
-        bool ShowAutoFilter { get; set; }
-        AutoFilter AutoFilter { get; }
-        bool Active { get; }
-        string SharePointURL { get; }
-        void Resize(Range Range);
-    }
-
-    public interface ListRows : IEnumerable
-    {
-        int Count { get; }
-        ListRow Add(object Position = null);
-    }
-
-    public interface ListRow
-    {
-        int Index { get; }
-        Range Range { get; }
-    }
-
-    public interface ListColumns : IEnumerable
-    {
-        int Count { get; }
-    }
-
-    public interface AutoFilter
-    {
-        bool FilterMode { get; }
-        Range Range { get; }
-    }
 }

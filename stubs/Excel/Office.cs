@@ -6,7 +6,7 @@ using ClosedXML.Excel;
 
 namespace Microsoft.Office.Core
 {
-    public enum MsoAppLanguageID { msoLanguageIDInstall = 1, msoLanguageIDUI = 2, msoLanguageIDHelp = 3, msoLanguageIDExeMode = 4, msoLanguageIDUIPrevious = 5 }
+    public enum MsoAppLanguageID { msoLanguageIDInstall = 1, msoLanguageIDUI = 2 }
 
     public interface LanguageSettings
     {

@@ -2,13 +2,11 @@
 // Range - its geometry (areas held as live ClosedXML ranges, which follow inserted and deleted columns and rows),
 // addresses, values and formulas.
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
-using System.Text;
 using ClosedXML.Excel;
 
 namespace Microsoft.Office.Interop.Excel
@@ -173,8 +171,6 @@ namespace Microsoft.Office.Interop.Excel
         #endregion
 
         #region Navigation and geometry
-        public Application Application { get { return this.sheet.book.app; } }
-        public object Parent { get { return this.sheet; } }
         public Worksheet Worksheet { get { return this.sheet; } }
         public Range Cells { get { return new RangeClass(this.sheet, this.Rects()); } }
         public Range Rows { get { return new RangeClass(this.sheet, this.Rects(), Mode.Rows); } }
@@ -255,23 +251,6 @@ namespace Microsoft.Office.Interop.Excel
                     if (!IsBlank(this.sheet.ws.Cell(row, column)))
                         return true;
             return false;
-        }
-
-        public IEnumerator GetEnumerator()
-        {
-            foreach (Rect a in this.Rects())
-            {
-                if (this.mode == Mode.Rows)
-                    for (int row = a.R1; row <= a.R2; row++)
-                        yield return this.Make(new Rect(row, a.C1, row, a.C2), Mode.Rows);
-                else if (this.mode == Mode.Columns)
-                    for (int column = a.C1; column <= a.C2; column++)
-                        yield return this.Make(new Rect(a.R1, column, a.R2, column), Mode.Columns);
-                else
-                    for (int row = a.R1; row <= a.R2; row++)
-                        for (int column = a.C1; column <= a.C2; column++)
-                            yield return this.Make(new Rect(row, column, row, column));
-            }
         }
         #endregion
 
@@ -486,11 +465,6 @@ namespace Microsoft.Office.Interop.Excel
             set { this.Write(value, Put); }
         }
 
-        public object get_Value(object RangeValueDataType = null)
-        {
-            return this.Value;
-        }
-
         public void set_Value(object RangeValueDataType, object value)
         {
             this.Value = value;
@@ -541,11 +515,6 @@ namespace Microsoft.Office.Interop.Excel
 
         public object NumberFormat
         {
-            get
-            {
-                string format = this.sheet.ws.Cell(this.Row, this.Column).Style.NumberFormat.Format;
-                return format.Length == 0 ? "General" : format;
-            }
             set
             {
                 string format = Convert.ToString(value, CultureInfo.InvariantCulture);
@@ -562,11 +531,6 @@ namespace Microsoft.Office.Interop.Excel
 
         public object ColumnWidth
         {
-            get
-            {
-                List<double> widths = this.Rects().SelectMany(r => Enumerable.Range(r.C1, r.Width)).Select(c => this.sheet.ws.Column(c).Width).Distinct().Take(2).ToList();
-                return widths.Count == 1 ? (object)widths[0] : null;
-            }
             set
             {
                 foreach (Rect r in this.Rects())
@@ -649,7 +613,7 @@ namespace Microsoft.Office.Interop.Excel
             get
             {
                 IXLCell cell = this.sheet.ws.Cell(this.Row, this.Column);
-                return cell.HasComment ? new CommentClass(cell.GetComment()) : null;
+                return cell.HasComment ? new CommentClass() : null;
             }
         }
 
@@ -657,7 +621,7 @@ namespace Microsoft.Office.Interop.Excel
         public PivotTable PivotTable { get { return null; } }
 
         /// <summary>The Excel table holding the first cell, or null.</summary>
-        public ListObject ListObject
+        public ListObjectClass ListObject
         {
             get
             {
@@ -670,7 +634,7 @@ namespace Microsoft.Office.Interop.Excel
         {
             get
             {
-                ListObjectClass list = (ListObjectClass)this.ListObject;
+                ListObjectClass list = this.ListObject;
                 return list != null && list.table.ShowHeaderRow && list.table.HeadersRow().RowNumber() == this.Row ? 1 : 0;
             }
         }
@@ -709,11 +673,6 @@ namespace Microsoft.Office.Interop.Excel
                 return this.areas[Index - 1];
             }
         }
-
-        public IEnumerator GetEnumerator()
-        {
-            return this.areas.GetEnumerator();
-        }
     }
 
     public class InteriorClass : Interior
@@ -743,45 +702,20 @@ namespace Microsoft.Office.Interop.Excel
         }
     }
 
-    public class CommentClass : Comment
-    {
-        private readonly IXLComment comment;
-
-        internal CommentClass(IXLComment comment)
-        {
-            this.comment = comment;
-        }
-
-        public string Text(object Text = null, object Start = null, object Overwrite = null)
-        {
-            return this.comment.Text;
-        }
-    }
+    public class CommentClass : Comment { }
 
     public class WorksheetFunctionClass : WorksheetFunction
     {
-        /// <summary>COUNTIF with a value criterion: a bool counts the logical cells equal to it, a number the numeric
-        /// cells, a text the cells equal to it ignoring case (with * and ? wildcards).</summary>
+        /// <summary>COUNTIF with a logical criterion: the logical cells equal to it.</summary>
         public double CountIf(Range Arg1, object Arg2)
         {
-            IEnumerable<XLCellValue> values = ((RangeClass)Arg1).CellsOf().Select(c => c.Value);
-            if (Arg2 is bool)
-                return values.Count(v => v.IsBoolean && v.GetBoolean() == (bool)Arg2);
-            if (Arg2 is string)
-            {
-                System.Text.RegularExpressions.Regex pattern = RangeClass.Wildcard((string)Arg2, true, false);
-                return values.Count(v => (v.IsText || v.IsUnifiedNumber || v.IsBoolean) && pattern.IsMatch(RangeClass.TextOf(v)));
-            }
-            double number = Convert.ToDouble(Arg2, CultureInfo.InvariantCulture);
-            return values.Count(v => v.IsUnifiedNumber && v.GetUnifiedNumber() == number);
+            return ((RangeClass)Arg1).CellsOf().Count(c => c.Value.IsBoolean && c.Value.GetBoolean() == (bool)Arg2);
         }
 
-        /// <summary>COUNT: the numbers among the cells of Range arguments and among the other arguments.</summary>
+        /// <summary>COUNT of Range arguments: the numbers among their cells.</summary>
         public double Count(params object[] Args)
         {
-            return Args.Where(a => !RangeClass.Missing(a)).Sum(a => a is RangeClass
-                ? ((RangeClass)a).CellsOf().Count(c => c.Value.IsUnifiedNumber)
-                : a is IConvertible && !(a is string) && !(a is bool) ? 1 : 0);
+            return Args.Sum(a => ((RangeClass)a).CellsOf().Count(c => c.Value.IsUnifiedNumber));
         }
     }
 }

@@ -179,13 +179,6 @@ namespace Microsoft.Office.Interop.Excel
         /// <summary>Excel's sort order: numbers, then text (ignoring case), then FALSE/TRUE, then errors, blanks always last.</summary>
         internal sealed class ValueComparer : IComparer<XLCellValue>
         {
-            private readonly bool descending;
-
-            internal ValueComparer(bool descending)
-            {
-                this.descending = descending;
-            }
-
             internal static int TypeOrder(XLCellValue v)
             {
                 return v.IsBlank ? 4 : v.IsError ? 3 : v.IsBoolean ? 2 : v.IsText ? 1 : 0;
@@ -203,14 +196,12 @@ namespace Microsoft.Office.Interop.Excel
 
             public int Compare(XLCellValue x, XLCellValue y)
             {
-                if (x.IsBlank || y.IsBlank)
-                    return (x.IsBlank ? 1 : 0) - (y.IsBlank ? 1 : 0);
-                return this.descending ? CompareValues(y, x) : CompareValues(x, y);
+                return CompareValues(x, y);
             }
         }
 
-        /// <summary>Sorts the rows of the first area top to bottom by up to three key columns, stably, in Excel's order; rows
-        /// move whole within the area (values, formulas, formats). Header xlYes keeps the first row in place.</summary>
+        /// <summary>Sorts the rows of the first area top to bottom, ascending, by up to three key cells' columns, stably, in
+        /// Excel's order; rows move whole within the area (values, formulas, formats). Header xlYes keeps the first row in place.</summary>
         public object Sort(object Key1 = null, XlSortOrder Order1 = XlSortOrder.xlAscending, object Key2 = null, object Type = null,
             XlSortOrder Order2 = XlSortOrder.xlAscending, object Key3 = null, XlSortOrder Order3 = XlSortOrder.xlAscending,
             XlYesNoGuess Header = XlYesNoGuess.xlNo, object OrderCustom = null, object MatchCase = null,
@@ -218,25 +209,18 @@ namespace Microsoft.Office.Interop.Excel
             XlSortDataOption DataOption1 = XlSortDataOption.xlSortNormal, XlSortDataOption DataOption2 = XlSortDataOption.xlSortNormal,
             XlSortDataOption DataOption3 = XlSortDataOption.xlSortNormal)
         {
-            if (Orientation != XlSortOrientation.xlSortColumns)
-                throw new NotSupportedException("Only top-to-bottom sorting is supported.");
-            var keys = new[] { Tuple.Create(Key1, Order1), Tuple.Create(Key2, Order2), Tuple.Create(Key3, Order3) }
-                .Where(k => !Missing(k.Item1))
-                .Select(k => Tuple.Create(k.Item1 is string ? this.sheet.ParseRange((string)k.Item1, false, 1, 1).Column : ((RangeClass)k.Item1).Column, k.Item2 == XlSortOrder.xlDescending))
-                .ToList();
-            if (keys.Count == 0)
-                throw new COMException("The sort reference is not valid.", E_FAIL);
+            int[] keys = new[] { Key1, Key2, Key3 }.Where(k => !Missing(k)).Select(k => ((RangeClass)k).Column).ToArray();
             Rect a = this.First;
             IXLRange used = this.sheet.ws.RangeUsed(XLCellsUsedOptions.All);
             a = new Rect(a.R1 + (Header == XlYesNoGuess.xlYes ? 1 : 0), a.C1, Math.Min(a.R2, used == null ? 0 : used.RangeAddress.LastAddress.RowNumber), a.C2);
             if (a.Height < 2)
                 return true;
-            XLCellValue[][] keyValues = keys.Select(k => Enumerable.Range(a.R1, a.Height).Select(r => this.sheet.ws.Cell(r, k.Item1).Value).ToArray()).ToArray();
-            IOrderedEnumerable<int> order = Enumerable.Range(0, a.Height).OrderBy(i => keyValues[0][i], new ValueComparer(keys[0].Item2));
-            for (int k = 1; k < keys.Count; k++)
+            XLCellValue[][] keyValues = keys.Select(k => Enumerable.Range(a.R1, a.Height).Select(r => this.sheet.ws.Cell(r, k).Value).ToArray()).ToArray();
+            IOrderedEnumerable<int> order = Enumerable.Range(0, a.Height).OrderBy(i => keyValues[0][i], new ValueComparer());
+            for (int k = 1; k < keys.Length; k++)
             {
                 int key = k;
-                order = order.ThenBy(i => keyValues[key][i], new ValueComparer(keys[key].Item2));
+                order = order.ThenBy(i => keyValues[key][i], new ValueComparer());
             }
             int[] source = order.ToArray();
             IXLWorksheet ws = this.sheet.ws;
@@ -364,7 +348,7 @@ namespace Microsoft.Office.Interop.Excel
         }
 
         /// <summary>Pastes the clipboard's areas stacked one under the other from the top-left cell: xlPasteAll everything,
-        /// xlPasteValues the source values, xlPasteValuesAndNumberFormats with their number formats, xlPasteFormats formats.</summary>
+        /// xlPasteValues the source values, xlPasteValuesAndNumberFormats with their number formats.</summary>
         public object PasteSpecial(XlPasteType Paste = XlPasteType.xlPasteAll, XlPasteSpecialOperation Operation = XlPasteSpecialOperation.xlPasteSpecialOperationNone,
             object SkipBlanks = null, object Transpose = null)
         {
@@ -386,8 +370,6 @@ namespace Microsoft.Office.Interop.Excel
                         IXLCell from = source.sheet.ws.Cell(s.R1 + i, s.C1 + j), to = target.Cell(row + i, column + j);
                         if (paste == XlPasteType.xlPasteAll)
                             to.CopyFrom(from);
-                        else if (paste == XlPasteType.xlPasteFormats)
-                            to.Style = from.Style;
                         else
                         {
                             to.Value = from.Value;
@@ -417,16 +399,6 @@ namespace Microsoft.Office.Interop.Excel
             this.sheet.selection = this;
             if (!this.Rects().Any(r => r.Contains(active.Row, active.Column)))
                 this.sheet.activeCell = this.Make(new Rect(this.Row, this.Column, this.Row, this.Column));
-            return true;
-        }
-
-        /// <summary>A cell inside the selection becomes the active cell; anything else is selected.</summary>
-        public object Activate()
-        {
-            if (this.Count == 1 && this.sheet.selection.Rects().Any(r => r.Contains(this.Row, this.Column)) && this.App.ActiveSheet == this.sheet)
-                this.sheet.activeCell = this;
-            else
-                this.Select();
             return true;
         }
         #endregion

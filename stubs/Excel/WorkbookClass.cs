@@ -3,7 +3,6 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using System.Runtime.InteropServices;
 using ClosedXML.Excel;
@@ -19,7 +18,6 @@ namespace Microsoft.Office.Interop.Excel
             this.app = app;
         }
 
-        public Application Application { get { return this.app; } }
         public int Count { get { return this.app.books.Count; } }
 
         /// <summary>1-based position, or the book's name (with or without its extension).</summary>
@@ -55,27 +53,10 @@ namespace Microsoft.Office.Interop.Excel
             object Editable = null, object Notify = null, object Converter = null, object AddToMru = null, object Local = null, object CorruptLoad = null)
         {
             string fullName = System.IO.Path.GetFullPath(Filename);
-            WorkbookClass book = this.app.books.FirstOrDefault(b => b.FullName == fullName);
-            if (book == null)
-            {
-                book = new WorkbookClass(this.app, new XLWorkbook(fullName), System.IO.Path.GetFileName(fullName), System.IO.Path.GetDirectoryName(fullName));
-                this.app.books.Add(book);
-                this.app.Activate(book, this.app.OnWorkbookOpen);
-            }
-            else
-                this.app.Activate(book);
+            WorkbookClass book = new WorkbookClass(this.app, new XLWorkbook(fullName), System.IO.Path.GetFileName(fullName), System.IO.Path.GetDirectoryName(fullName));
+            this.app.books.Add(book);
+            this.app.Activate(book, this.app.OnWorkbookOpen);
             return book;
-        }
-
-        public void Close()
-        {
-            foreach (WorkbookClass book in this.app.books.ToList())
-                book.Close();
-        }
-
-        public IEnumerator GetEnumerator()
-        {
-            return this.app.books.ToList().GetEnumerator();
         }
     }
 
@@ -108,18 +89,14 @@ namespace Microsoft.Office.Interop.Excel
         }
 
         public Application Application { get { return this.app; } }
-        public object Parent { get { return this.app; } }
         public string Name { get { return this.name; } }
         public string Path { get { return this.path; } }
-        public string FullName { get { return this.path.Length == 0 ? this.name : System.IO.Path.Combine(this.path, this.name); } }
         public bool Saved { get; set; }
         /// <summary>Whether the book is opened with a password; a host or a test sets it.</summary>
         public bool HasPassword { get; set; }
         public bool MultiUserEditing { get { return false; } }
         public bool Final { get; set; }
-        public bool ReadOnly { get { return false; } }
         public Sheets Worksheets { get { return new SheetsClass(this, null); } }
-        public Sheets Sheets { get { return this.Worksheets; } }
         public Windows Windows { get { return new WindowsClass(new List<WindowClass> { this.window }); } }
         public object ActiveSheet { get { return this.activeSheet; } }
         public Microsoft.Office.Core.OfficeThemeClass Theme { get { return new Microsoft.Office.Core.OfficeThemeClass(this.book.Theme); } }
@@ -135,40 +112,22 @@ namespace Microsoft.Office.Interop.Excel
             this.app.Activate(this);
         }
 
-        public void Save()
-        {
-            if (this.path.Length == 0)
-                this.SaveAs(this.name + ".xlsx");
-            else
-            {
-                this.book.Save();
-                this.Saved = true;
-            }
-        }
-
         public void SaveAs(object Filename = null, object FileFormat = null, object Password = null, object WriteResPassword = null,
             object ReadOnlyRecommended = null, object CreateBackup = null, XlSaveAsAccessMode AccessMode = XlSaveAsAccessMode.xlNoChange,
             object ConflictResolution = null, object AddToMru = null, object TextCodepage = null, object TextVisualLayout = null, object Local = null)
         {
-            string fullName = System.IO.Path.GetFullPath(RangeClass.Missing(Filename) ? this.name + ".xlsx" : (string)Filename);
+            string fullName = System.IO.Path.GetFullPath((string)Filename);
             this.book.SaveAs(fullName);
             this.name = System.IO.Path.GetFileName(fullName);
             this.path = System.IO.Path.GetDirectoryName(fullName);
             this.Saved = true;
         }
 
-        /// <summary>WorkbookBeforeClose may cancel; SaveChanges true saves first. Another open book becomes active.</summary>
+        /// <summary>Closes without saving; WorkbookBeforeClose may cancel. Another open book becomes active.</summary>
         public void Close(object SaveChanges = null, object Filename = null, object RouteWorkbook = null)
         {
             if (this.app.OnWorkbookBeforeClose(this))
                 return;
-            if (!RangeClass.Missing(SaveChanges) && (bool)SaveChanges)
-            {
-                if (RangeClass.Missing(Filename))
-                    this.Save();
-                else
-                    this.SaveAs(Filename);
-            }
             this.app.books.Remove(this);
             if (this.app.activeBook == this)
                 this.app.Activate(this.app.books.LastOrDefault());
@@ -202,7 +161,7 @@ namespace Microsoft.Office.Interop.Excel
             if (sheet == this.activeSheet)
                 return;
             bool events = this.app.activeBook == this;
-            if (events && this.activeSheet != null)
+            if (events)
                 this.app.OnSheetDeactivate(this.activeSheet);
             this.activeSheet = sheet;
             this.SetTabs();
@@ -234,8 +193,6 @@ namespace Microsoft.Office.Interop.Excel
 
         private List<WorksheetClass> List { get { return this.only ?? this.book.Ordered().ToList(); } }
 
-        public Application Application { get { return this.book.app; } }
-        public object Parent { get { return this.book; } }
         public int Count { get { return this.List.Count; } }
 
         public object this[object Index]
@@ -252,20 +209,12 @@ namespace Microsoft.Office.Interop.Excel
             }
         }
 
-        /// <summary>Inserts new worksheets before the active sheet (or Before / after After) and activates the new sheet.</summary>
+        /// <summary>Inserts one new worksheet before the active sheet (or after After) and activates it.</summary>
         public object Add(object Before = null, object After = null, object Count = null, object Type = null)
         {
-            if (!RangeClass.Missing(Type) && Convert.ToInt32(Type) != (int)XlSheetType.xlWorksheet)
-                throw new NotSupportedException("Only worksheets can be added.");
-            int position = !RangeClass.Missing(Before) ? ((WorksheetClass)Before).Index
-                : !RangeClass.Missing(After) ? ((WorksheetClass)After).Index + 1
-                : this.book.activeSheet.Index;
-            WorksheetClass sheet = null;
-            for (int i = RangeClass.Missing(Count) ? 1 : Convert.ToInt32(Count); i > 0; i--)
-            {
-                sheet = new WorksheetClass(this.book, this.book.book.AddWorksheet(this.book.NextSheetName(), position));
-                this.book.sheets.Add(sheet);
-            }
+            int position = RangeClass.Missing(After) ? this.book.activeSheet.Index : ((WorksheetClass)After).Index + 1;
+            WorksheetClass sheet = new WorksheetClass(this.book, this.book.book.AddWorksheet(this.book.NextSheetName(), position));
+            this.book.sheets.Add(sheet);
             this.book.Touch();
             sheet.Activate();
             return sheet;
@@ -288,11 +237,7 @@ namespace Microsoft.Office.Interop.Excel
             this.Visible = true;
         }
 
-        public Application Application { get { return this.book.app; } }
-        public object Parent { get { return this.book; } }
-        public string Caption { get { return this.book.Name; } }
         public object ActiveSheet { get { return this.book.activeSheet; } }
-        public Range ActiveCell { get { return this.book.activeSheet.activeCell; } }
         public Sheets SelectedSheets { get { return new SheetsClass(this.book, new List<WorksheetClass> { this.book.activeSheet }); } }
         public bool Visible { get; set; }
         public int Hwnd { get { return 0; } }
@@ -328,14 +273,12 @@ namespace Microsoft.Office.Interop.Excel
 
         public int Count { get { return this.windows.Count; } }
 
+        /// <summary>1-based position.</summary>
         public Window this[object Index]
         {
             get
             {
-                string caption = Index as string;
-                WindowClass window = caption == null
-                    ? this.windows.ElementAtOrDefault(Convert.ToInt32(Index) - 1)
-                    : this.windows.FirstOrDefault(w => string.Equals(w.Caption, caption, StringComparison.OrdinalIgnoreCase));
+                WindowClass window = this.windows.ElementAtOrDefault(Convert.ToInt32(Index) - 1);
                 if (window == null)
                     throw new COMException("Subscript out of range", RangeClass.DISP_E_BADINDEX);
                 return window;

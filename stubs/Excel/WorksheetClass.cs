@@ -1,7 +1,6 @@
 // Stand-in for the Excel object model (Microsoft.Office.Interop.Excel / Office core), written over ClosedXML:
 // Worksheet (one IXLWorksheet each), its names, tables (ListObjects) and sort state.
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
@@ -13,8 +12,7 @@ namespace Microsoft.Office.Interop.Excel
 {
     public class WorksheetClass : Worksheet
     {
-        private static readonly Regex MaxLength = new Regex(
-            @"^MAX\((?:IFERROR\(LEN\((?<r>[^()]+)\),0\)|IF\(ISERROR\(LEN\((?<r>[^()]+)\)\),0,LEN\(\k<r>\)\))\)$", RegexOptions.IgnoreCase);
+        private static readonly Regex MaxLength = new Regex(@"^MAX\(IFERROR\(LEN\((?<r>[^()]+)\),0\)\)$", RegexOptions.IgnoreCase);
         internal readonly WorkbookClass book;
         internal readonly IXLWorksheet ws;
         internal RangeClass selection;
@@ -29,7 +27,7 @@ namespace Microsoft.Office.Interop.Excel
 
         public Application Application { get { return this.book.app; } }
         public object Parent { get { return this.book; } }
-        public int Index { get { return this.ws.Position; } }
+        internal int Index { get { return this.ws.Position; } }
         public XlSheetType Type { get { return XlSheetType.xlWorksheet; } }
         public bool ProtectContents { get { return this.ws.IsProtected; } }
         public bool TransitionExpEval { get; set; }
@@ -37,8 +35,8 @@ namespace Microsoft.Office.Interop.Excel
         public Range Cells { get { return new RangeClass(this, new[] { RangeClass.Rect.Sheet }); } }
         public Range Rows { get { return new RangeClass(this, new[] { RangeClass.Rect.Sheet }, RangeClass.Mode.Rows); } }
         public Range Columns { get { return new RangeClass(this, new[] { RangeClass.Rect.Sheet }, RangeClass.Mode.Columns); } }
-        public ListObjects ListObjects { get { return new ListObjectsClass(this); } }
-        public Sort Sort { get { return new SortClass(); } }
+        public ListObjectsClass ListObjects { get { return new ListObjectsClass(this.ws.Tables.Count()); } }
+        public SortClass Sort { get { return new SortClass(); } }
 
         public string Name
         {
@@ -52,8 +50,7 @@ namespace Microsoft.Office.Interop.Excel
 
         public XlSheetVisibility Visible
         {
-            get { return this.ws.Visibility == XLWorksheetVisibility.Visible ? XlSheetVisibility.xlSheetVisible : this.ws.Visibility == XLWorksheetVisibility.Hidden ? XlSheetVisibility.xlSheetHidden : XlSheetVisibility.xlSheetVeryHidden; }
-            set { this.ws.Visibility = value == XlSheetVisibility.xlSheetVisible ? XLWorksheetVisibility.Visible : value == XlSheetVisibility.xlSheetHidden ? XLWorksheetVisibility.Hidden : XLWorksheetVisibility.VeryHidden; }
+            get { return this.ws.Visibility == XLWorksheetVisibility.Visible ? XlSheetVisibility.xlSheetVisible : XlSheetVisibility.xlSheetHidden; }
         }
 
         /// <summary>True when an autofilter hides rows.</summary>
@@ -85,8 +82,8 @@ namespace Microsoft.Office.Interop.Excel
             return new RangeClass(first.sheet, new[] { new RangeClass.Rect(Math.Min(a.R1, b.R1), Math.Min(a.C1, b.C1), Math.Max(a.R2, b.R2), Math.Max(a.C2, b.C2)) });
         }
 
-        /// <summary>Evaluates a formula as Excel's Evaluate does: an array formula MAX(IFERROR(LEN(ref),0)) (or its older
-        /// form) gives the longest text in ref, a reference gives the Range, anything else ClosedXML's value.</summary>
+        /// <summary>Evaluates a formula as Excel's Evaluate does: the array formula MAX(IFERROR(LEN(ref),0)) gives the
+        /// longest text in ref, anything else ClosedXML's value.</summary>
         public object Evaluate(object Name)
         {
             string text = Convert.ToString(Name, CultureInfo.InvariantCulture).Trim();
@@ -98,9 +95,6 @@ namespace Microsoft.Office.Interop.Excel
                 RangeClass range = this.ParseRange(match.Groups["r"].Value, this.book.app.ReferenceStyle == XlReferenceStyle.xlR1C1, 1, 1);
                 return (double)range.CellsOf().Select(c => c.Value).Select(v => v.IsBlank || v.IsError ? 0 : RangeClass.TextOf(v).Length).DefaultIfEmpty(0).Max();
             }
-            RangeClass reference = this.TryParseRange(text);
-            if (reference != null)
-                return reference;
             return RangeClass.FromCellValue(this.ws.Evaluate(text), true);
         }
 
@@ -111,30 +105,24 @@ namespace Microsoft.Office.Interop.Excel
             this.book.ActivateSheet(this);
         }
 
-        public void Select(object Replace = null)
-        {
-            this.Activate();
-        }
-
         /// <summary>The next sheet in tab order, null after the last.</summary>
         public object Next
         {
             get { return this.book.Ordered().SkipWhile(s => s != this).Skip(1).FirstOrDefault(); }
         }
 
-        /// <summary>Copies the sheet, named "Name (2)" (or the next free number), before Before or after After, which may
-        /// be in another book; the copy becomes active.</summary>
+        /// <summary>Copies the sheet after After in its book, named "Name (2)" (or the next free number); the copy becomes
+        /// active.</summary>
         public void Copy(object Before = null, object After = null)
         {
-            WorksheetClass target = (WorksheetClass)(RangeClass.Missing(Before) ? After : Before);
             string name = null;
-            for (int n = 2; name == null || target.book.sheets.Any(s => string.Equals(s.Name, name, StringComparison.OrdinalIgnoreCase)); n++)
+            for (int n = 2; name == null || this.book.sheets.Any(s => string.Equals(s.Name, name, StringComparison.OrdinalIgnoreCase)); n++)
                 name = string.Format("{0} ({1})", this.Name.Length > 25 ? this.Name.Substring(0, 25) : this.Name, n);
-            IXLWorksheet ws = target.book == this.book ? this.ws.CopyTo(name) : this.ws.CopyTo(target.book.book, name);
-            ws.Position = RangeClass.Missing(Before) ? target.Index + 1 : target.Index;
-            WorksheetClass copy = new WorksheetClass(target.book, ws);
-            target.book.sheets.Add(copy);
-            target.book.Touch();
+            IXLWorksheet ws = this.ws.CopyTo(name);
+            ws.Position = ((WorksheetClass)After).Index + 1;
+            WorksheetClass copy = new WorksheetClass(this.book, ws);
+            this.book.sheets.Add(copy);
+            this.book.Touch();
             copy.Activate();
         }
 
@@ -149,18 +137,6 @@ namespace Microsoft.Office.Interop.Excel
             this.book.sheets.Remove(this);
             this.ws.Delete();
             this.book.Touch();
-        }
-
-        internal RangeClass TryParseRange(string text)
-        {
-            try
-            {
-                return this.ParseRange(text, this.book.app.ReferenceStyle == XlReferenceStyle.xlR1C1, 1, 1);
-            }
-            catch (COMException)
-            {
-                return null;
-            }
         }
 
         /// <summary>Parses a reference, optionally prefixed with a sheet ("Sheet!", "'My Sheet'!", "[Book.xlsx]Sheet!") and
@@ -249,99 +225,50 @@ namespace Microsoft.Office.Interop.Excel
             this.sheet = sheet;
         }
 
-        private List<NameClass> List
-        {
-            get
-            {
-                List<NameClass> result = new List<NameClass>();
-                if (this.sheet.ws.AutoFilter.IsEnabled)
-                    result.Add(new NameClass("_FilterDatabase", new RangeClass(this.sheet, new[] { RangeClass.Rect.Of(this.sheet.ws.AutoFilter.Range) })));
-                foreach (IXLDefinedName name in this.sheet.ws.DefinedNames)
-                    result.Add(new NameClass(name.Name, name.Ranges.Count == 1 ? (RangeClass)this.sheet.SheetOf(name.Ranges.First().Worksheet.Name).get_Range(name.Ranges.First().RangeAddress.ToString()) : null));
-                return result;
-            }
-        }
-
-        public int Count { get { return this.List.Count; } }
-
-        /// <summary>The sheet's name by its text or 1-based position; "_FilterDatabase" is the autofilter range. Throws when absent.</summary>
+        /// <summary>"_FilterDatabase", the sheet's autofilter range; throws when the sheet has none.</summary>
         public Name Item(object Index = null, object IndexLocal = null, object RefersTo = null)
         {
-            object key = RangeClass.Missing(Index) ? IndexLocal : Index;
-            string text = key as string;
-            NameClass name = text == null ? this.List.ElementAtOrDefault(Convert.ToInt32(key) - 1) : this.List.FirstOrDefault(n => string.Equals(n.Name, text, StringComparison.OrdinalIgnoreCase));
-            if (name == null)
+            if (!string.Equals(Index as string, "_FilterDatabase", StringComparison.OrdinalIgnoreCase) || !this.sheet.ws.AutoFilter.IsEnabled)
                 throw new COMException("The name does not exist.", RangeClass.E_FAIL);
-            return name;
-        }
-
-        public IEnumerator GetEnumerator()
-        {
-            return this.List.GetEnumerator();
+            return new NameClass(new RangeClass(this.sheet, new[] { RangeClass.Rect.Of(this.sheet.ws.AutoFilter.Range) }));
         }
     }
 
     public class NameClass : Name
     {
-        internal NameClass(string name, RangeClass range)
+        internal NameClass(RangeClass range)
         {
-            this.Name = name;
             this.RefersToRange = range;
         }
 
-        public string Name { get; private set; }
         public Range RefersToRange { get; private set; }
-        public object RefersTo { get { return this.RefersToRange == null ? null : "=" + ((RangeClass)this.RefersToRange).AddressOf(true, true, XlReferenceStyle.xlA1, false, null); } }
     }
 
-    public class SortClass : Sort
+    public class SortClass
     {
-        public SortFields SortFields { get { return new SortFieldsClass(); } }
+        public SortFieldsClass SortFields { get { return new SortFieldsClass(); } }
     }
 
     /// <summary>The sort fields Excel keeps from the last sort dialog; Range.Sort here keeps none, so there is nothing to clear.</summary>
-    public class SortFieldsClass : SortFields
+    public class SortFieldsClass
     {
-        public int Count { get { return 0; } }
-
         public void Clear()
         {
         }
     }
 
-    public class ListObjectsClass : ListObjects
+    public class ListObjectsClass
     {
-        private readonly WorksheetClass sheet;
-
-        internal ListObjectsClass(WorksheetClass sheet)
+        internal ListObjectsClass(int count)
         {
-            this.sheet = sheet;
+            this.Count = count;
         }
 
-        private List<ListObjectClass> List { get { return this.sheet.ws.Tables.Select(t => new ListObjectClass(this.sheet, t)).ToList(); } }
-
-        public int Count { get { return this.List.Count; } }
-
-        public ListObject this[object Index]
-        {
-            get
-            {
-                string name = Index as string;
-                ListObjectClass table = name == null ? this.List.ElementAtOrDefault(Convert.ToInt32(Index) - 1) : this.List.FirstOrDefault(t => t.Name == name);
-                if (table == null)
-                    throw new COMException("Subscript out of range", RangeClass.DISP_E_BADINDEX);
-                return table;
-            }
-        }
-
-        public IEnumerator GetEnumerator()
-        {
-            return this.List.GetEnumerator();
-        }
+        public int Count { get; private set; }
     }
 
     /// <summary>An Excel table (ClosedXML IXLTable).</summary>
-    public class ListObjectClass : ListObject
+    public class ListObjectClass
     {
         internal readonly WorksheetClass sheet;
         internal readonly IXLTable table;
@@ -352,27 +279,21 @@ namespace Microsoft.Office.Interop.Excel
             this.table = table;
         }
 
-        public string Name { get { return this.table.Name; } }
         public Range Range { get { return this.Wrap(this.table); } }
         public Range DataBodyRange { get { return this.Wrap(this.table.DataRange); } }
         public Range HeaderRowRange { get { return this.table.ShowHeaderRow ? this.Wrap(this.table.HeadersRow()) : null; } }
         public Range TotalsRowRange { get { return this.table.ShowTotalsRow ? this.Wrap(this.table.TotalsRow()) : null; } }
         public Range InsertRowRange { get { return null; } }
-        public ListRows ListRows { get { return new ListRowsClass(this); } }
-        public ListColumns ListColumns { get { return new ListColumnsClass(this.table.Fields.Count()); } }
-        public AutoFilter AutoFilter { get { return new AutoFilterClass(this.table.AutoFilter.IsEnabled && this.table.AutoFilter.HiddenRows.Any(), this.Range); } }
+        public ListRowsClass ListRows { get { return new ListRowsClass(this); } }
+        public ListColumnsClass ListColumns { get { return new ListColumnsClass(this.table.Fields.Count()); } }
+        public AutoFilterClass AutoFilter { get { return new AutoFilterClass(this.table.AutoFilter.IsEnabled && this.table.AutoFilter.HiddenRows.Any()); } }
         public string SharePointURL { get { return string.Empty; } }
-
-        public bool ShowAutoFilter
-        {
-            get { return this.table.ShowAutoFilter; }
-            set { this.table.ShowAutoFilter = value; }
-        }
+        public bool ShowAutoFilter { get { return this.table.ShowAutoFilter; } }
 
         /// <summary>True when the active cell is inside the table.</summary>
         public bool Active
         {
-            get { return this.sheet.book.app.ActiveCell is RangeClass cell && cell.sheet == this.sheet && RangeClass.Rect.Of(this.table).Contains(cell.Row, cell.Column); }
+            get { return this.sheet.book.app.ActiveSheet == this.sheet && RangeClass.Rect.Of(this.table).Contains(this.sheet.activeCell.Row, this.sheet.activeCell.Column); }
         }
 
         public void Resize(Range Range)
@@ -388,7 +309,7 @@ namespace Microsoft.Office.Interop.Excel
         }
     }
 
-    public class ListRowsClass : ListRows
+    public class ListRowsClass
     {
         private readonly ListObjectClass list;
 
@@ -400,33 +321,26 @@ namespace Microsoft.Office.Interop.Excel
         public int Count { get { return this.list.table.DataRange.RowCount(); } }
 
         /// <summary>Appends a row to the table body (the table grows by one row) and returns it.</summary>
-        public ListRow Add(object Position = null)
+        public ListRowClass Add(object Position = null)
         {
             IXLRangeRow last = this.list.table.DataRange.LastRow();
             this.list.table.DataRange.InsertRowsBelow(1);
             this.list.sheet.book.Touch();
-            return new ListRowClass(this.Count, this.list.Wrap(last.RowBelow()));
-        }
-
-        public IEnumerator GetEnumerator()
-        {
-            return Enumerable.Range(1, this.Count).Select(i => new ListRowClass(i, this.list.Wrap(this.list.table.DataRange.Row(i)))).GetEnumerator();
+            return new ListRowClass(this.list.Wrap(last.RowBelow()));
         }
     }
 
-    public class ListRowClass : ListRow
+    public class ListRowClass
     {
-        internal ListRowClass(int index, RangeClass range)
+        internal ListRowClass(RangeClass range)
         {
-            this.Index = index;
             this.Range = range;
         }
 
-        public int Index { get; private set; }
         public Range Range { get; private set; }
     }
 
-    public class ListColumnsClass : ListColumns
+    public class ListColumnsClass
     {
         internal ListColumnsClass(int count)
         {
@@ -434,22 +348,15 @@ namespace Microsoft.Office.Interop.Excel
         }
 
         public int Count { get; private set; }
-
-        public IEnumerator GetEnumerator()
-        {
-            return Enumerable.Range(1, this.Count).GetEnumerator();
-        }
     }
 
-    public class AutoFilterClass : AutoFilter
+    public class AutoFilterClass
     {
-        internal AutoFilterClass(bool filterMode, Range range)
+        internal AutoFilterClass(bool filterMode)
         {
             this.FilterMode = filterMode;
-            this.Range = range;
         }
 
         public bool FilterMode { get; private set; }
-        public Range Range { get; private set; }
     }
 }
