@@ -426,43 +426,29 @@ namespace Microsoft.Office.Interop.Excel
             return result;
         }
 
-        /// <summary>A scalar goes to every cell of every area; an array (any lower bounds) element by element from each
-        /// area's top-left, a single row or column repeated across the area, #N/A where it runs out.</summary>
-        private void Write(object value, Action<IXLCell, object> write)
+        /// <summary>A scalar goes to every cell of every area; a two-dimensional array of the area's size (any lower bounds)
+        /// element by element from each area's top-left.</summary>
+        private void Write(object value)
         {
             Array array = value as Array;
-            if (array != null && array.Rank == 1)
-            {
-                object[,] row = (object[,])Array.CreateInstance(typeof(object), new[] { 1, array.Length }, new[] { 1, 1 });
-                for (int i = 0; i < array.Length; i++)
-                    row[1, i + 1] = array.GetValue(array.GetLowerBound(0) + i);
-                array = row;
-            }
             foreach (Rect a in this.Rects())
                 for (int row = 0; row < a.Height; row++)
                     for (int column = 0; column < a.Width; column++)
-                    {
-                        object item = value;
-                        if (array != null)
-                        {
-                            int i = array.GetLength(0) == 1 ? 0 : row, j = array.GetLength(1) == 1 ? 0 : column;
-                            item = i < array.GetLength(0) && j < array.GetLength(1) ? array.GetValue(array.GetLowerBound(0) + i, array.GetLowerBound(1) + j) : "#N/A";
-                        }
-                        write(this.sheet.ws.Cell(a.R1 + row, a.C1 + column), item);
-                    }
+                        Put(this.sheet.ws.Cell(a.R1 + row, a.C1 + column),
+                            array == null ? value : array.GetValue(array.GetLowerBound(0) + row, array.GetLowerBound(1) + column));
             this.sheet.book.Touch();
         }
 
         public object Value2
         {
             get { return this.Read(c => FromCellValue(c.Value, true)); }
-            set { this.Write(value, Put); }
+            set { this.Write(value); }
         }
 
         public object Value
         {
             get { return this.Read(c => FromCellValue(c.Value, false)); }
-            set { this.Write(value, Put); }
+            set { this.Write(value); }
         }
 
         public void set_Value(object RangeValueDataType, object value)
