@@ -13,7 +13,6 @@ namespace ObroVik.MSO
 {
     public enum ADXRibbons
     {
-        ribbonExcelWorkbook,
         msrExcelWorkbook
     }
 

@@ -81,7 +81,7 @@ namespace ValriVia.XLDupRemover
             this.ribbonTab.Caption = "Ixnenex Data";
             this.ribbonTab.Id = "TabIxnenex";
             this.ribbonTab.KeyTip = "GS";
-            this.ribbonTab.Ribbons = ObroVik.MSO.ADXRibbons.ribbonExcelWorkbook;
+            this.ribbonTab.Ribbons = ObroVik.MSO.ADXRibbons.msrExcelWorkbook;
             this.ribbonTab.Shared = true;
             // 
             // AddinModule
