@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
-using Microsoft.Win32;
 using ValriVia.XL;
 using ValriVia.XLDupRemover;
 using Xunit;
@@ -101,8 +100,7 @@ namespace XLDupRemover.Tests
         [Fact]
         public void FirstWorkbookActivation_ShowsTheLicenceDialogueOnce()
         {
-            using (RegistryKey key = Registry.CurrentUser.CreateSubKey(AddinManager.OptionsKey))
-                key.DeleteValue("LastShownLostTrial", false);
+            adxRegSettings.RegSetIntValue(AddinManager.OptionsKey, "LastShownLostTrial", 0);
             Excel.Workbook book = OpenSavedWorkbook();
             List<string> shown = null;
             Started((Excel.ApplicationClass)book.Application, module => shown = Answering(() =>
@@ -141,8 +139,7 @@ namespace XLDupRemover.Tests
         public void Reminders_ShowTheirDialogueOnceADay()
         {
             OpenSavedWorkbook();
-            string key = adxRegSettings.GetOptionsRegistryKey("LicenceAndLaunchTests", string.Empty);
-            Registry.CurrentUser.DeleteSubKeyTree(key, false);
+            string key = adxRegSettings.GetOptionsRegistryKey("LicenceAndLaunchTests", Guid.NewGuid().ToString());
             DisplayModeParameters parameters = new DisplayModeParameters(key);
             AdxThreadInfoCheck check = new AdxThreadInfoCheck(true);
 

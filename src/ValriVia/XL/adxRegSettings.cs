@@ -15,6 +15,12 @@ namespace ValriVia.XL
         private const string RootKey = @"Software\ValriVia";
 
         /// <summary>
+        /// AppOptions also saves from its finalizer, on the finalizer thread, and Mono's file-backed
+        /// registry fails when two threads open and close one key at the same time.
+        /// </summary>
+        private static readonly object registryLock = new object();
+
+        /// <summary>
         /// The key, relative to HKEY_CURRENT_USER, under which a product keeps its options.
         /// </summary>
         public static string GetOptionsRegistryKey(string productName, string subKey)
@@ -30,11 +36,12 @@ namespace ValriVia.XL
 
         public static int RegGetIntValue(string key, string name, int defaultValue)
         {
-            using (RegistryKey regKey = Registry.CurrentUser.OpenSubKey(key))
-            {
-                object value = regKey != null ? regKey.GetValue(name) : null;
-                return value is int ? (int)value : defaultValue;
-            }
+            lock (registryLock)
+                using (RegistryKey regKey = Registry.CurrentUser.OpenSubKey(key))
+                {
+                    object value = regKey != null ? regKey.GetValue(name) : null;
+                    return value is int ? (int)value : defaultValue;
+                }
         }
 
         public static void RegSetBoolValue(string key, string name, bool value)
@@ -44,8 +51,9 @@ namespace ValriVia.XL
 
         public static void RegSetIntValue(string key, string name, int value)
         {
-            using (RegistryKey regKey = Registry.CurrentUser.CreateSubKey(key))
-                regKey.SetValue(name, value, RegistryValueKind.DWord);
+            lock (registryLock)
+                using (RegistryKey regKey = Registry.CurrentUser.CreateSubKey(key))
+                    regKey.SetValue(name, value, RegistryValueKind.DWord);
         }
     }
 }
