@@ -1,13 +1,15 @@
 /*
  * Stand-in for the Add-in Express add-in module (ObroVik.MSO.ADXAddinModule): the base class of an
- * add-in, holding the host application and raising the add-in's lifecycle events. Nothing is
- * registered with Office and nothing is rendered. A host program drives it:
+ * add-in, holding the host application and raising the add-in's lifecycle events. Registering
+ * writes the key from which Excel loads a COM add-in; nothing is rendered. A host program drives it:
  *     module.Startup(app);                      // HostApplication, AddinInitialize, AddinStartupComplete
  *     module.ClickRibbonControl(id);            // OnClick of an enabled button or split button
  *     module.Shutdown();                        // AddinFinalize
  */
 using System;
 using System.ComponentModel;
+using System.Runtime.InteropServices;
+using Microsoft.Win32;
 
 namespace ObroVik.MSO
 {
@@ -83,14 +85,27 @@ namespace ObroVik.MSO
         }
 
         /// <summary>
-        /// No registry to write: the stand-in host creates the module itself.
+        /// Excel loads the COM add-ins listed under this key of HKEY_CURRENT_USER.
+        /// </summary>
+        private const string ExcelAddinsKey = @"Software\Microsoft\Office\Excel\Addins\";
+
+        /// <summary>
+        /// Registers the module type t with Excel: LoadBehavior 3 (load at startup) and the
+        /// module's AddinName as its friendly name.
         /// </summary>
         public static void ADXRegister(Type t)
         {
+            using (ADXAddinModule module = (ADXAddinModule)Activator.CreateInstance(t))
+            using (RegistryKey key = Registry.CurrentUser.CreateSubKey(ExcelAddinsKey + Marshal.GenerateProgIdForType(t)))
+            {
+                key.SetValue("LoadBehavior", 3, RegistryValueKind.DWord);
+                key.SetValue("FriendlyName", module.AddinName);
+            }
         }
 
         public static void ADXUnregister(Type t)
         {
+            Registry.CurrentUser.DeleteSubKeyTree(ExcelAddinsKey + Marshal.GenerateProgIdForType(t), false);
         }
 
         #region Host side

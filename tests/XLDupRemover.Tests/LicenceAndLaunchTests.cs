@@ -82,6 +82,30 @@ namespace XLDupRemover.Tests
             }
         }
 
+        /// <summary>
+        /// Installing writes the key from which Excel loads the add-in at startup; uninstalling removes it.
+        /// </summary>
+        [Fact]
+        public void RegisterAndUnregister_AddAndRemoveTheExcelAddinKey()
+        {
+            const string key = @"Software\Microsoft\Office\Excel\Addins\XLDupRemover.NET.AddinModule";
+            try
+            {
+                AddinModule.AddinRegister(typeof(AddinModule));
+                using (Microsoft.Win32.RegistryKey addin = Microsoft.Win32.Registry.CurrentUser.OpenSubKey(key))
+                    Assert.Equal(3, addin.GetValue("LoadBehavior"));
+
+                AddinModule.AddinUnregister(typeof(AddinModule));
+                Assert.Null(Microsoft.Win32.Registry.CurrentUser.OpenSubKey(key));
+            }
+            finally
+            {
+                // Registering creates the module to read its name; the other tests run without its state.
+                ValriVia.Common.EnableButtonsManager.FinalizeManager();
+                DisplayModeParameters.Instance = null;
+            }
+        }
+
         [Fact]
         public void Ribbon_ButtonsAreEnabledWhileAWorkbookIsOpen()
         {
