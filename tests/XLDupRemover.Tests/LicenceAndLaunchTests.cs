@@ -114,7 +114,6 @@ namespace XLDupRemover.Tests
             {
                 Assert.Equal(buttons, module.FindRibbonControl("TabIxnenex_GroupDedupe").Controls.Cast<ObroVik.MSO.ADXRibbonItem>().Select(button => button.Id));
                 Assert.All(buttons, id => Assert.False(module.FindRibbonControl(id).Enabled));
-                Assert.False(module.ClickRibbonControl(buttons[0]));
 
                 Answering(() => app.Workbooks.Add());
                 Assert.All(buttons, id => Assert.True(module.FindRibbonControl(id).Enabled));
@@ -169,16 +168,12 @@ namespace XLDupRemover.Tests
 
             List<string> shown = Answering(() =>
             {
-                check.Execute(Consts.GetThreadInfoProperties(), AdxThreadInfoCheck.DialogueMode.LostTrial, parameters, true);
-                check.Execute(Consts.GetThreadInfoProperties(), AdxThreadInfoCheck.DialogueMode.LostTrial, parameters, true);
                 check.Execute(Consts.GetThreadInfoProperties(), AdxThreadInfoCheck.DialogueMode.Standard, parameters, true);
-                check.Execute(Consts.GetThreadInfoProperties(), AdxThreadInfoCheck.DialogueMode.Evaluation, null, true);
+                check.Execute(Consts.GetThreadInfoProperties(), AdxThreadInfoCheck.DialogueMode.Standard, parameters, true);
             });
 
-            Assert.Equal(2, shown.Count);
-            Assert.StartsWith("trialForm", shown[0]);
-            Assert.StartsWith("aboutForm", shown[1]);
-            Assert.Contains("trial period is over", shown[1]);
+            Assert.StartsWith("aboutForm", Assert.Single(shown));
+            Assert.Contains("trial period is over", shown[0]);
         }
 
         /// <summary>

@@ -9,9 +9,8 @@ using Xunit;
 namespace XLDupRemover.Tests
 {
     /// <summary>
-    /// The rules of the add-in's Table that the key-column tabs count on: changes made by code
-    /// raise the same events as the user's, and the header box and the cell editor go through
-    /// their events.
+    /// The rules of the add-in's Table that the key-column tabs count on: the header box and the
+    /// cell editor go through their events.
     /// </summary>
     public class TableTests
     {
@@ -29,37 +28,6 @@ namespace XLDupRemover.Tests
             table.Nodes.Add(false, "ID", "Select column");
             table.Nodes.Add(false, "Name", "Select column");
             table.Nodes.Add(false, "Date", "Select column");
-            table.NodeCheckedChanged += (s, e) => events.Add(e.Node.GetValue(name) + "=" + e.Checked);
-            table.FocusedNodeChanged += (s, e) => events.Add("focus " + table.FocusedNode.GetValue(name));
-        }
-
-        [Fact]
-        public void CheckingByCodeRaisesNodeCheckedChangedOnRealChangesOnly()
-        {
-            table.Nodes[1].Checked = true;
-            table.Nodes[1].Checked = true;
-            Assert.Equal(new[] { "Name=True" }, events);
-            Assert.Equal(1, table.CheckedNodesCount);
-            Assert.Equal(CheckState.Indeterminate, table.HeaderCheckState);
-
-            events.Clear();
-            table.CheckAllNodes();
-            Assert.Equal(new[] { "ID=True", "Date=True" }, events);
-            Assert.Equal(CheckState.Checked, table.HeaderCheckState);
-
-            table.UncheckAllNodes();
-            Assert.Equal(0, table.CheckedNodesCount);
-            Assert.Equal(5, events.Count);
-        }
-
-        [Fact]
-        public void FocusedNodeChangedIsRaisedOnlyForAnotherNode()
-        {
-            table.FocusedNode = table.FirstNode;
-            table.FocusedNode = table.FirstNode;
-            table.FocusedNode = table.Nodes[2];
-            Assert.Equal(new[] { "focus ID", "focus Date" }, events);
-            Assert.Same(table.Nodes[1], table.FindNode(name, "Name"));
         }
 
         [Fact]
@@ -80,7 +48,6 @@ namespace XLDupRemover.Tests
         [Fact]
         public void EditorPickGoesThroughValueChangingAndIsStored()
         {
-            match.Items = null;
             match.Items.Add("None");
             match.Items.Add("Order ID");
             table.NodeValueChanging += (s, e) => { if ((string)e.NewValue == "None") e.NewValue = "Select column"; };

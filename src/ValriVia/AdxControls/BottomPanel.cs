@@ -125,8 +125,6 @@ namespace ValriVia.AdxControls
         /// <summary>The about dialogue, with the product's registration and trial state.</summary>
         private void showAbout()
         {
-            if (ThreadInfoProperties == null)
-                return;
             using (var info = new ValriVia.XLDupRemover.AdxThreadInfo(ThreadInfoProperties))
                 info.ShowAboutForm(false, FindForm());
         }
@@ -134,8 +132,6 @@ namespace ValriVia.AdxControls
         /// <summary>A mail to support, with the product and host versions filled in.</summary>
         private void openSupport()
         {
-            if (ThreadInfoProperties == null)
-                return;
             using (var info = new ValriVia.XLDupRemover.AdxThreadInfo(ThreadInfoProperties))
                 openLink(info.GenerateSupportMail());
         }

@@ -43,13 +43,13 @@ namespace ValriVia.AdxControls
                 SelectedIndexChanged(this, e);
         }
 
-        /// <summary>The items; assigning null gives an empty list.</summary>
+        /// <summary>The items.</summary>
         public List<object> Items
         {
             get { return items; }
             set
             {
-                items = value ?? new List<object>();
+                items = value;
                 syncItems();
             }
         }

@@ -39,11 +39,11 @@ namespace ValriVia.AdxControls
             }
         }
 
-        /// <summary>The items of a ComboBox column's editor; assigning null gives an empty list.</summary>
+        /// <summary>The items of a ComboBox column's editor.</summary>
         public List<object> Items
         {
             get { return items; }
-            set { items = value ?? new List<object>(); }
+            set { items = value; }
         }
 
         public TableColumnType ColumnType { get; set; }

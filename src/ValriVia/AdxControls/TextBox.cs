@@ -179,12 +179,6 @@ namespace ValriVia.AdxControls
             editor.Focus();
         }
 
-        protected override void OnEnabledChanged(EventArgs e)
-        {
-            base.OnEnabledChanged(e);
-            BackColor = Enabled ? SystemColors.Window : SystemColors.Control;
-        }
-
         protected override void OnPaint(PaintEventArgs e)
         {
             base.OnPaint(e);

@@ -15,18 +15,13 @@ namespace ValriVia.Common
         /// True when the add-in knows the version of the host it runs in; otherwise the user is shown
         /// message and the result is false.
         /// </summary>
-        public static bool CheckSupportedOfficeVersion(ADXAddinModule module, string caption, string message, Icon icon)
+        public static bool CheckSupportedOfficeVersion(ADXAddinModule module, string caption, string message, Icon icon = null)
         {
             Microsoft.Office.Interop.Excel._Application excelApp = module.HostApplication as Microsoft.Office.Interop.Excel._Application;
             if (excelApp != null && new adxExcelApplication(excelApp).appVersion != ExcelVersion.xlUnknown)
                 return true;
             Messages.ShowWarning(icon, message, caption);
             return false;
-        }
-
-        public static bool CheckSupportedOfficeVersion(ADXAddinModule module, string caption, string message)
-        {
-            return CheckSupportedOfficeVersion(module, caption, message, null);
         }
 
         public static string GetNotSupportedVersionMessage(string productName, string productVersion)

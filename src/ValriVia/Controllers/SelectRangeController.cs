@@ -60,11 +60,8 @@ namespace ValriVia.Controllers
                 var form = parentForm as FloatingForm;
                 if (form != null)
                     form.SelectionManager.SelectionCheck += onSelectionCheck;
-                if (adxExcelUtils.Application != null)
-                {
-                    startRange = adxExcelUtils.Application.Selection as Excel.Range;
-                    lastSelectionKey = selectionKey(startRange);
-                }
+                startRange = adxExcelUtils.Application.Selection as Excel.Range;
+                lastSelectionKey = selectionKey(startRange);
             }
         }
 
@@ -96,8 +93,7 @@ namespace ValriVia.Controllers
         /// <summary>Remembers the host's current selection as seen, so it is not taken again.</summary>
         internal void NoteSelection()
         {
-            if (adxExcelUtils.Application != null)
-                lastSelectionKey = selectionKey(adxExcelUtils.Application.Selection as Excel.Range);
+            lastSelectionKey = selectionKey(adxExcelUtils.Application.Selection as Excel.Range);
         }
 
         private static string selectionKey(Excel.Range range)
@@ -114,8 +110,6 @@ namespace ValriVia.Controllers
         /// </summary>
         private void onSelectionCheck(object sender, EventArgs e)
         {
-            if (adxExcelUtils.Application == null)
-                return;
             var selection = adxExcelUtils.Application.Selection as Excel.Range;
             string key = selectionKey(selection);
             bool changed = key != lastSelectionKey;

@@ -192,8 +192,6 @@ namespace ValriVia.Controllers
                 setRange(given, true);
                 return;
             }
-            if (adxExcelUtils.Application == null)
-                return;
             var selection = adxExcelUtils.Application.Selection as Excel.Range;
             if (Controller != null)
                 Controller.NoteSelection();

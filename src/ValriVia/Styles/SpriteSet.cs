@@ -19,10 +19,10 @@ namespace ValriVia.Styles
             // Up to 120 DPI (125%) the 100% picture is used, up to 168 DPI (175%) the 150% one,
             // above that the 200% one.
             if (dpi <= 120)
-                return Sprite100 ?? Sprite150 ?? Sprite200;
+                return Sprite100;
             if (dpi <= 168)
-                return Sprite150 ?? Sprite200 ?? Sprite100;
-            return Sprite200 ?? Sprite150 ?? Sprite100;
+                return Sprite150;
+            return Sprite200;
         }
     }
 }

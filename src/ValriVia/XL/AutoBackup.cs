@@ -7,7 +7,6 @@ using System;
 using System.Drawing;
 using System.IO;
 using System.Runtime.InteropServices;
-using System.Windows.Forms;
 using ValriVia.AdxControls;
 using ValriVia.Common;
 using Excel = Microsoft.Office.Interop.Excel;
@@ -23,7 +22,7 @@ namespace ValriVia.XL
 
         /// <summary>
         /// Saves the backup of the worksheet's workbook. When it cannot be saved the user is told so
-        /// and asked whether to go on without it; the result is false when the operation must stop.
+        /// and the result is false: the operation must stop.
         /// </summary>
         public static bool CreateBackup(object owner, string operationCaption, Excel._Worksheet worksheet, Icon icon, string caption)
         {
@@ -50,8 +49,9 @@ namespace ValriVia.XL
             }
             catch (Exception ex)
             {
-                return Messages.ShowWarning(icon, string.Format("The backup copy of the workbook \"{0}\" could not be saved: {1}\n\nDo you want to go on without a backup?",
-                    workbook.Name, ex.Message), caption, MessageBoxButtons.YesNo) == DialogResult.Yes;
+                Messages.ShowWarning(icon, string.Format("The backup copy of the workbook \"{0}\" could not be saved: {1}",
+                    workbook.Name, ex.Message), caption);
+                return false;
             }
             finally
             {

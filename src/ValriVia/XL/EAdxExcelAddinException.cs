@@ -18,14 +18,6 @@ namespace ValriVia.XL
         public EAdxExcelAddinException(string message) : base(message)
         {
         }
-
-        public EAdxExcelAddinException(string message, Exception inner) : base(message, inner)
-        {
-        }
-
-        protected EAdxExcelAddinException(System.Runtime.Serialization.SerializationInfo info, System.Runtime.Serialization.StreamingContext context) : base(info, context)
-        {
-        }
     }
 
     [Serializable]

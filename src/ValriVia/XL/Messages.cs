@@ -46,25 +46,12 @@ namespace ValriVia.XL
         }
 
         /// <summary>
-        /// The box itself. Message holds the text shown.
+        /// The box itself, with OK or with Yes and No.
         /// </summary>
         internal sealed class MessageForm : Form
         {
-            private static readonly DialogResult[][] buttonResults =
-            {
-                new[] { DialogResult.OK },
-                new[] { DialogResult.OK, DialogResult.Cancel },
-                new[] { DialogResult.Abort, DialogResult.Retry, DialogResult.Ignore },
-                new[] { DialogResult.Yes, DialogResult.No, DialogResult.Cancel },
-                new[] { DialogResult.Yes, DialogResult.No },
-                new[] { DialogResult.Retry, DialogResult.Cancel }
-            };
-
-            internal readonly string Message;
-
             public MessageForm(Icon icon, string text, string caption, MessageBoxButtons buttons, Icon kind)
             {
-                this.Message = text;
                 this.Text = caption;
                 if (icon != null)
                     this.Icon = icon;
@@ -87,7 +74,7 @@ namespace ValriVia.XL
                 FlowLayoutPanel buttonPanel = new FlowLayoutPanel();
                 buttonPanel.AutoSize = true;
                 buttonPanel.Anchor = AnchorStyles.Right;
-                DialogResult[] results = buttonResults[(int)buttons];
+                DialogResult[] results = buttons == MessageBoxButtons.YesNo ? new[] { DialogResult.Yes, DialogResult.No } : new[] { DialogResult.OK };
                 Button[] answers = new Button[results.Length];
                 for (int i = 0; i < results.Length; i++)
                 {

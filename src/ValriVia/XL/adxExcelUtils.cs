@@ -83,10 +83,9 @@ namespace ValriVia.XL
         /// <summary>
         /// Copies the worksheet to a new sheet right after it, named after it, and keeps the worksheet
         /// active. backupName receives the copy's reference for adxWorksheetUtils.Delete. When the copy
-        /// cannot be made the user is told so and, if askToContinue, asked whether to go on without a
-        /// backup; the result is false when the operation must not go on.
+        /// cannot be made the result is false, and the user is told so if showWarning.
         /// </summary>
-        public static bool BackupWorksheet(Excel._Worksheet worksheet, string caption, Icon icon, bool askToContinue, out string backupName)
+        public static bool BackupWorksheet(Excel._Worksheet worksheet, string caption, Icon icon, bool showWarning, out string backupName)
         {
             backupName = string.Empty;
             Excel.Workbook workbook = worksheet.Parent as Excel.Workbook;
@@ -112,13 +111,9 @@ namespace ValriVia.XL
                 if (backup != null)
                     adxWorksheetUtils.Delete(backup, false);
                 worksheet.Activate();
-                string text = string.Format("The backup copy of the worksheet \"{0}\" could not be created: {1}", worksheet.Name, ex.Message);
-                if (!askToContinue)
-                {
-                    Messages.ShowWarning(icon, text, caption);
-                    return false;
-                }
-                return Messages.ShowWarning(icon, text + "\n\nDo you want to go on without a backup?", caption, MessageBoxButtons.YesNo) == DialogResult.Yes;
+                if (showWarning)
+                    Messages.ShowWarning(icon, string.Format("The backup copy of the worksheet \"{0}\" could not be created: {1}", worksheet.Name, ex.Message), caption);
+                return false;
             }
             finally
             {

@@ -406,7 +406,7 @@ namespace ValriVia.Common.XL {
       }
       else if (IsSingleCellRange(ARange)) {
         result = ARange.CurrentRegion;
-        Excel.Range filterRange = GetFilterRange(result, ACheckFilterMode, true);
+        Excel.Range filterRange = GetFilterRange(result, ACheckFilterMode, false);
         if (filterRange != null)
           result = result.Worksheet.get_Range(
             result.Worksheet.Cells[filterRange.Row, result.Column],
