@@ -2,6 +2,7 @@
  * Stand-in for the Add-in Express Excel application events component (ObroVik.MSO.ADXExcelAppEvents).
  * Once the module has its host application, the component listens to that Excel application's
  * events and raises its own with the same objects: the workbook, the sheet or the window.
+ * The protected-view window events are there for the add-in to subscribe to; nothing raises them.
  */
 using System;
 using System.ComponentModel;
@@ -67,9 +68,6 @@ namespace ObroVik.MSO
             this.application.WindowDeactivate += this.Application_WindowDeactivate;
             this.application.WindowResize += this.Application_WindowResize;
             this.application.WorkbookBeforeClose += this.Application_WorkbookBeforeClose;
-            this.application.ProtectedViewWindowActivate += this.Application_ProtectedViewWindowActivate;
-            this.application.ProtectedViewWindowDeactivate += this.Application_ProtectedViewWindowDeactivate;
-            this.application.ProtectedViewWindowBeforeClose += this.Application_ProtectedViewWindowBeforeClose;
         }
 
         internal void Disconnect()
@@ -85,9 +83,6 @@ namespace ObroVik.MSO
             this.application.WindowDeactivate -= this.Application_WindowDeactivate;
             this.application.WindowResize -= this.Application_WindowResize;
             this.application.WorkbookBeforeClose -= this.Application_WorkbookBeforeClose;
-            this.application.ProtectedViewWindowActivate -= this.Application_ProtectedViewWindowActivate;
-            this.application.ProtectedViewWindowDeactivate -= this.Application_ProtectedViewWindowDeactivate;
-            this.application.ProtectedViewWindowBeforeClose -= this.Application_ProtectedViewWindowBeforeClose;
             this.application = null;
         }
 
@@ -134,21 +129,6 @@ namespace ObroVik.MSO
         private void Application_WorkbookBeforeClose(Excel.Workbook Wb, ref bool Cancel)
         {
             ADXAddinModule.Invoke(this.WorkbookBeforeClose, this, new ADXHostBeforeActionEventArgs());
-        }
-
-        private void Application_ProtectedViewWindowActivate(Excel.ProtectedViewWindow Pvw)
-        {
-            ADXAddinModule.Invoke(this.ProtectedViewWindowActivate, this, Pvw);
-        }
-
-        private void Application_ProtectedViewWindowDeactivate(Excel.ProtectedViewWindow Pvw)
-        {
-            ADXAddinModule.Invoke(this.ProtectedViewWindowDeactivate, this, Pvw);
-        }
-
-        private void Application_ProtectedViewWindowBeforeClose(Excel.ProtectedViewWindow Pvw, Excel.XlProtectedViewCloseReason Reason, ref bool Cancel)
-        {
-            ADXAddinModule.Invoke(this.ProtectedViewWindowBeforeClose, this, new ADXExcelProtectedViewWindowBeforeCloseEventArgs());
         }
     }
 }

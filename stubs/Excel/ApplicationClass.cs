@@ -107,26 +107,26 @@ namespace Microsoft.Office.Interop.Excel
             return this.ActiveSheetOrFail().get_Range(Cell1, Cell2);
         }
 
-        public Range Union(Range Arg1, Range Arg2, params object[] Args)
+        public Range Union(Range Arg1, Range Arg2)
         {
-            RangeClass first = (RangeClass)Arg1;
+            RangeClass first = (RangeClass)Arg1, second = (RangeClass)Arg2;
             List<RangeClass.Rect> rects = first.Rects().ToList();
-            foreach (RangeClass r in new object[] { Arg2 }.Concat(Args).Where(a => !RangeClass.Missing(a)))
+            if (second != null)
             {
-                RangeClass.SameSheet(first, r);
-                rects.AddRange(r.Rects());
+                RangeClass.SameSheet(first, second);
+                rects.AddRange(second.Rects());
             }
             return new RangeClass(first.sheet, RangeClass.Merge(rects));
         }
 
-        public Range Intersect(Range Arg1, Range Arg2, params object[] Args)
+        public Range Intersect(Range Arg1, Range Arg2)
         {
-            RangeClass first = (RangeClass)Arg1;
+            RangeClass first = (RangeClass)Arg1, second = (RangeClass)Arg2;
             List<RangeClass.Rect> rects = first.Rects().ToList();
-            foreach (RangeClass r in new object[] { Arg2 }.Concat(Args).Where(a => !RangeClass.Missing(a)))
+            if (second != null)
             {
-                RangeClass.SameSheet(first, r);
-                rects = rects.SelectMany(a => r.Rects().Select(b => a.Intersect(b))).Where(x => !x.IsEmpty).ToList();
+                RangeClass.SameSheet(first, second);
+                rects = rects.SelectMany(a => second.Rects().Select(b => a.Intersect(b))).Where(x => !x.IsEmpty).ToList();
             }
             return rects.Count == 0 ? null : new RangeClass(first.sheet, RangeClass.Merge(rects));
         }
@@ -205,9 +205,6 @@ namespace Microsoft.Office.Interop.Excel
         public event AppEvents_WindowActivateEventHandler WindowActivate;
         public event AppEvents_WindowDeactivateEventHandler WindowDeactivate;
         public event AppEvents_WindowResizeEventHandler WindowResize;
-        public event AppEvents_ProtectedViewWindowActivateEventHandler ProtectedViewWindowActivate;
-        public event AppEvents_ProtectedViewWindowDeactivateEventHandler ProtectedViewWindowDeactivate;
-        public event AppEvents_ProtectedViewWindowBeforeCloseEventHandler ProtectedViewWindowBeforeClose;
 
         /// <summary>Calls each handler on its own, as COM does: a failing handler neither stops the others nor reaches the
         /// code that caused the event. Returns the arguments, which by-ref parameters may have changed.</summary>

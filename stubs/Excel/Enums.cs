@@ -17,15 +17,13 @@ namespace Microsoft.Office.Interop.Excel
     public enum XlLookAt { xlWhole = 1, xlPart = 2 }
     public enum XlSearchOrder { xlByRows = 1, xlByColumns = 2 }
     public enum XlSearchDirection { xlNext = 1, xlPrevious = 2 }
-    public enum XlAutoFillType { xlFillDefault = 0, xlFillSeries = 2 }
+    public enum XlAutoFillType { xlFillSeries = 2 }
     public enum XlCalculation { xlCalculationAutomatic = -4105, xlCalculationManual = -4135 }
     public enum XlReferenceStyle { xlA1 = 1, xlR1C1 = -4150 }
     public enum XlSheetType { xlWorksheet = -4167 }
     public enum XlSheetVisibility { xlSheetVisible = -1, xlSheetHidden = 0 }
     public enum XlWindowState { xlMinimized = -4140, xlNormal = -4143 }
     public enum XlCutCopyMode { xlCopy = 1 }
-    public enum XlSaveAsAccessMode { xlNoChange = 1 }
     public enum XlMousePointer { xlDefault = -4143, xlNorthwestArrow = 1 }
     public enum XlBuiltInDialog { xlDialogEditColor = 223 }
-    public enum XlProtectedViewCloseReason { }
 }

@@ -37,8 +37,8 @@ namespace Microsoft.Office.Interop.Excel
         object InputBox(string Prompt, object Title = null, object Default = null, object Left = null, object Top = null,
             object HelpFile = null, object HelpContextID = null, object Type = null);
         Range get_Range(object Cell1, object Cell2 = null);
-        Range Union(Range Arg1, Range Arg2, params object[] Args);
-        Range Intersect(Range Arg1, Range Arg2, params object[] Args);
+        Range Union(Range Arg1, Range Arg2);
+        Range Intersect(Range Arg1, Range Arg2);
         object ConvertFormula(object Formula, XlReferenceStyle FromReferenceStyle, object ToReferenceStyle = null, object ToAbsolute = null, object RelativeTo = null);
     }
 
@@ -53,9 +53,6 @@ namespace Microsoft.Office.Interop.Excel
     public delegate void AppEvents_WindowActivateEventHandler(Workbook Wb, Window Wn);
     public delegate void AppEvents_WindowDeactivateEventHandler(Workbook Wb, Window Wn);
     public delegate void AppEvents_WindowResizeEventHandler(Workbook Wb, Window Wn);
-    public delegate void AppEvents_ProtectedViewWindowActivateEventHandler(ProtectedViewWindow Pvw);
-    public delegate void AppEvents_ProtectedViewWindowDeactivateEventHandler(ProtectedViewWindow Pvw);
-    public delegate void AppEvents_ProtectedViewWindowBeforeCloseEventHandler(ProtectedViewWindow Pvw, XlProtectedViewCloseReason Reason, ref bool Cancel);
 
     public interface AppEvents_Event
     {
@@ -68,9 +65,6 @@ namespace Microsoft.Office.Interop.Excel
         event AppEvents_WindowActivateEventHandler WindowActivate;
         event AppEvents_WindowDeactivateEventHandler WindowDeactivate;
         event AppEvents_WindowResizeEventHandler WindowResize;
-        event AppEvents_ProtectedViewWindowActivateEventHandler ProtectedViewWindowActivate;
-        event AppEvents_ProtectedViewWindowDeactivateEventHandler ProtectedViewWindowDeactivate;
-        event AppEvents_ProtectedViewWindowBeforeCloseEventHandler ProtectedViewWindowBeforeClose;
     }
 
     public interface Dialogs
@@ -83,16 +77,12 @@ namespace Microsoft.Office.Interop.Excel
         bool Show(params object[] Args);
     }
 
-    public interface ProtectedViewWindow { }
-
     public interface Workbooks
     {
         int Count { get; }
         Workbook this[object Index] { get; }
         Workbook Add(object Template = null);
-        Workbook Open(string Filename, object UpdateLinks = null, object ReadOnly = null, object Format = null, object Password = null,
-            object WriteResPassword = null, object IgnoreReadOnlyRecommended = null, object Origin = null, object Delimiter = null,
-            object Editable = null, object Notify = null, object Converter = null, object AddToMru = null, object Local = null, object CorruptLoad = null);
+        Workbook Open(string Filename);
     }
 
     public interface _Workbook
@@ -109,10 +99,8 @@ namespace Microsoft.Office.Interop.Excel
         object ActiveSheet { get; }
         object get_Colors(object Index = null);
         void Activate();
-        void SaveAs(object Filename = null, object FileFormat = null, object Password = null, object WriteResPassword = null,
-            object ReadOnlyRecommended = null, object CreateBackup = null, XlSaveAsAccessMode AccessMode = XlSaveAsAccessMode.xlNoChange,
-            object ConflictResolution = null, object AddToMru = null, object TextCodepage = null, object TextVisualLayout = null, object Local = null);
-        void Close(object SaveChanges = null, object Filename = null, object RouteWorkbook = null);
+        void SaveAs(object Filename = null);
+        void Close(object SaveChanges = null);
     }
 
     public interface Workbook : _Workbook { }
@@ -199,8 +187,7 @@ namespace Microsoft.Office.Interop.Excel
         Range Find(object What, object After = null, object LookIn = null, object LookAt = null, object SearchOrder = null,
             XlSearchDirection SearchDirection = XlSearchDirection.xlNext, object MatchCase = null, object MatchByte = null, object SearchFormat = null);
         Range FindNext(object After = null);
-        bool Replace(object What, object Replacement, object LookAt = null, object SearchOrder = null, object MatchCase = null,
-            object MatchByte = null, object SearchFormat = null, object ReplaceFormat = null);
+        bool Replace(object What, object Replacement, object LookAt = null, object SearchOrder = null, object MatchCase = null, object MatchByte = null);
         Range SpecialCells(XlCellType Type, object Value = null);
         object Sort(object Key1 = null, XlSortOrder Order1 = XlSortOrder.xlAscending, object Key2 = null, object Type = null,
             XlSortOrder Order2 = XlSortOrder.xlAscending, object Key3 = null, XlSortOrder Order3 = XlSortOrder.xlAscending,
@@ -208,12 +195,12 @@ namespace Microsoft.Office.Interop.Excel
             XlSortOrientation Orientation = XlSortOrientation.xlSortColumns, XlSortMethod SortMethod = XlSortMethod.xlPinYin,
             XlSortDataOption DataOption1 = XlSortDataOption.xlSortNormal, XlSortDataOption DataOption2 = XlSortDataOption.xlSortNormal,
             XlSortDataOption DataOption3 = XlSortDataOption.xlSortNormal);
-        object Insert(object Shift = null, object CopyOrigin = null);
+        object Insert(object Shift = null);
         object Delete(object Shift = null);
         object Copy(object Destination = null);
         object PasteSpecial(XlPasteType Paste = XlPasteType.xlPasteAll, XlPasteSpecialOperation Operation = XlPasteSpecialOperation.xlPasteSpecialOperationNone,
             object SkipBlanks = null, object Transpose = null);
-        object AutoFill(Range Destination, XlAutoFillType Type = XlAutoFillType.xlFillDefault);
+        object AutoFill(Range Destination, XlAutoFillType Type);
         object AutoFit();
         object Clear();
         object ClearContents();

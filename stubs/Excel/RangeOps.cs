@@ -90,8 +90,7 @@ namespace Microsoft.Office.Interop.Excel
         }
 
         /// <summary>Replaces What in the text of every filled cell (formulas included) and enters the result again.</summary>
-        public bool Replace(object What, object Replacement, object LookAt = null, object SearchOrder = null, object MatchCase = null,
-            object MatchByte = null, object SearchFormat = null, object ReplaceFormat = null)
+        public bool Replace(object What, object Replacement, object LookAt = null, object SearchOrder = null, object MatchCase = null, object MatchByte = null)
         {
             ApplicationClass app = this.App;
             app.findWhat = What;
@@ -256,7 +255,7 @@ namespace Microsoft.Office.Interop.Excel
         #region Insert, Delete, Clear, AutoFill
         /// <summary>Whole columns (rows) insert that many columns before (rows above); other ranges shift cells down or right.
         /// Existing Range objects move with their cells.</summary>
-        public object Insert(object Shift = null, object CopyOrigin = null)
+        public object Insert(object Shift = null)
         {
             foreach (IXLRange area in this.areas.ToList())
             {
@@ -310,7 +309,7 @@ namespace Microsoft.Office.Interop.Excel
 
         /// <summary>Extends the source cells over Destination (down, or across when it is wider): xlFillSeries continues
         /// numbers by their step (1 from a single number), other types and texts repeat the source.</summary>
-        public object AutoFill(Range Destination, XlAutoFillType Type = XlAutoFillType.xlFillDefault)
+        public object AutoFill(Range Destination, XlAutoFillType Type)
         {
             Rect s = this.First, d = ((RangeClass)Destination).First;
             bool down = d.Height > s.Height;
@@ -320,7 +319,7 @@ namespace Microsoft.Office.Interop.Excel
                 int l = line;
                 Func<int, IXLCell> at = k => down ? this.sheet.ws.Cell(d.R1 + k, d.C1 + l) : this.sheet.ws.Cell(d.R1 + l, d.C1 + k);
                 XLCellValue[] seed = Enumerable.Range(0, seeds).Select(k => at(k).Value).ToArray();
-                bool series = seed.All(v => v.IsNumber) && (Type == XlAutoFillType.xlFillSeries || (Type == XlAutoFillType.xlFillDefault && seeds > 1));
+                bool series = seed.All(v => v.IsNumber) && Type == XlAutoFillType.xlFillSeries;
                 double step = seeds > 1 ? (seed[seeds - 1].GetNumber() - seed[0].GetNumber()) / (seeds - 1) : 1;
                 for (int k = seeds; k < length; k++)
                 {

@@ -48,9 +48,7 @@ namespace Microsoft.Office.Interop.Excel
         }
 
         /// <summary>Loads the .xlsx; the book becomes active with its active (or first visible) sheet and A1 selected.</summary>
-        public Workbook Open(string Filename, object UpdateLinks = null, object ReadOnly = null, object Format = null, object Password = null,
-            object WriteResPassword = null, object IgnoreReadOnlyRecommended = null, object Origin = null, object Delimiter = null,
-            object Editable = null, object Notify = null, object Converter = null, object AddToMru = null, object Local = null, object CorruptLoad = null)
+        public Workbook Open(string Filename)
         {
             string fullName = System.IO.Path.GetFullPath(Filename);
             WorkbookClass book = new WorkbookClass(this.app, new XLWorkbook(fullName), System.IO.Path.GetFileName(fullName), System.IO.Path.GetDirectoryName(fullName));
@@ -112,9 +110,7 @@ namespace Microsoft.Office.Interop.Excel
             this.app.Activate(this);
         }
 
-        public void SaveAs(object Filename = null, object FileFormat = null, object Password = null, object WriteResPassword = null,
-            object ReadOnlyRecommended = null, object CreateBackup = null, XlSaveAsAccessMode AccessMode = XlSaveAsAccessMode.xlNoChange,
-            object ConflictResolution = null, object AddToMru = null, object TextCodepage = null, object TextVisualLayout = null, object Local = null)
+        public void SaveAs(object Filename = null)
         {
             string fullName = System.IO.Path.GetFullPath((string)Filename);
             this.book.SaveAs(fullName);
@@ -124,7 +120,7 @@ namespace Microsoft.Office.Interop.Excel
         }
 
         /// <summary>Closes without saving; WorkbookBeforeClose may cancel. Another open book becomes active.</summary>
-        public void Close(object SaveChanges = null, object Filename = null, object RouteWorkbook = null)
+        public void Close(object SaveChanges = null)
         {
             if (this.app.OnWorkbookBeforeClose(this))
                 return;
