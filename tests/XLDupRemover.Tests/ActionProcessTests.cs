@@ -166,7 +166,7 @@ namespace XLDupRemover.Tests
         }
 
         [Fact]
-        public void HeaderRow_IsNeverPartOfTheResult()
+        public void HeaderRow_WhenUntickedIsSearchedAsData()
         {
             SingleTable(FindDataTypeSSR.fdsDuplicatesAnd1stOne, ProcessAction.daSelect,
                 people.Take(6).Concat(new[] { new object[] { "name", "CITY", 6.0 } }).ToArray(), false);
