@@ -38,10 +38,12 @@ namespace ValriVia.Common.XL
                 {
                     ListObjectNeededRowsRange = ListObjectRange.get_Resize(ARowsCount - 1, Type.Missing);
                     ListObjectNeededRowsRange.Insert(Excel.XlInsertShiftDirection.xlShiftDown);
+                    adxUtils.ReleaseComObject(ListObjectNeededRowsRange);
+                    ListObjectNeededRowsRange = ListObjectRange.get_Offset(1 - ARowsCount, Type.Missing);
                 }
 
                 // return range for added rows
-                ListObjectAddedRowsRange = ListObjectRange.get_Resize(ARowsCount);
+                ListObjectAddedRowsRange = (ListObjectNeededRowsRange ?? ListObjectRange).get_Resize(ARowsCount);
 
                 return ListObjectAddedRowsRange;
             }
