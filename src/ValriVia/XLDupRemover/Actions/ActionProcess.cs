@@ -221,6 +221,7 @@ namespace ValriVia.XLDupRemover.Actions
       DoStartSearch();
 
       adxExcelUtils.Application.ScreenUpdating = false;
+      bool clipboardWindowVisibleOld = adxExcelUtils.Application.ClipboardWindowVisible;
       adxExcelUtils.Application.ClipboardWindowVisible = false;
       screenUpdatingOld = adxExcelUtils.Application.EnableEvents;
       adxExcelUtils.Application.EnableEvents = false;
@@ -251,6 +252,7 @@ namespace ValriVia.XLDupRemover.Actions
           application.GetType().InvokeMember("AutoExpandListRange", BindingFlags.SetProperty, null, application, new object[] { autoExpandOld });
 
         adxExcelUtils.Application.EnableEvents = screenUpdatingOld;
+        adxExcelUtils.Application.ClipboardWindowVisible = clipboardWindowVisibleOld;
         adxExcelUtils.Application.StatusBar = false;
         adxExcelUtils.Application.ScreenUpdating = true;
         adxUtils.ReleaseComObject(application);
@@ -360,7 +362,8 @@ namespace ValriVia.XLDupRemover.Actions
       try
       {
         activeWindow = adxExcelUtils.Application.ActiveWindow;
-        selectedSheets = activeWindow.SelectedSheets;
+        if (activeWindow != null)
+          selectedSheets = activeWindow.SelectedSheets;
         activeWorkbook = adxExcelUtils.Application.ActiveWorkbook;
         sourceWorksheets = sourceRange.Worksheet;
         sourceWorkbook = (sourceWorksheets as Excel.Worksheet).Parent as Excel.Workbook;
