@@ -223,6 +223,8 @@ namespace Microsoft.Office.Interop.Excel
         public Range get_Resize(object RowSize = null, object ColumnSize = null)
         {
             Rect a = this.First;
+            if (Int(RowSize, a.Height) < 1 || Int(ColumnSize, a.Width) < 1)
+                throw new COMException("Application-defined or object-defined error", E_FAIL);
             return this.Make(new Rect(a.R1, a.C1, a.R1 + Int(RowSize, a.Height) - 1, a.C1 + Int(ColumnSize, a.Width) - 1));
         }
 

@@ -189,6 +189,19 @@ namespace XLDupRemover.Tests
             Assert.Equal(rows, Found());
         }
 
+        [Fact]
+        public void SkipEmptyCells_OneKeyLeftIsNoDuplicate()
+        {
+            options.IgnoreEmptyValues = true;
+            SingleTable(FindDataTypeSSR.fdsDuplicates, ProcessAction.daSelect, new[]
+            {
+                new object[] { "Name", "City" }, new object[] { null, "Rome" }, new object[] { null, "Oslo" }, new object[] { "Bob", "Oslo" }
+            }, true, 1);
+
+            Assert.Null(Found());
+            Assert.Contains(process.GetFinalMessage(), Assert.Single(shown));
+        }
+
         private static readonly string[] peopleLeft = { "Name|City|Qty", "Anna|Oslo|1", "Bob|Rome|2", "Carl|Oslo|4", "Bob|Paris|6" };
         private static readonly string[] duplicates = { "Name|City|Qty", " anna |OSLO|3", "Bob|Rome|5" };
 
@@ -241,6 +254,31 @@ namespace XLDupRemover.Tests
             SingleTable(FindDataTypeSSR.fdsDuplicates, ProcessAction.daDelete);
 
             Assert.Equal(peopleLeft.Concat(new[] { "||", "||" }), Rows(sheet, "A1:C7"));
+        }
+
+        [Fact]
+        public void Delete_InAnExcelTableKeepsEachRowWhole()
+        {
+            string path = System.IO.Path.Combine(System.IO.Path.GetTempPath(), Guid.NewGuid() + ".xlsx");
+            using (ClosedXML.Excel.XLWorkbook file = new ClosedXML.Excel.XLWorkbook())
+            {
+                ClosedXML.Excel.IXLWorksheet data = file.AddWorksheet("Sheet1");
+                for (int row = 0; row < people.Length; row++)
+                    for (int column = 0; column < 3; column++)
+                        data.Cell(row + 1, column + 1).Value = ClosedXML.Excel.XLCellValue.FromObject(people[row][column]);
+                data.Range("A1:C7").CreateTable();
+                file.SaveAs(path);
+            }
+            Excel.Worksheet table = (Excel.Worksheet)app.Workbooks.Open(path).Worksheets[1];
+            options.SearchSingleRange = true;
+            options.FindDataTypeSSR = FindDataTypeSSR.fdsDuplicates;
+            options.ProcessAction = ProcessAction.daDelete;
+            process.SourceSSR.Item = Table(table.get_Range("A1:C7"), true);
+            KeyColumns(process.SourceSSR, 1, 2);
+            Run();
+            System.IO.File.Delete(path);
+
+            Assert.Equal(peopleLeft, Rows(table, "A1:C5"));
         }
 
         [Fact]

@@ -591,9 +591,8 @@ namespace ValriVia.XLDupRemover.Actions
                   {
                     Excel.Range firstSourceTmp = null;
                     listObject = rSourceFirstDataRange.GetListObject();
-                    firstSourceTmp = listObject.Get_Range();
-
                     listObject.Resize(listObject.GetListRowsCount(), listObject.GetListColumnsCount() + offset);
+                    firstSourceTmp = listObject.Get_Range();
 
                     firstSourceTmp.Sort(rCountIFResultRangeArray.Range.Cells[1, 1] as Excel.Range,
                         Excel.XlSortOrder.xlAscending,
@@ -848,6 +847,8 @@ namespace ValriVia.XLDupRemover.Actions
 
           bool displayAlertsOld = adxExcelUtils.Application.DisplayAlerts;
           adxExcelUtils.Application.DisplayAlerts = false;
+          try
+          {
           adxExcelRowBlocks rbs = new adxExcelRowBlocks(rSourceSecondValueWithKeyRange, MAX_BLOCK_ROWS_COUNT);
           Excel.Range block = null;
           for (int i = rbs.LowerBound; i <= rbs.UpperBound; i++)
@@ -878,7 +879,11 @@ namespace ValriVia.XLDupRemover.Actions
             e.UpdatePosition();
             if (e.Cancel) return;
           }
-          adxExcelUtils.Application.DisplayAlerts = displayAlertsOld;
+          }
+          finally
+          {
+            adxExcelUtils.Application.DisplayAlerts = displayAlertsOld;
+          }
 
           (rSourceFirstAreaWithCountIfRange.Cells[1, 1] as Excel.Range).Value2 = 1;// fix for XML I/O error
           if ((rSourceFirstAreaWithCountIfRange.Rows.Count > 1) || (rSourceFirstAreaWithCountIfRange.Columns.Count > 1))
@@ -949,7 +954,7 @@ namespace ValriVia.XLDupRemover.Actions
               }
             }
             int firstResultRow = _actionProcess.ActionResult.EmptyValueRowsCount + 1 + 1;
-            if (_actionProcess.ActionResult.EmptyValueRowsCount < rSourceFirstAreaWithFormula.Rows.Count)
+            if (_actionProcess.ActionResult.EmptyValueRowsCount + 1 < rSourceFirstAreaWithFormula.Rows.Count)
             {
               symbolsRange = rSourceFirstAreaWithFormula.get_Resize(rSourceFirstAreaWithFormula.Rows.Count - _actionProcess.ActionResult.EmptyValueRowsCount - 1).get_Offset(_actionProcess.ActionResult.EmptyValueRowsCount + 1, 0);
             }
@@ -964,6 +969,8 @@ namespace ValriVia.XLDupRemover.Actions
               (rSourceFirstAreaWithCountIfRange.Cells[firstResultRow, 1] as Excel.Range).AddressR1C1(false, false, false, range_for_queries_interest));
             #endregion
 
+            if (symbolsRange != null)
+            {
             adxExcelRowBlocks rbsResults = new adxExcelRowBlocks(symbolsRange, MAX_BLOCK_ROWS_COUNT);
             Excel.Range blockResult = null;
             for (int i = rbsResults.LowerBound; i <= rbsResults.UpperBound; i++)
@@ -993,6 +1000,7 @@ namespace ValriVia.XLDupRemover.Actions
               blockResult = null;
               e.UpdatePosition();
               if (e.Cancel) return;
+            }
             }
             #endregion
           }
