@@ -61,6 +61,8 @@ namespace ValriVia.XLDupRemover.Actions
 
           if (fullResizedCopyRange != null && error == null)
           {
+            try
+            {
             if (!fullResizedCopyRange.IsEmptyValuesRange())
             {
               Messages.ShowWarning(AddinImages.duplicate_remover_all_16_64, XLDupRemover.Localization.messages.msgWariningOverwriteDestinationData, AddinManager.CaptionProductNameShort, MessageBoxButtons.OK);
@@ -80,7 +82,11 @@ namespace ValriVia.XLDupRemover.Actions
               ValidateRangeIntersected(firstSourceBaseRange, fullResizedCopyRange, XLDupRemover.Localization.messages.msgWarningCopyAndFirstRangeCTRIntersected);
               ValidateRangeIntersected(secondSourceBaseRange, fullResizedCopyRange, XLDupRemover.Localization.messages.msgWarningCopyAndSecondRangeCTRIntersected);
             }
-            Marshal.ReleaseComObject(fullResizedCopyRange);
+            }
+            finally
+            {
+              Marshal.ReleaseComObject(fullResizedCopyRange);
+            }
           }
         };
 
