@@ -92,7 +92,7 @@ namespace ValriVia.XLDupRemover.Actions
                 Worksheet worksheetRange = ARange.Worksheet;
                 if (worksheetRange != null)
                 {
-                    adxWorksheetUtils.Activate(ARange.Worksheet);
+                    adxWorksheetUtils.Activate(worksheetRange);
                     Marshal.ReleaseComObject(worksheetRange);
                 }
 
