@@ -92,6 +92,7 @@ namespace ValriVia.XLDupRemover
             get { return base.Enabled; }
             set
             {
+                base.Enabled = value;
                 foreach (Control control in this.Controls)
                 {
                     control.Enabled = value;
@@ -114,7 +115,10 @@ namespace ValriVia.XLDupRemover
                 if (advControl.Text != value)
                 {
                     if (string.IsNullOrEmpty(value))
+                    {
+                        advControl.Text = value;
                         this.Controls.Remove(advControl);
+                    }
                     else
                     {
                         advControl.Text = value;
@@ -179,12 +183,12 @@ namespace ValriVia.XLDupRemover
                 {
                     toolTipImage = value;
                     toolTip.Picture = toolTipImage;
-                    if (toolTip.Parent == null)
+                    if (toolTipImage == null)
+                        this.Controls.Remove(toolTip);
+                    else if (toolTip.Parent == null)
                         this.Controls.Add(toolTip);
                     UpdateControls();
                 }
-                else
-                    this.Controls.Remove(toolTip);
             }
         }
 
@@ -296,6 +300,7 @@ namespace ValriVia.XLDupRemover
                 {
                     if (string.IsNullOrEmpty(value))
                     {
+                        advControl.Text = value;
                         this.Controls.Remove(advControl);
                         advControl.Click -= new EventHandler(OnLinkLabelClick);
                     }
@@ -400,6 +405,17 @@ namespace ValriVia.XLDupRemover
 
         private Color fontColor = SystemColors.ControlText;
 
+        private Font ownedFont;
+
+        private void ReplaceFont(FontStyle style)
+        {
+            Font previous = this.Font;
+            this.Font = new Font(previous, style);
+            if (ownedFont != null && ReferenceEquals(previous, ownedFont))
+                previous.Dispose();
+            ownedFont = this.Font;
+        }
+
         protected override void OnMouseEnter(EventArgs e)
         {
             base.OnMouseEnter(e);
@@ -408,7 +424,7 @@ namespace ValriVia.XLDupRemover
                 this.Cursor = Cursors.Hand;
                 fontColor = this.ForeColor;
                 this.ForeColor = Color.FromArgb(31, 71, 163);
-                this.Font = new Font(this.Font, FontStyle.Underline);
+                ReplaceFont(FontStyle.Underline);
             }
         }
 
@@ -419,7 +435,7 @@ namespace ValriVia.XLDupRemover
             {
                 this.Cursor = Cursors.Default;
                 this.ForeColor = fontColor;
-                this.Font = new Font(this.Font, FontStyle.Regular);
+                ReplaceFont(FontStyle.Regular);
             }
 
         }
