@@ -1552,7 +1552,7 @@ namespace ValriVia.XLDupRemover
                 else
                 {
                     this.ActionProcess.FirstSourceCTR.RangeColumns =
-                        this.ActionProcess.SourceSSR.Item.GetColumnsData();
+                        this.ActionProcess.FirstSourceCTR.Item.GetColumnsData();
                     this.GetKeyColumnsCTTTab().FillColumns(onlyRefreshText);
                     this.UpdateSameColumns();
                 }
@@ -1960,8 +1960,8 @@ namespace ValriVia.XLDupRemover
 
             /// <summary>
             /// Rebuilds the set from the master columns. Lookup names are matched with a
-            /// case-sensitive ==, and the last equal lookup column wins. Master names must be
-            /// unique ignoring case, or Add throws. Example: master "ID","Name" and lookup
+            /// case-sensitive ==, and the last equal lookup column wins. Master names that repeat
+            /// ignoring case keep the first match. Example: master "ID","Name" and lookup
             /// "Name","Date" give {"Name"}.
             /// </summary>
             public void UpdateNames(List<ColumnData> masterColumns, List<ColumnData> lookupColumNames)
@@ -1978,7 +1978,7 @@ namespace ValriVia.XLDupRemover
                             currentColumn = lookupColumn;
                     }
 
-                    if (currentColumn != null)
+                    if (currentColumn != null && !this.Columns.ContainsKey(currentName))
                         this.Columns.Add(currentName, currentColumn);
                 }
 
