@@ -200,8 +200,14 @@ namespace ValriVia.XLDupRemover
                 Microsoft.Office.Interop.Excel.Workbook activeBook = xlApp.ActiveWorkbook;
                 if (activeBook != null)
                 {
-                    getWorkbook(activeBook);
-                    System.Runtime.InteropServices.Marshal.ReleaseComObject(activeBook);
+                    try
+                    {
+                        getWorkbook(activeBook);
+                    }
+                    finally
+                    {
+                        System.Runtime.InteropServices.Marshal.ReleaseComObject(activeBook);
+                    }
                 }
             }
         }
