@@ -960,6 +960,7 @@ namespace ValriVia.XLDupRemover.Forms {
         }
         g.FillRectangle(hatchBrush2, new Rectangle(r.X, r.Y, r.Width + 1, 1));
         g.FillRectangle(hatchBrush2, new Rectangle(r.X, (r.Bottom - 1), r.Width + 1, 1));
+        hatchBrush2.Dispose();
 
         e.Handled = true;
       }
@@ -981,6 +982,7 @@ namespace ValriVia.XLDupRemover.Forms {
       g.FillRectangle(hatchBrush2, new Rectangle(r.X, r.Y, 1, r.Height));
         g.FillRectangle(hatchBrush2, new Rectangle(r.X, r.Y, r.Width + 1, 1));
         g.FillRectangle(hatchBrush2, new Rectangle(r.X, (r.Bottom - 1), r.Width + 1, 1));
+        hatchBrush2.Dispose();
 
         e.Handled = true;
       }
@@ -1168,6 +1170,7 @@ namespace ValriVia.XLDupRemover.Forms {
     /// </summary>
     protected override void Dispose( bool disposing ){
       if( disposing ){
+        DevExpress.LookAndFeel.UserLookAndFeel.Default.StyleChanged -= new EventHandler(DefaultLookAndFeel_StyleChanged);
         if(components != null){
           components.Dispose();
         }
