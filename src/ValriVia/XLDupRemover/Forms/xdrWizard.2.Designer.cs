@@ -55,13 +55,16 @@ namespace ValriVia.XLDupRemover.Forms
 				try {
 					if (ShowRangeSelectDialog(ref range, btn, title, rangeHasOneCell, requireData)) {
 						if (btn == edSourceRange || btn == edSecondRangeCTR) {
-							xlRangeToShow = adxRangeUtils.RangeByAddressLocal(range);
-							xlRangeToShow = AutoExpandRange(xlRangeToShow);
+							Excel.Range xlRangeSelected = adxRangeUtils.RangeByAddressLocal(range);
+							xlRangeToShow = AutoExpandRange(xlRangeSelected);
+							if (xlRangeSelected != xlRangeToShow)
+								ValriVia.Common.adxUtils.ReleaseComObject(xlRangeSelected);
 							Common.XL.adxRangeUtils.RangeSelect(xlRangeToShow);
 							btn.Text = xlRangeToShow.get_AddressLocal(true, true, Common.XL.adxExcelUtils.Application.ReferenceStyle, rangeHasOneCell, System.Type.Missing);
 						} else if (btn == edCopyDestRange) {
-							xlRangeToShow = adxRangeUtils.RangeByAddressLocal(range);
-							xlRangeToShow = xlRangeToShow.Cells[1, 1] as Excel.Range;
+							Excel.Range xlRangeSelected = adxRangeUtils.RangeByAddressLocal(range);
+							xlRangeToShow = xlRangeSelected.Cells[1, 1] as Excel.Range;
+							ValriVia.Common.adxUtils.ReleaseComObject(xlRangeSelected);
 							btn.Text = xlRangeToShow.get_AddressLocal(true, true, Common.XL.adxExcelUtils.Application.ReferenceStyle, rangeHasOneCell, System.Type.Missing);
 						} else {
 							btn.Text = range;
@@ -212,6 +215,7 @@ namespace ValriVia.XLDupRemover.Forms
 			}
 			g.FillRectangle(fillBrush, new Rectangle(rect.X, rect.Y, rect.Width + 1, 1));
 			g.FillRectangle(fillBrush, new Rectangle(rect.X, rect.Bottom - 1, rect.Width + 1, 1));
+			fillBrush.Dispose();
 			e.Handled = true;
 		}
 
@@ -386,11 +390,11 @@ namespace ValriVia.XLDupRemover.Forms
 		
 		private static void DrawSelectedComboboxItem(DevExpress.XtraEditors.ListBoxDrawItemEventArgs e, DevExpress.XtraTreeList.TreeList treeList)
 		{
-			if (e.State != System.Windows.Forms.DrawItemState.Selected) {
+			if ((e.State & System.Windows.Forms.DrawItemState.Selected) == 0) {
 				return;
 			}
 			
-			e.Cache.FillRectangle(new System.Drawing.SolidBrush(treeList.Appearance.FocusedCell.BackColor), e.Bounds);
+			e.Cache.FillRectangle(e.Cache.GetSolidBrush(treeList.Appearance.FocusedCell.BackColor), e.Bounds);
 			Rectangle newRect = new Rectangle(2, e.Bounds.Top, e.Bounds.Width - 4, e.Bounds.Height);
 			e.Cache.DrawString(e.Item.ToString(), e.Appearance.Font, e.Cache.GetSolidBrush(treeList.Appearance.FocusedCell.ForeColor), newRect, e.Appearance.GetStringFormat());
 			e.Handled = true;
@@ -398,7 +402,7 @@ namespace ValriVia.XLDupRemover.Forms
 		
 		void secondRangeColumnsComboBox_DrawItem(object sender, DevExpress.XtraEditors.ListBoxDrawItemEventArgs e)
 		{
-			if (e.State != System.Windows.Forms.DrawItemState.Selected) {
+			if ((e.State & System.Windows.Forms.DrawItemState.Selected) == 0) {
 				return;
 			}
 			DrawSelectedComboboxItem(e, tblKeyColumnsCTR);
@@ -429,12 +433,17 @@ namespace ValriVia.XLDupRemover.Forms
 			this.ActivateProduct();
 		}
 		
+		private System.Drawing.Font boldColumnNameFont;
+
 		void tblKeyColumnsCTR_NodeCellStyle(object sender, DevExpress.XtraTreeList.GetCustomNodeCellStyleEventArgs e)
 		{
 			if (e.Column == colFirstRangeColumnCTR) {
 				ValriVia.XLDupRemover.Actions.xlColumnListItem xlCol = (ValriVia.XLDupRemover.Actions.xlColumnListItem)(e.Node.GetValue(colFirstRangeColumnCTR));
 				if (sameNameColumns.NameExists(xlCol.ColumnName)) {
-					e.Appearance.Font = new System.Drawing.Font(e.Appearance.Font, System.Drawing.FontStyle.Bold);
+					if (boldColumnNameFont == null) {
+						boldColumnNameFont = new System.Drawing.Font(e.Appearance.Font, System.Drawing.FontStyle.Bold);
+					}
+					e.Appearance.Font = boldColumnNameFont;
 				}
 			}
 		}
@@ -518,7 +527,7 @@ namespace ValriVia.XLDupRemover.Forms
 						                                          System.Reflection.Missing.Value,
 						                                          System.Reflection.Missing.Value,
 						                                          System.Reflection.Missing.Value)) {
-						    xlActiveWorkbook.get_Colors(customColorsIndex);
+						    edDuplicatesColor.Color = System.Drawing.ColorTranslator.FromOle(Convert.ToInt32(xlActiveWorkbook.get_Colors(customColorsIndex)));
     					}
 					}
 				}
