@@ -21,6 +21,7 @@ namespace ValriVia.XLDupRemover.Forms
         private readonly Classes.RadioButtonsEnum<ProcessAction, CheckEdit> ProcessAction_RadioButtons = new Classes.RadioButtonsEnum<ProcessAction, CheckEdit>();
         private readonly Classes.RadioButtonsEnum<CopyOption, CheckEdit> CopyOption_RadioButtons = new Classes.RadioButtonsEnum<CopyOption, CheckEdit>();
         private Point headerCheckEditLocationOffset = new Point(0, 0);
+        private int? edDuplicatesColorBaseLeft;
 
         internal xdrWizard(AdxThreadInfo threadInfo, bool searchSingletable)
         {
@@ -123,9 +124,12 @@ namespace ValriVia.XLDupRemover.Forms
 
             int colorImgWidthCorrection = (isMetro ? -2 : 0) - 4;
             int colorImgLeftCorrection = isMetro ? 2 : 0;
+            if (!edDuplicatesColorBaseLeft.HasValue)
+                edDuplicatesColorBaseLeft = edDuplicatesColor.Left;
+            edDuplicatesColor.Left = edDuplicatesColorBaseLeft.Value;
             edDuplicatesColor.Width = edDuplicatesColor.Width + colorImgWidthCorrection
                 - (edDuplicatesColor.Right - rbActMoveDuplicates.Right);
-            edDuplicatesColor.Left = edDuplicatesColor.Left + colorImgLeftCorrection;
+            edDuplicatesColor.Left = edDuplicatesColorBaseLeft.Value + colorImgLeftCorrection;
 
             int copyBackupCorrection = isMetro ? 3 : 2;
             cbCreateBackupWorksheet.Left = edSourceRange.Left - copyBackupCorrection;
@@ -243,10 +247,10 @@ namespace ValriVia.XLDupRemover.Forms
             }
             
             lblHomePage.Links[0].LinkData = "http://www.dupfinder.example/excel-remove-duplicates/index.php?r1=visitsite&r2=dre&r3=about";
-            lblSupportPage.Links[0].LinkData = System.Uri.EscapeUriString(string.Format("http://www.dupfinder.example/support/index.php?addin={0}&version={1}",
+            lblSupportPage.Links[0].LinkData = string.Format("http://www.dupfinder.example/support/index.php?addin={0}&version={1}",
                                                                 System.Uri.EscapeDataString("duplicateremover.net"),
                                                                 System.Uri.EscapeDataString(string.Format("{0}{1}{2}/{3}", Consts.ProductVersion,
-                                                                    Consts.RegSuffixes[activated], "", adxExcelUtils.Application.ProductVersion))));
+                                                                    Consts.RegSuffixes[activated], "", adxExcelUtils.Application.ProductVersion)));
 
             RefreshButtons();
             Wizard_RefreshCaption(pcMain.SelectedTabPage);
@@ -258,12 +262,12 @@ namespace ValriVia.XLDupRemover.Forms
             trSecondRange.FocusedNodeChanged -= trSecondRange_FocusedNodeChanged;
             FillSheetsTree(trSecondRange);
 
-            TreeListNode firstSheetNode = FindSheetNode(ActionProcess.FirstSourceCTR.RangeSheet);
-            TreeListNode firstSheetParentNode = firstSheetNode.ParentNode;
+            TreeListNode firstSheetNode = ActionProcess.FirstSourceCTR.RangeSheet != null ? FindSheetNode(ActionProcess.FirstSourceCTR.RangeSheet) : null;
+            TreeListNode firstSheetParentNode = firstSheetNode != null ? firstSheetNode.ParentNode : null;
             TreeListNode secondSheetNode = null;
             TreeListNode secondSheetParentNode = null;
 
-            if (firstSheetParentNode.Nodes.Count > 1)
+            if (firstSheetParentNode != null && firstSheetParentNode.Nodes.Count > 1)
             {
                 secondSheetNode = firstSheetNode.NextNode;
 
@@ -271,7 +275,7 @@ namespace ValriVia.XLDupRemover.Forms
                     secondSheetNode = firstSheetNode.PrevNode;
             }
 
-            if (secondSheetNode == null)
+            if (secondSheetNode == null && firstSheetParentNode != null)
             {
                 secondSheetParentNode = firstSheetParentNode.NextNode;
 
@@ -308,7 +312,7 @@ namespace ValriVia.XLDupRemover.Forms
                 ActionProcess.SecondSourceCTR.RangeSheet = adxExcelUtils.Application.ActiveSheet as Excel.Worksheet;
             }
 
-            if ((adxWorksheetUtils.SameWorksheet(ActionProcess.FirstSourceCTR.RangeSheet, ActionProcess.SecondSourceCTR.RangeSheet) == true) && (secondSheetNode != null))
+            if ((secondSheetNode != null) && (adxWorksheetUtils.SameWorksheet(ActionProcess.FirstSourceCTR.RangeSheet, ActionProcess.SecondSourceCTR.RangeSheet) == true))
             {
                 Excel.Workbooks apps = adxExcelUtils.Application.Workbooks;
                 Excel.Workbook aPrs = apps[secondSheetNode.ParentNode.GetValue(sheetsTreeColumn)];
