@@ -250,6 +250,7 @@ namespace ValriVia.XLDupRemover
                     }
                     dc.DrawImage(drawImage, bounds, srcrect.Left, srcrect.Top, srcrect.Width, srcrect.Height, GraphicsUnit.Pixel, imageAttributes);
                 }
+                imageAttributes.Dispose();
 
             }
         }
