@@ -84,9 +84,11 @@ namespace ValriVia.XLDupRemover
                 sheet = process.FirstSourceCTR.Item.SelectedRange
                                .GetWorksheet();
 
-                // Assumes the first range's sheet is listed in the tree; a hidden sheet or a
-                // workbook without a visible window gives null here and the next line throws.
+                // The first range's sheet may be missing from the tree; a hidden sheet or a
+                // workbook without a visible window gives null here and no default is picked.
                 TableNode sheetNode = findSheetNode(sheet);
+                if (sheetNode == null)
+                    return;
                 TableNode bookNode = sheetNode.ParentNode;
                 TableNode sheetNodeNew = null;
 
@@ -439,6 +441,8 @@ namespace ValriVia.XLDupRemover
                             
                             book = books[wbName];
                             worksheet = book.ActiveSheet as Worksheet;
+                            adxUtils.ReleaseComObject(worksheet);
+                            worksheet = null;
                             // The workbook is looked up again by name inside the callback, because
                             // the references taken here are released in the finally block before
                             // the callback runs.
