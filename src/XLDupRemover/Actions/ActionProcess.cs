@@ -105,7 +105,8 @@ namespace XLDupRemover.Actions {
                autoCorrect.GetType().InvokeMember("AutoExpandListRange", BindingFlags.SetProperty, null, autoCorrect, new object[] { wasAutoExpandListRange });
             }
             adxExcelUtils.Application.EnableEvents = calcModeChanged;
-            bool wasClipboardWindowVisible1 = adxExcelUtils.Application.ClipboardWindowVisible;
+            adxExcelUtils.Application.ClipboardWindowVisible = wasClipboardWindowVisible;
+            adxExcelUtils.Application.Interactive = true;
             adxExcelUtils.Application.StatusBar = false;
             adxExcelUtils.Application.ScreenUpdating = true;
             adxExcelUtils.Application.Cursor = Excel.XlMousePointer.xlNorthwestArrow;
