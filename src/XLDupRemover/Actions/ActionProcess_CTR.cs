@@ -98,6 +98,7 @@ namespace XLDupRemover.Actions {
                   if (!adxWorkbookUtils.SameWorkbook(secondWorkbook, firstWorkbook))
                   {
                      if (_actionProcess.Options.ProcessAction == ProcessAction.daSelect ||
+                        _actionProcess.Options.ProcessAction == ProcessAction.daAddStatusColumn ||
                         _actionProcess.Options.ProcessAction == ProcessAction.daColor ||
                         _actionProcess.Options.ProcessAction == ProcessAction.daDelete ||
                         ((_actionProcess.Options.ProcessAction == ProcessAction.daCopy || _actionProcess.Options.ProcessAction == ProcessAction.daMove) &&
