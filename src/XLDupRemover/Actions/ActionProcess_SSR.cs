@@ -337,8 +337,8 @@ namespace XLDupRemover.Actions {
                                     {
                                         Excel.Range tempR1 = null;
                                         listObject = adxRangeUtils.GetListObject(ASourceTable.DataRange);
-                                        tempR1 = adxListObjectUtils.Get_Range(listObject);
 										adxListObjectUtils.Resize(listObject, adxListObjectUtils.GetListRowsCount(listObject), adxListObjectUtils.GetListColumnsCount(listObject) + offsetColumn);
+                                        tempR1 = adxListObjectUtils.Get_Range(listObject);
                                         tempR1.Sort(markerColumnBlocks.Range.Cells[1, 1], Excel.XlSortOrder.xlAscending,
                                             Type.Missing, Type.Missing, Excel.XlSortOrder.xlAscending,
                                             Type.Missing, Excel.XlSortOrder.xlAscending,
@@ -480,6 +480,7 @@ namespace XLDupRemover.Actions {
 					adxExcelUtils.Application.DisplayAlerts = false;
 					adxExcelRowBlocks srcRangeBlocks1 = new adxExcelRowBlocks(keyColumn, MAX_BLOCK_ROWS_COUNT);
 					Excel.Range TempWorkArea2 = null;
+					try {
 					for (int i = srcRangeBlocks1.LowerBound; i <= srcRangeBlocks1.UpperBound; i++) {
 						TempWorkArea2 = srcRangeBlocks1[i];
 						adxRangeUtils.set_FormulaR1C1(TempWorkArea2, combinedFormulas);
@@ -497,7 +498,10 @@ namespace XLDupRemover.Actions {
 							return;
 						}
 					}
-					adxExcelUtils.Application.DisplayAlerts = oldDA;
+					}
+					finally {
+						adxExcelUtils.Application.DisplayAlerts = oldDA;
+					}
 					(tempRange.Cells[1, 1] as Excel.Range).Value = 1;
 					if (tempRange.Rows.Count > 1 || tempRange.Columns.Count > 1) {
 						(tempRange.Cells[1, 1] as Excel.Range).AutoFill(tempRange, Excel.XlAutoFillType.xlFillSeries);
@@ -530,7 +534,7 @@ namespace XLDupRemover.Actions {
 							}
 						}
 						dupRangeStartRow = _actionProcess.ActionResult.EmptyValueRowsCount + 1 + 1;
-						if (_actionProcess.ActionResult.EmptyValueRowsCount < allColumn.Rows.Count) {
+						if (_actionProcess.ActionResult.EmptyValueRowsCount < allColumn.Rows.Count - 1) {
 							tempRange1 = allColumn.get_Resize(allColumn.Rows.Count - _actionProcess.ActionResult.EmptyValueRowsCount - 1, Type.Missing).get_Offset(_actionProcess.ActionResult.EmptyValueRowsCount + 1, 0);
 						}
 						else {
@@ -542,6 +546,7 @@ namespace XLDupRemover.Actions {
 							adxRangeUtils.AddressR1C1(keyColumn.Cells[dupRangeStartRow, 1] as Excel.Range, false, false, false, dupRangeCustomLook1),
 							adxRangeUtils.AddressR1C1(keyColumn.Cells[(dupRangeStartRow - 1), 1] as Excel.Range, false, false, false, dupRangeCustomLook1),
 							adxRangeUtils.AddressR1C1(tempRange.Cells[dupRangeStartRow, 1] as Excel.Range, false, false, false, dupRangeCustomLook1));
+						if (tempRange1 != null) {
 						adxExcelRowBlocks srcRangeBlocks3 = new adxExcelRowBlocks(tempRange1, MAX_BLOCK_ROWS_COUNT);
 						Excel.Range TempWorkArea5 = null;
 						for (int i = srcRangeBlocks3.LowerBound; i <= srcRangeBlocks3.UpperBound; i++) {
@@ -560,6 +565,7 @@ namespace XLDupRemover.Actions {
 							if (_actionProcess.CancelProcessing()) {
 								return;
 							}
+						}
 						}
 					}
 					else 
