@@ -17,6 +17,7 @@ namespace XLDupRemover.Actions
 			CopyDestRange = null;
 			ResultRowsCount = 0;
 			OriginalRowsCount = 0;
+			EmptyValueRowsCount = 0;
 		}
 		#region Public & Internal Members
 		public int ResultRowsCount { get; set; }
