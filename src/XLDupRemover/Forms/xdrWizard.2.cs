@@ -569,6 +569,8 @@ namespace XLDupRemover.Forms
 			}
 			finally
 			{
+				if (activeForm != null)
+					activeForm.Dispose();
 				activeForm = null;
 				Excel.Worksheet tmpSheet = adxExcelUtils.Application.ActiveSheet as Worksheet;
 				adxWorksheetUtils.ResetFindOptions(tmpSheet);
@@ -757,10 +759,19 @@ namespace XLDupRemover.Forms
 			(sender as System.Windows.Forms.Control).Focus();
 		}
 
+		private Font boldLevelZeroFont = null;
+
 		private void trSecondRange_NodeCellStyle(object sender, GetCustomNodeCellStyleEventArgs e)
 		{
 			if (e.Node.Level == 0)
-				e.Appearance.Font = new Font(e.Appearance.Font, FontStyle.Bold);
+			{
+				if (boldLevelZeroFont == null)
+				{
+					boldLevelZeroFont = new Font(e.Appearance.Font, FontStyle.Bold);
+					this.Disposed += delegate { boldLevelZeroFont.Dispose(); };
+				}
+				e.Appearance.Font = boldLevelZeroFont;
+			}
 		}
 
 		private void cmbDuplicatesColor_EditValueChanged(object sender, System.EventArgs e)
