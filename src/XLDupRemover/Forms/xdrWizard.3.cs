@@ -219,6 +219,7 @@ namespace XLDupRemover.Forms
                     finally
                     {
                         Coms.adxUtils.ReleaseComObject(vNotNullRange); vNotNullRange = null;
+                        Coms.adxUtils.ReleaseComObject(vActiveCell); vActiveCell = null;
                         Coms.XL.adxExcelUtils.Application.Cursor = Excel.XlMousePointer.xlNorthwestArrow;
                     }
                 }
@@ -453,6 +454,10 @@ namespace XLDupRemover.Forms
                         }
                         finally
                         {
+                            if (!ActionProcess.SourceSSR.RangeChanged)
+                            {
+                                Coms.adxUtils.ReleaseComObject(vTempRange);
+                            }
                             vTempRange = null;
                             Coms.XL.adxExcelUtils.Application.Cursor = Excel.XlMousePointer.xlNorthwestArrow;
                         }
