@@ -59,8 +59,9 @@ namespace XLDupRemover.Forms
                     }
                     else if (ReferenceEquals(edb, edCopyDestRange))
                     {
-                        rng = adxRangeUtils.RangeByAddressLocal(address);
-                        rng = rng.Cells[1, 1] as Excel2.Range;
+                        var fullRng = adxRangeUtils.RangeByAddressLocal(address);
+                        rng = fullRng.Cells[1, 1] as Excel2.Range;
+                        adxUtils.ReleaseComObject(fullRng);
                         edb.Text = rng.get_AddressLocal(true, true, adxExcelUtils.Application.ReferenceStyle, dodncrn);
                     }
                     else
@@ -211,6 +212,7 @@ namespace XLDupRemover.Forms
 
             graphics.FillRectangle(brush, new Rectangle(rectangle.X, rectangle.Y, rectangle.Width + 1, 1));
             graphics.FillRectangle(brush, new Rectangle(rectangle.X, rectangle.Bottom - 1, rectangle.Width + 1, 1));
+            brush.Dispose();
 
             e.Handled = true;
         }
@@ -382,7 +384,7 @@ namespace XLDupRemover.Forms
             int colorId = 0;
             arrCellPatternColors.Clear();
 
-            for (var i = 1; i < 56; i++)
+            for (var i = 1; i <= 56; i++)
             {
                 colorId = (int) (double) workbook.get_Colors(i);
                 arrCellPatternColors.Add(ColorTranslator.FromOle(colorId));
@@ -437,7 +439,7 @@ namespace XLDupRemover.Forms
             pen.Dispose();
             br.Dispose();
 
-            if (e.State == DrawItemState.Selected)
+            if ((e.State & DrawItemState.Selected) != 0)
                 ControlPaint.DrawFocusRectangle(e.Graphics, e.Bounds);
 
             e.Handled = true;
@@ -471,7 +473,7 @@ namespace XLDupRemover.Forms
         {
             if (e.State != DrawItemState.Selected) return;
 
-            e.Cache.FillRectangle(new SolidBrush(treeList.Appearance.FocusedCell.BackColor), e.Bounds);
+            e.Cache.FillRectangle(e.Cache.GetSolidBrush(treeList.Appearance.FocusedCell.BackColor), e.Bounds);
 
             var dr = new Rectangle(2, e.Bounds.Top, e.Bounds.Width - 4, e.Bounds.Height);
             e.Cache.DrawString(e.Item.ToString(), e.Appearance.Font, e.Cache.GetSolidBrush(treeList.Appearance.FocusedCell.ForeColor), dr, e.Appearance.GetStringFormat());
