@@ -373,7 +373,7 @@ namespace XLDupRemover.Forms
             }
 
             lblHomePage.Links[0].LinkData = "http://www.vendor.example/excel-addins-collection/index.php";
-            lblSupportPage.Links[0].LinkData = Uri.EscapeUriString(
+            lblSupportPage.Links[0].LinkData =
                 string.Format(
                 "http://www.vendor.example/support/index.php?addin={0}&version={1}",
                 Uri.EscapeDataString("duplicateremover.net"),
@@ -385,7 +385,6 @@ namespace XLDupRemover.Forms
                 "C",
                 adxExcelUtils.Application.ProductVersion
                 ))
-                )
                 );
             FacebookLikeUsBanner.Visible = !FacebookLikeUsBanner.LikeUsClicked && !regInfoMode;
             FacebookLikeUsBanner.Padding = new Padding(0);
