@@ -17,11 +17,18 @@ namespace ValriVia.XLDupRemover.Forms {
         {
             (sender as Control).Focus();
         }
+        private Font boldLevelZeroFont = null;
+
         private void trSecondRange_NodeCellStyle(object sender, DevExpress.XtraTreeList.GetCustomNodeCellStyleEventArgs e)
         {
             if (e.Node.Level == 0)
             {
-                e.Appearance.Font = new Font(e.Appearance.Font, FontStyle.Bold);
+                if (boldLevelZeroFont == null)
+                {
+                    boldLevelZeroFont = new Font(e.Appearance.Font, FontStyle.Bold);
+                    this.Disposed += delegate { boldLevelZeroFont.Dispose(); };
+                }
+                e.Appearance.Font = boldLevelZeroFont;
             }
         }
 
