@@ -168,6 +168,7 @@ namespace ValriVia.XLDupRemover.Actions
                           if (!secondSourceBook.SameWorkbook(firstSourceBook))
                             if (
                               _actionProcess.Options.ProcessAction == ProcessAction.daSelect ||
+                              _actionProcess.Options.ProcessAction == ProcessAction.daAddStatusColumn ||
                               _actionProcess.Options.ProcessAction == ProcessAction.daColor ||
                               _actionProcess.Options.ProcessAction == ProcessAction.daDelete ||
                               ((_actionProcess.Options.ProcessAction == ProcessAction.daCopy || _actionProcess.Options.ProcessAction == ProcessAction.daMove)
@@ -1077,9 +1078,8 @@ namespace ValriVia.XLDupRemover.Actions
                     {
                       Excel.Range firstSourceTmp = null;
                       listObject = rSourceFirstDataRange.GetListObject();
-                      firstSourceTmp = listObject.Get_Range();
-
                       listObject.Resize(listObject.GetListRowsCount(), listObject.GetListColumnsCount() + offset);
+                      firstSourceTmp = listObject.Get_Range();
 
                       if (e.Cancel) return;
 
