@@ -64,7 +64,7 @@ namespace XLDupRemover.Actions {
       /// Runs algorithm using data found on source worksheet.
       /// </summary>
       public void Run() {
-         bool calcModeChanged = false;
+         bool wasEnableEvents = false;
          if (!Options.SearchSingleRange)
          {
             AppOptions.TemporaryOptions.SecondRangeSave = SecondSourceCTR.BaseRange;
@@ -76,7 +76,7 @@ namespace XLDupRemover.Actions {
          adxExcelUtils.Application.Interactive = false;
          bool wasClipboardWindowVisible = adxExcelUtils.Application.ClipboardWindowVisible;
          adxExcelUtils.Application.ClipboardWindowVisible = false;
-         calcModeChanged = adxExcelUtils.Application.EnableEvents;
+         wasEnableEvents = adxExcelUtils.Application.EnableEvents;
          adxExcelUtils.Application.EnableEvents = false;
          Object autoCorrect = null;
          bool wasAutoExpandListRange = false;
@@ -104,7 +104,7 @@ namespace XLDupRemover.Actions {
             if (adxExcelUtils.Application.appVersion >= ExcelVersion.EXCEL_2003) {
                autoCorrect.GetType().InvokeMember("AutoExpandListRange", BindingFlags.SetProperty, null, autoCorrect, new object[] { wasAutoExpandListRange });
             }
-            adxExcelUtils.Application.EnableEvents = calcModeChanged;
+            adxExcelUtils.Application.EnableEvents = wasEnableEvents;
             adxExcelUtils.Application.ClipboardWindowVisible = wasClipboardWindowVisible;
             adxExcelUtils.Application.Interactive = true;
             adxExcelUtils.Application.StatusBar = false;

@@ -216,23 +216,23 @@ namespace ValriVia.XLDupRemover.Actions
 
     public void Run()
     {
-      bool screenUpdatingOld = false;
+      bool enableEventsOld = false;
       bool autoExpandOld = false;
       DoStartSearch();
 
       adxExcelUtils.Application.ScreenUpdating = false;
       bool clipboardWindowVisibleOld = adxExcelUtils.Application.ClipboardWindowVisible;
       adxExcelUtils.Application.ClipboardWindowVisible = false;
-      screenUpdatingOld = adxExcelUtils.Application.EnableEvents;
+      enableEventsOld = adxExcelUtils.Application.EnableEvents;
       adxExcelUtils.Application.EnableEvents = false;
 
-      object application = null;
+      object autoCorrect = null;
       if (adxExcelUtils.Application.appVersion >= ExcelVersion.Excel2003)
       {
-        application = adxExcelUtils.Application.excelApp.GetType().InvokeMember("AutoCorrect", BindingFlags.GetProperty, null, adxExcelUtils.Application.excelApp, null);
+        autoCorrect = adxExcelUtils.Application.excelApp.GetType().InvokeMember("AutoCorrect", BindingFlags.GetProperty, null, adxExcelUtils.Application.excelApp, null);
 
-        autoExpandOld = (bool)application.GetType().InvokeMember("AutoExpandListRange", BindingFlags.GetProperty, null, application, null);
-        application.GetType().InvokeMember("AutoExpandListRange", BindingFlags.SetProperty, null, application, new object[] { false });
+        autoExpandOld = (bool)autoCorrect.GetType().InvokeMember("AutoExpandListRange", BindingFlags.GetProperty, null, autoCorrect, null);
+        autoCorrect.GetType().InvokeMember("AutoExpandListRange", BindingFlags.SetProperty, null, autoCorrect, new object[] { false });
       }
       Excel.XlCalculation calculationOld = adxExcelUtils.Application.Calculation;
       adxExcelUtils.Application.Calculation = Excel.XlCalculation.xlCalculationManual;
@@ -249,13 +249,13 @@ namespace ValriVia.XLDupRemover.Actions
       finally
       {
         if (adxExcelUtils.Application.appVersion >= ExcelVersion.Excel2003)
-          application.GetType().InvokeMember("AutoExpandListRange", BindingFlags.SetProperty, null, application, new object[] { autoExpandOld });
+          autoCorrect.GetType().InvokeMember("AutoExpandListRange", BindingFlags.SetProperty, null, autoCorrect, new object[] { autoExpandOld });
 
-        adxExcelUtils.Application.EnableEvents = screenUpdatingOld;
+        adxExcelUtils.Application.EnableEvents = enableEventsOld;
         adxExcelUtils.Application.ClipboardWindowVisible = clipboardWindowVisibleOld;
         adxExcelUtils.Application.StatusBar = false;
         adxExcelUtils.Application.ScreenUpdating = true;
-        adxUtils.ReleaseComObject(application);
+        adxUtils.ReleaseComObject(autoCorrect);
         adxExcelUtils.Application.Calculation = calculationOld;
 
         DoFinishSearch();
