@@ -411,7 +411,7 @@ namespace ValriVia.XLDupRemover
         {
             Font previous = this.Font;
             this.Font = new Font(previous, style);
-            if (ownedFont != null && ReferenceEquals(previous, ownedFont))
+            if (ReferenceEquals(previous, ownedFont))
                 previous.Dispose();
             ownedFont = this.Font;
         }
