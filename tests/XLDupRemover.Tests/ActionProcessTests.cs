@@ -291,6 +291,24 @@ namespace XLDupRemover.Tests
                 Enumerable.Range(1, 7).Select(row => ((Excel.Range)sheet.Cells[row, 4]).Value2).ToArray());
         }
 
+        [Fact]
+        public void CompareTables_MergedCellsInTable1StopTheRun()
+        {
+            Excel.Worksheet sheet2 = (Excel.Worksheet)book.Worksheets.Add(Type.Missing, sheet);
+            options.SearchSingleRange = false;
+            options.FindDataTypeCTR = FindDataTypeCTR.fdCTRDuplicates;
+            options.ProcessAction = ProcessAction.daDelete;
+            process.FirstSourceCTR.Item = Table(Fill(sheet, "A1", people), true);
+            process.SecondSourceCTR.Item = Table(Fill(sheet2, "A1", people), true);
+            KeyColumns(process.FirstSourceCTR, 1, 2);
+            KeyColumns(process.SecondSourceCTR, 1, 2);
+            sheet.get_Range("A6", "A7").MergeCells = true;
+            Run();
+
+            Assert.Contains(string.Format(ValriVia.XLDupRemover.Localization.messages.msgWarningTable1ContainsMergedCells, AddinManager.CaptionProductNameShort), Assert.Single(shown));
+            Assert.Equal(people.Select(row => string.Join("|", row.Skip(1))), Rows(sheet, "B1:C7"));
+        }
+
         [Theory]
         [InlineData(true, (int)ProcessAction.daMove)]
         [InlineData(true, (int)ProcessAction.daDelete)]
